@@ -1,0 +1,12 @@
+namespace Code {
+    /// <summary>
+    /// Holds no members; constructing it has no effect.
+    /// </summary>
+    class StringMod {
+        public StringMod()
+        {
+        }
+    }
+
+    
+}

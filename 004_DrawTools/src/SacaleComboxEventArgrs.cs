@@ -1,0 +1,7 @@
+namespace DrawTools
+{
+    /// <summary>
+    /// Handler type taking the scale combo box event arguments.
+    /// </summary>
+    public delegate void SacaleComboxEventHandler(SacaleComboxEventArgrs e);
+}
