@@ -45,6 +45,14 @@ namespace Role
         /// </summary>
         BACKUP = 9,
 
+        COPY_DRAW_HOST = 10,
+        Menu_Manage_Base = 11,
+        Meeting_Manage_Current = 12,
+        Meeting_Real_Control = 13,
+        Volume = 14,
+        SpeechAll = 15,
+        ConfigurationVoiceData = 16,
+
 
     }
 }

@@ -1,6 +1,5 @@
 using Code.DataInfo;
 using Code.DigFrm;
-using Code.Reports;
 using Code.Sqlite;
 using NetCommunicate;
 using System;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Code.DataInfo;
 using Code.Sqlite;
-using Code.Data;
 using log4net;
-using Code.Template;
 using Code.DigFrm;
 using System.Data.OleDb;
 

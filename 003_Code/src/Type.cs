@@ -7,7 +7,10 @@ namespace Code
         /// Order matters if values are stored or compared as integers.
         /// </summary>
         SCENE_PAGE,///<scene页面也可以说表决页面
-        WORDPDF_PAGE///<显示word或pdf的页面
+        WORDPDF_PAGE,///<显示word或pdf的页面
+        EPage_Up,
+        TypeDRAW = SCENE_PAGE,
+        TypePDF = WORDPDF_PAGE
     };
 
     /// <summary>
@@ -19,6 +22,7 @@ namespace Code
         ADMIN_USER_LOGIN, ///<后台管理平台
         COMMAND_USER_LOGIN, ///<swith命令行接口，admin模式
         INVALID_USER_LOGIN,///<无效登录
+        Vote,
     }
 
     //表决规则战则类型

@@ -244,7 +244,7 @@ namespace DrawTools
             using (Brush brush = new LinearGradientBrush(bounds, c1, c2, LinearGradientMode.Vertical))
             {
                 g.FillPath(new SolidBrush(ColorPaint.GetLightColor(color, 0.7f)), path);
-                GraphicsPath t = ColorPaint.GetRoundRectangle(Rectangle.Round(rect), ScaleVal);
+                GraphicsPath t = ColorPaint.GetRoundRectangle(System.Drawing.Rectangle.Round(rect), ScaleVal);
                 g.FillPath(brush, t);
             }
         }

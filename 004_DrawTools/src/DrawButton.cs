@@ -1,6 +1,5 @@
 using Code;
 using Code.Sqlite;
-using Code.UISet;
 using NetCommunicate;
 using System;
 using System.Drawing;

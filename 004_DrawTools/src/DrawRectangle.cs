@@ -2,7 +2,6 @@ using Code;
 using Code.DataInfo;
 using Code.Sqlite;
 using NetCommunicate;
-using NetCommunicate.Model;
 using Role;
 using System;
 using System.Data;

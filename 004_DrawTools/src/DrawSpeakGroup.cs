@@ -3,6 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System;
 using System.Xml.Serialization;
+using Code;
 
 namespace DrawTools
 {

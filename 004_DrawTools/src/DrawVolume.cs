@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Code;
 using Code.Sqlite;
-using Code.XmlSerialization;
 
 namespace DrawTools
 {

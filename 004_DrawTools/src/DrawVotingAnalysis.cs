@@ -1,5 +1,4 @@
 using Code;
-using Code.Net;
 using Code.Sqlite;
 using NetCommunicate;
 using System;

@@ -7,7 +7,10 @@ namespace Code.DataInfo
     {
         Normal,
         Hover,
-        Pressed
+        Pressed,
+        Hot = Hover,
+        Click = Pressed,
+        Dis
     };
 
     /// <summary>
