@@ -20,5 +20,37 @@ namespace Code
         /// Starts true, unlike WhetherToCustomize.
         /// </summary>
         public static bool WhetherToSkipUnconditionally = true;
+        public static void AnalyzeGroupDataStructList() { throw new System.NotImplementedException(); }
+        public static List<AvatarImageClass> AvatarImageClassData;
+        public static string CharacterToSixteenInlets(string s) { throw new System.NotImplementedException(); }
+        public static bool ConnectionStatus;
+        public static UserAuthorityStructureClass CurrentLoginName;
+        public static string CurrentMode;
+        public static string CurrentOperationMode;
+        public static void DeleteUsersDelegateFunc(List<int> ids) { throw new System.NotImplementedException(); }
+        public static string GenerateSpecifiedCode(string micId) { throw new System.NotImplementedException(); }
+        public static int GetCuurrentSecondaryLevelID() { throw new System.NotImplementedException(); }
+        public static string GetUnitName(int i) { throw new System.NotImplementedException(); }
+        public static List<GroupDataStruct> GroupDataStructList;
+        public static List<MicroDefinitionStatus> MicroDefinitionStatusesData;
+        public static string OneSignIndicates;
+        public static string TwoSignIndicates;
+        public static string ThreeSignIndicates;
+        public static UserInformationdetails QueryUserInformationDelegateFunc(int micId) { throw new System.NotImplementedException(); }
+        public static List<int> SelectTheMicrophoneID;
+        public static List<string> SendDataList;
+        public static List<SpeakingIDRecord> SpeakingIDRecordList;
+        public static int SpeakingListColumns;
+        public static SpeakingListSettingsClass SpeakingListSettingsData;
+        public static void SwitchManagement(bool b) { throw new System.NotImplementedException(); }
+        public static void SwitchManagement_status(bool b) { throw new System.NotImplementedException(); }
+        public static void SwitchOrdinary(bool b) { throw new System.NotImplementedException(); }
+        public static void SwitchOrdinary_status(bool b) { throw new System.NotImplementedException(); }
+        public static void SwitchingProject(bool b) { throw new System.NotImplementedException(); }
+        public static void SwitchingProject_status(bool b) { throw new System.NotImplementedException(); }
+        public static List<IDListClass> TouchScreenIDList;
+        public static List<TouchScreenManagement> TouchScreenManagementData;
+        public static List<UserAuthorityStructureClass> UserAuthorityStructureData;
+        public static bool isExitedOrNot;
     }
 }

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+
+namespace Code
+{
+    public static class DESUtil
+    {
+        public static string StringEncoder(string s) { throw new NotImplementedException(); }
+        public static string StringDecder(string s) { throw new NotImplementedException(); }
+    }
+}

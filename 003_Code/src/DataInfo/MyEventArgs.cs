@@ -1,0 +1,22 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+
+namespace Code.DataInfo
+{
+    public class MyEventArgs : EventArgs
+    {
+        public int infoid;
+        public string meetname;
+        public string pagename;
+        public string str;
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+
+namespace Code
+{
+    public class ProgressBar : Form
+    {
+        public void BarPerformStep() { throw new NotImplementedException(); }
+        public bool IsOK;
+        public void SetBarMaxValue(int max) { throw new NotImplementedException(); }
+    }
+}

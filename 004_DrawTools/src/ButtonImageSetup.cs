@@ -1,0 +1,22 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class ButtonImageSetup : Form
+    {
+        public ButtonImageSetup(DrawButton owner) { }
+        public Image PushImage;
+        public Image ReleaseImage;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class CreateUnitMatrixDlg : Form
+    {
+        public int Row;
+        public int Column;
+        public int HSpace;
+        public int VSpace;
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class DrawStringParam
+    {
+        public DrawStringParam(string text, Font font, int width, int height) { }
+        public string text;
+        public Font font;
+        public int Width;
+        public int Height;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class HistogramParam
+    {
+        public HistogramParam(Color color, string text, bool isShow) { }
+        public Color color;
+        public string text;
+        public bool isShow;
+    }
+}

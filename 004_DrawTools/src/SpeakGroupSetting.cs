@@ -1,0 +1,24 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class SpeakGroupSetting : Form
+    {
+        public void InitFromData(int groupId, int displayTotalDuration, int titleFontsize, int drawAutoFontsize) { throw new NotImplementedException(); }
+        public int mGroupID;
+        public int mDisplayTotalDuration;
+        public int Title_Fontsize;
+        public int mDrawAutoFontsize;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using Code;
+using Code.DataInfo;
+using Code.Sqlite;
+using NetCommunicate;
+using KaiwaProjects;
+
+namespace DrawTools
+{
+    public class VotingAnalysisSetting : Form
+    {
+        public void InitFromData(int analysisMode, int titleFontsize, int drawAutoFontsize) { throw new NotImplementedException(); }
+        public int Analysis_Mode;
+        public int Title_Fontsize;
+        public int DrawAutoFontsize;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Code;
+using PdfFile;
+using PdfFile.Draws;
+using PdfFile.Tools;
+
+namespace PdfFile.Draws
+{
+    public class MyRectangle : Draw
+    {
+    }
+}

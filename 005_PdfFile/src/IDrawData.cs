@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Code;
+using PdfFile;
+using PdfFile.Draws;
+using PdfFile.Tools;
+
+namespace PdfFile
+{
+    public interface IDrawData
+    {
+        Bitmap GetPageBitmap(int pageNumber);
+        int Pages { get; }
+    }
+}
