@@ -1,0 +1,4 @@
+using Xunit;
+
+// The program's state (the meeting tree, the host connections, WinForms) is process-wide.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
