@@ -1,23 +1,34 @@
-// Stand-in (skeleton): see README.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-
+// Stand-in for the USB licence dongle's SDK class (SoftKeyPWD, a vendor HID wrapper with native
+// calls). No dongle exists here: every call reports that no key is present, so RegisterUtil falls
+// back to the registration-code check.
 namespace Code
 {
     public class SoftKeyPWD
     {
-        public int FindPort(int start, ref string keyPath) { throw new NotImplementedException(); }
-        public string StrDec(string s, string key) { throw new NotImplementedException(); }
-        public int YReadEx(byte[] buf, short address, short len, string hKey, string lKey, string keyPath) { throw new NotImplementedException(); }
-        public int YReadString(ref string outString, short address, short len, string hKey, string lKey, string keyPath) { throw new NotImplementedException(); }
+        /// <summary>The SDK's "no key found" result; 0 would mean a key answered.</summary>
+        private const int NO_KEY = -1;
+
+        public int FindPort(int start, ref string keyPath)
+        {
+            keyPath = string.Empty;
+            return NO_KEY;
+        }
+
+        public int YReadEx(byte[] buf, short address, short len, string hKey, string lKey, string keyPath)
+        {
+            return NO_KEY;
+        }
+
+        public int YReadString(ref string outString, short address, short len, string hKey, string lKey, string keyPath)
+        {
+            outString = string.Empty;
+            return NO_KEY;
+        }
+
+        /// <summary>Nothing was read from a key, so there is nothing to decrypt.</summary>
+        public string StrDec(string s, string key)
+        {
+            return string.Empty;
+        }
     }
 }

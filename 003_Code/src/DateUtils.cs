@@ -1,19 +1,16 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code
 {
     public static class DateUtils
     {
-        public static DateTime ConvertStringToDateTime(string s) { throw new NotImplementedException(); }
+        /// <summary>
+        /// 时间戳（自 1970-01-01 UTC 起的秒数）转为本地时间
+        /// </summary>
+        public static DateTime ConvertStringToDateTime(string s)
+        {
+            DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return start.AddSeconds(long.Parse(s)).ToLocalTime();
+        }
     }
 }
