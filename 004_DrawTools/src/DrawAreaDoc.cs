@@ -1195,6 +1195,7 @@ namespace DrawTools
                 cloneObj = obj.Clone();
                 gl.Add(cloneObj);
                 cloneObj.ID = obj.ID;
+                cloneObj.Selected = obj.Selected;
             }
             return gl;
         }
@@ -1314,9 +1315,9 @@ namespace DrawTools
             if (this.GraphicsList.SmartCopySelection(drawArea))
             {
                 drawArea.Refresh();
+                CommandSmartCopy cmdSmartCopy = new CommandSmartCopy(graphicsList, this.drawing.BoundingBox.Location, this.drawing.BoundingBox.Size);
+                drawArea.AddCommandToHistory(cmdSmartCopy);
             }
-            CommandSmartCopy cmdSmartCopy = new CommandSmartCopy(graphicsList, this.drawing.BoundingBox.Location, this.drawing.BoundingBox.Size);
-            drawArea.AddCommandToHistory(cmdSmartCopy);
         }
         #endregion
 

@@ -1,21 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 标题框中的一段文字：内容、字体，以及在框内的偏移（Width, Height）
+    /// </summary>
     public class DrawStringParam
     {
-        public DrawStringParam(string text, Font font, int width, int height) { }
+        public DrawStringParam(string text, Font font, int width, int height)
+        {
+            this.text = text;
+            this.font = font;
+            Width = width;
+            Height = height;
+        }
         public string text;
         public Font font;
         public int Width;

@@ -1,21 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 直方图/饼图中一个柱子（扇区）的颜色、文字和是否显示
+    /// </summary>
     public class HistogramParam
     {
-        public HistogramParam(Color color, string text, bool isShow) { }
+        public HistogramParam(Color color, string text, bool isShow)
+        {
+            this.color = color;
+            this.text = text;
+            this.isShow = isShow;
+        }
         public Color color;
         public string text;
         public bool isShow;

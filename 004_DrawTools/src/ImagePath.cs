@@ -1,20 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 单位各种状态的图片（矢量图）和静态图片的默认图。
+    /// 原图缺失：所有条目都用同一张空白占位图（程序集内嵌的 blank.emf）。
+    /// </summary>
     public static class ImagePath
     {
+        static ImagePath()
+        {
+            Stream stream = typeof(ImagePath).Assembly.GetManifestResourceStream("DrawTools.blank.emf");
+            MemoryStream data = new MemoryStream();
+            stream.CopyTo(data);
+            data.Position = 0;
+            Metafile blank = new Metafile(data);
+            foreach (FieldInfo field in typeof(ImagePath).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (field.FieldType == typeof(Metafile))
+                    field.SetValue(null, blank);
+            }
+            staticImage = new Bitmap(blank, blank.Size);
+        }
+
         public static Bitmap staticImage;
         public static System.Drawing.Imaging.Metafile Chairman_DefaultImage;
         public static System.Drawing.Imaging.Metafile Chairman_DefaultWaterImage;

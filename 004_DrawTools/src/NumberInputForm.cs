@@ -1,0 +1,70 @@
+using Code;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DrawTools
+{
+	/// <summary>
+	/// 创建单位对话框的共同部分：若干行"标签 + 数字框"，最下面是确定、取消按钮
+	/// </summary>
+	public class NumberInputForm : Form
+	{
+		private int rows;
+
+		/// <summary>
+		/// 加一行"标签 + 数字框"
+		/// </summary>
+		protected NumericUpDown AddRow(string text, decimal minimum, decimal maximum, decimal value)
+		{
+			Label label = new Label();
+			label.AutoSize = true;
+			label.Location = new Point(20, 22 + rows * 30);
+			label.Text = text;
+			NumericUpDown number = new NumericUpDown();
+			number.Location = new Point(150, 20 + rows * 30);
+			number.Size = new Size(120, 21);
+			number.Minimum = minimum;
+			number.Maximum = maximum;
+			number.Value = value;
+			number.TabIndex = rows;
+			base.Controls.Add(label);
+			base.Controls.Add(number);
+			rows++;
+			return number;
+		}
+
+		/// <summary>
+		/// 加确定、取消按钮并定下窗口大小；确定时先调用 onOK 读取输入
+		/// </summary>
+		protected void AddButtons(Action onOK)
+		{
+			Button btnOK = new Button();
+			btnOK.Location = new Point(70, 30 + rows * 30);
+			btnOK.Size = new Size(80, 25);
+			btnOK.TabIndex = rows;
+			btnOK.Text = LanguageHelper.get("Global_Ok");
+			btnOK.Click += delegate
+			{
+				onOK();
+				base.DialogResult = DialogResult.OK;
+				base.Close();
+			};
+			Button btnCancel = new Button();
+			btnCancel.DialogResult = DialogResult.Cancel;
+			btnCancel.Location = new Point(170, 30 + rows * 30);
+			btnCancel.Size = new Size(80, 25);
+			btnCancel.TabIndex = rows + 1;
+			btnCancel.Text = LanguageHelper.get("Global_Cancel");
+			base.Controls.Add(btnOK);
+			base.Controls.Add(btnCancel);
+			base.AcceptButton = btnOK;
+			base.CancelButton = btnCancel;
+			base.ClientSize = new Size(300, 75 + rows * 30);
+			base.FormBorderStyle = FormBorderStyle.FixedDialog;
+			base.MaximizeBox = false;
+			base.MinimizeBox = false;
+			base.StartPosition = FormStartPosition.CenterParent;
+		}
+	}
+}
