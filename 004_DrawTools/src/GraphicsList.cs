@@ -514,8 +514,8 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// 把全部图形写入数据库（只是加入 msqlite 的命令列表）。
-        /// 位置和大小按背景图原点、100%缩放换算后保存，加载时就是这个坐标。
+        /// 把全部图形写入数据库（只是加入 msqlite 的命令列表），坐标是当前画布像素（页面同时保存背景图的位置和缩放）。
+        /// 从后往前保存，加载时逐个 Add 后同一类图形的上下层次不变。
         /// 加载时为每个单位生成的姓名标签（ID 为 "998001"+单位编号 的文字）不保存，否则每次加载都会多一份。
         /// </summary>
         public void SaveAllToSqlite(DigSqlite msqlite)
@@ -526,23 +526,7 @@ namespace DrawTools
                 DrawObject o = graphicsList[i];
                 if (o is DrawText && labelIds.Contains(o.ID.ToString()))
                     continue;
-
-                DrawAreaDoc doc = o.ParentControl?.drawAreaDoc;
-                if (doc == null || doc.Zoom <= 0)
-                {
-                    o.SaveToDataBase(msqlite);
-                    continue;
-                }
-
-                RectangleF screen = o.Rectangle;
-                float scaleVal = o.ScaleVal;
-                float z = (float)doc.Zoom / 100f;
-                Point origin = doc.drawing.BoundingBox.Location;
-                o.Rectangle = new RectangleF((screen.X - origin.X) / z, (screen.Y - origin.Y) / z, screen.Width / z, screen.Height / z);
-                o.ScaleVal = 1f;
                 o.SaveToDataBase(msqlite);
-                o.Rectangle = screen;
-                o.ScaleVal = scaleVal;
             }
         }
 
