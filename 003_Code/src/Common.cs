@@ -23,6 +23,9 @@ namespace Code
         public static void AnalyzeGroupDataStructList() { throw new System.NotImplementedException(); }
         public static List<AvatarImageClass> AvatarImageClassData;
         public static string CharacterToSixteenInlets(string s) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// 主机是否已连接（MyNetClient 连接、断开时更新）
+        /// </summary>
         public static bool ConnectionStatus;
         public static UserAuthorityStructureClass CurrentLoginName;
         public static string CurrentMode;
@@ -38,7 +41,10 @@ namespace Code
         public static string ThreeSignIndicates;
         public static UserInformationdetails QueryUserInformationDelegateFunc(int micId) { throw new System.NotImplementedException(); }
         public static List<int> SelectTheMicrophoneID;
-        public static List<string> SendDataList;
+        /// <summary>
+        /// 待发给主机的十六进制指令，连接后由 MyNetClient 依次发送
+        /// </summary>
+        public static List<string> SendDataList = new List<string>();
         public static List<SpeakingIDRecord> SpeakingIDRecordList;
         public static int SpeakingListColumns;
         public static SpeakingListSettingsClass SpeakingListSettingsData;

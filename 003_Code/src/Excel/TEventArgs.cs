@@ -1,19 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Excel.EventClass
 {
+    /// <summary>
+    /// 网络事件参数：EventInfo 为事件内容（连接状态文字，或单元号）
+    /// </summary>
     public class TEventArgs : EventArgs
     {
         public string EventInfo;
+
+        public TEventArgs(string info)
+        {
+            EventInfo = info;
+        }
     }
 }

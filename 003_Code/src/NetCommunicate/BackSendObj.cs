@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-
 namespace NetCommunicate
 {
+    /// <summary>
+    /// 单元回报的故障（MyNetClient 按单元号保存，交给页面 MikeBreakdown）
+    /// </summary>
     public class BackSendObj
     {
+        public int MicID;
+        /// <summary>
+        /// 单元回报的原始帧
+        /// </summary>
+        public string Hex;
     }
 }
