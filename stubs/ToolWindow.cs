@@ -1,16 +1,6 @@
-// Stand-in (skeleton): see README.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-
+// Stand-in for the docking library's sample class ToolWindow (not part of the DockPanelSuite
+// package): a plain dockable tool window, the base of SolutionExplorer, whose designer part sets
+// its dock areas, HideOnClose and ShowHint.
 namespace Code.DigFrm
 {
     public class ToolWindow : Code.DockContent

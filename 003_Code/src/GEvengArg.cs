@@ -1,18 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code
 {
+    /// <summary>
+    /// MyEvent.GetEvent的参数（按钮状态改变）
+    /// </summary>
     public class GEvengArg : EventArgs
     {
+        public string str;
+
+        public GEvengArg(string s)
+        {
+            str = s;
+        }
     }
 }

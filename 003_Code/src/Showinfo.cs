@@ -1,22 +1,33 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
 using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code
 {
+    /// <summary>
+    /// 全局消息：复制页面，主窗口状态栏文字
+    /// </summary>
     public class Showinfo
     {
-        public static Showinfo _showinf;
+        public static Showinfo _showinf = new Showinfo();
+
+        /// <summary>
+        /// 复制会议中的页面（meetname, pagename）
+        /// </summary>
         public event MyEventHandler CopyMeetPage;
-        public void OnCopyMeetPage(string meetname, string pagename) { throw new NotImplementedException(); }
-        public void OnSetMainStatusBarLabel(string name, string text) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// 设置主窗口状态栏文字（标签名，文字）
+        /// </summary>
+        public event Action<string, string> SetMainStatusBarLabel;
+
+        public void OnCopyMeetPage(string meetname, string pagename)
+        {
+            CopyMeetPage?.Invoke(this, new MyEventArgs { meetname = meetname, pagename = pagename });
+        }
+
+        public void OnSetMainStatusBarLabel(string name, string text)
+        {
+            SetMainStatusBarLabel?.Invoke(name, text);
+        }
     }
 }

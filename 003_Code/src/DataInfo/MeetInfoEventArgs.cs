@@ -1,19 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code.DataInfo
 {
+    /// <summary>
+    /// 选中会议改变的事件参数
+    /// </summary>
     public class MeetInfoEventArgs : EventArgs
     {
-        public MeetInfoEventArgs(MeetNode meetInfo) { }
+        public MeetNode MeetInfo;
+
+        public MeetInfoEventArgs(MeetNode meetInfo)
+        {
+            MeetInfo = meetInfo;
+        }
     }
 }

@@ -12,14 +12,44 @@ using NetCommunicate;
 
 namespace Code.DataInfo
 {
+    /// <summary>
+    /// 会议节点：子节点是页面（BDigForm），保存会议数据库、通讯参数、投影页面设置和会议事件。
+    /// </summary>
     public class MeetNode : BaseNode
     {
-        public bool IsCurrent { get; set; }
+        public MeetNode()
+        {
+            this.m_NodeType = EnumNoteType.MEET_TYPE;
+            m_MyEvent.GetVoteEvent += m_MyEvent_GetVoteEvent;
+            // 刷新和关闭茶水窗口交给主窗口处理（有主窗口时）
+            m_MyEvent.ReFresh += (b) => RootNodeSingle.GetInstance().MainFrm?.RefreshMain();
+            m_MyEvent.WaterClose += () => RootNodeSingle.GetInstance().MainFrm?.WaterCloseEvent();
+        }
+
+        /// <summary>
+        /// 会议名字，会议数据库文件随名字为 database\会议名.db
+        /// </summary>
+        public override string TitleName
+        {
+            get { return base.TitleName; }
+            set { base.TitleName = value; Sqlite.Filename = Utility.PathDataBase + value + ".db"; }
+        }
+
+        /// <summary>
+        /// 是否为当前会议（即根节点的CurMeet）
+        /// </summary>
+        public bool IsCurrent { get { return RootNodeSingle.GetInstance().CurMeet == this; } }
         public bool IsSignVote { get; set; }
         public bool IsVoteMuteSign { get; set; }
         public bool IsForbidenIDSign { get; set; }
-        public DigSqlite Sqlite { get; set; }
-        public MyEvent m_MyEvent;
+        /// <summary>
+        /// 会议数据库
+        /// </summary>
+        public DigSqlite Sqlite { get; } = new DigSqlite();
+        /// <summary>
+        /// 会议事件
+        /// </summary>
+        public MyEvent m_MyEvent = new MyEvent();
         /// <summary>
         /// 会议按钮（"开始投票"、"结束签到"…）和主机（"HostStartVote"…）的表决、签到事件交给各页面
         /// </summary>
@@ -49,14 +79,20 @@ namespace Code.DataInfo
         /// </summary>
         public void SendAll(string msg) { foreach (MyNetClient client in ClientList.ToArray()) client.SendData(msg); }
         public bool ExistConnecton() { return ClientList.Exists(client => client.Client != null); }
-        public ProjectWindowInfo ProjectWindowPage { get; set; }
+        /// <summary>
+        /// 投影联动页面设置
+        /// </summary>
+        public ProjectWindowInfo ProjectWindowPage { get; set; } = new ProjectWindowInfo();
         /// <summary>
         /// 会议的主机连接（每个 DrawHost 一个）
         /// </summary>
         public List<MyNetClient> ClientList { get; set; } = new List<MyNetClient>();
         public MyNetClient GetClientByIdx(int idx) { return idx >= 0 && idx < ClientList.Count ? ClientList[idx] : null; }
         public int CreateNetClient() { ClientList.Add(new MyNetClient(this)); return ClientList.Count - 1; }
-        public ComArgs Comargs { get; set; }
+        /// <summary>
+        /// 会议通讯参数和表决记录
+        /// </summary>
+        public ComArgs Comargs { get; set; } = new ComArgs();
         /// <summary>
         /// 是否有页面的主机正在进行 mode 会话
         /// </summary>
@@ -82,16 +118,46 @@ namespace Code.DataInfo
         private IEnumerable<BDigForm> Pages() { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<BDigForm>(ListNodes)); }
     }
 
+    /// <summary>
+    /// 会议内的事件：按钮刷新、动态文本、选中话筒、表决、刷新和茶水窗口关闭
+    /// </summary>
     public class MyEvent
     {
         public event EventHandler<GEvengArg> GetEvent;
         public event MyEventHandler ChangeInfo;
         public event MyEventHandler getSelectID;
-        public void OnGetEvent(string s) { throw new NotImplementedException(); }
-        public void OnReFresh(bool b) { throw new NotImplementedException(); }
-        public void OnGetVote(string s) { throw new NotImplementedException(); }
-        public void OnGetSelectID(string ids) { throw new NotImplementedException(); }
-        public void OnChangeInfo(string introduction, int micId) { throw new NotImplementedException(); }
-        public void OnWaterCloseEvent() { throw new NotImplementedException(); }
+        public event Action<string> GetVoteEvent;
+        public event Action<bool> ReFresh;
+        public event Action WaterClose;
+
+        public void OnGetEvent(string s)
+        {
+            GetEvent?.Invoke(this, new GEvengArg(s));
+        }
+
+        public void OnReFresh(bool b)
+        {
+            ReFresh?.Invoke(b);
+        }
+
+        public void OnGetVote(string s)
+        {
+            GetVoteEvent?.Invoke(s);
+        }
+
+        public void OnGetSelectID(string ids)
+        {
+            getSelectID?.Invoke(this, new MyEventArgs { str = ids });
+        }
+
+        public void OnChangeInfo(string introduction, int micId)
+        {
+            ChangeInfo?.Invoke(this, new MyEventArgs { infoid = micId, str = introduction });
+        }
+
+        public void OnWaterCloseEvent()
+        {
+            WaterClose?.Invoke();
+        }
     }
 }

@@ -1,17 +1,10 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code.DataInfo
 {
+    /// <summary>
+    /// 会议事件参数：信息id、会议名、页面名、文本
+    /// </summary>
     public class MyEventArgs : EventArgs
     {
         public int infoid;
