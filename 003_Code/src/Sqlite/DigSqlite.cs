@@ -849,6 +849,7 @@ namespace Code.Sqlite
                     break;
                 }
             }
+            Reader.Close();
             if (isfre == false)
             {
                 // Older databases lack FONT_SIZE. It is added here so queries that name the column
@@ -883,6 +884,7 @@ namespace Code.Sqlite
                 Trace.WriteLine(f_ID);
                 break;
             }
+            DBReader.Close();
             // No person has this name, so nothing is updated. Only the first matching row's ID is
             // used.
             if (f_ID == "")
@@ -931,6 +933,7 @@ namespace Code.Sqlite
                 conn.Dispose();
                 return int.Parse(f_ID);
             }
+            DBReader.Close();
             DBContext.Dispose();
             conn.Close();
             conn.Dispose();
@@ -1044,9 +1047,6 @@ namespace Code.Sqlite
                     break;
                 }
             }
-            // This blocks until a line is read from standard input. Without an attached console it
-            // returns at once.
-            Console.ReadLine();
             Reader.Close();
             if (isfre == false)
             {
