@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Code;
+using Code.DataInfo;
 using Code.Sqlite;
 using Xunit;
 
@@ -16,19 +18,27 @@ namespace CaldeLio.Tests
     public class DbTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "dbtests-" + Guid.NewGuid().ToString("N"));
-        private readonly DigSqlite db = new DigSqlite();
+        private readonly MeetNode meet = new MeetNode();
+        private readonly MeetNode savedCurMeet = RootNodeSingle.GetInstance().CurMeet;
+        private readonly DigSqlite db;
 
         public DbTests()
         {
             // Behind the licence: a valid licence hands over its role list.
-            Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
+            Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>());
             Directory.CreateDirectory(dir);
-            db.Filename = Path.Combine(dir, "会议1.db");
+            // The current meeting's database, made from the template in a folder of the test's own
+            // (the program keeps it under database\ beside the exe).
+            meet.TitleName = "会议1";
+            meet.Sqlite.Filename = Path.Combine(dir, "会议1.db");
+            RootNodeSingle.GetInstance().CurMeet = meet;
+            db = meet.Sqlite;
             db.CreateNewDataBase();
         }
 
         public void Dispose()
         {
+            RootNodeSingle.GetInstance().CurMeet = savedCurMeet;
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             GC.Collect();
             GC.WaitForPendingFinalizers();
@@ -57,7 +67,10 @@ namespace CaldeLio.Tests
             db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_UNIT_HOST(PAGE_ID,X,Y,WIDTH,HEIGHT,TAB_INDEX,ADDR,PORT,ENGLISH,SPEAKER,SIGN_NUMBER,MAX_TALL,VOTING_NAME) VALUES(7,10,20,30,40,1,@ip,10166,@t,@f,@n,4,@t)", "@ip", "127.0.0.1", "@t", true, "@f", false, "@n", "100"));
             db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_UNIT_DIG(PAGE_ID,ID,X,Y,WIDTH,HEIGHT,ScaleVal,TAB_INDEX,IMG_TYPE,NATIONALITY,SHOWID,SHOWNAME,FONT_SIZE) VALUES(7,3,100,120,40,40,1.25,2,0,@seat,@one,@zero,16)", "@seat", "A-3", "@one", "1", "@zero", "0"));
             AddPerson(3, "张三", "主席");
-            db.insert_db();
+            using (Form owner = new Form())
+            {
+                db.SaveAll(owner);
+            }
 
             DataTable pages = db.GetTableTB_PAGE();
             Assert.Equal("版面1", pages.Rows[0]["TITEL"]);
@@ -86,6 +99,23 @@ namespace CaldeLio.Tests
             AddPerson(1, "张三", "主席");
             db.insert_db();
             Assert.Single(db.GetTableTB_PERSON_INFO("").Rows);
+        }
+
+        [Fact]
+        public void FailedSave_CommitsNothing_AndLeavesTheDatabaseWritable()
+        {
+            AddPerson(1, "张三", "主席");
+            db.InsertIntoSQLiteCmdList(Command("insert into NO_SUCH_TABLE(ID) values(1)"));
+            using (Form owner = new Form())
+            {
+                db.SaveAll(owner);
+            }
+            Assert.Empty(db.GetTableTB_PERSON_INFO("").Rows);
+
+            db.deletecmd();
+            AddPerson(2, "李四", "委员");
+            db.insert_db();
+            Assert.Equal("李四", db.GetTableTB_PERSON_INFO("").Rows[0]["name"]);
         }
 
         [Fact]
@@ -137,6 +167,77 @@ namespace CaldeLio.Tests
 
             Assert.True(db.SetALLFontSize(new List<string> { "4+18", "" }));
             Assert.Equal(new[] { "3+20", "4+18" }, db.GetALLFontSize().OrderBy(s => s).ToArray());
+        }
+
+        private void GiveCard(int id, string card)
+        {
+            db.InsertIntoSQLiteCmdList(Command("update TB_PERSON_INFO set iccardid=@card where ID=@id", "@card", card, "@id", id));
+            db.insert_db();
+        }
+
+        private string NameOf(int id)
+        {
+            DataTable t = db.GetTableTB_PERSON_INFO("ID=" + id);
+            return t.Rows.Count == 0 ? null : (string)t.Rows[0]["name"];
+        }
+
+        [Fact]
+        public void IcCardSignIn_AndSeatExchange()
+        {
+            AddPerson(1, "张三", "主席");
+            AddPerson(2, "李四", "委员");
+            AddPerson(3, "王五", "委员");
+            db.insert_db();
+            GiveCard(1, "CARD-A");
+            GiveCard(2, "CARD-B");
+            GiveCard(3, "CARD-C");
+            int oldId;
+
+            // The card already holds the seat: it signs in.
+            Assert.False(db.isICSign("CARD-A"));
+            Assert.True(db.exchangeID(1, "CARD-A", out oldId));
+            Assert.Equal(1, oldId);
+            Assert.True(db.isICSign("CARD-A"));
+            Assert.True(db.isICSign(1));
+
+            // Seat 2 is taken: the card's person and the seat's person swap IDs.
+            Assert.True(db.exchangeID(2, "CARD-C", out oldId));
+            Assert.Equal(3, oldId);
+            Assert.Equal("王五", NameOf(2));
+            Assert.Equal("李四", NameOf(3));
+            Assert.True(db.isICSign(2));
+            Assert.False(db.isICSign("CARD-B"));
+
+            // Seat 8 is free: the card's person moves there.
+            Assert.True(db.exchangeID(8, "CARD-B", out oldId));
+            Assert.Equal(3, oldId);
+            Assert.Equal("李四", NameOf(8));
+            Assert.Null(NameOf(3));
+            Assert.True(db.isICSign("CARD-B"));
+
+            Assert.False(db.exchangeID(5, "NO-CARD", out oldId));
+            Assert.Equal(-1, oldId);
+        }
+
+        [Fact]
+        public void ProjectPages_RoundTripThroughProjectWindowInfo()
+        {
+            ProjectWindowInfo saved = new ProjectWindowInfo();
+            saved.StartVotePage = "投票页";
+            saved.StartVotePageID = 7;
+            saved.EndSignPage = "签到结果";
+            saved.EndSignPageID = 9;
+            saved.SaveProjectData(db);
+            db.insert_db();
+
+            ProjectWindowInfo loaded = new ProjectWindowInfo();
+            loaded.LoadProjectData(db);
+            Assert.Equal("投票页", loaded.StartVotePage);
+            Assert.Equal(7, loaded.StartVotePageID);
+            Assert.Equal("签到结果", loaded.EndSignPage);
+            Assert.Equal(9, loaded.EndSignPageID);
+            Assert.Equal(saved.QuitElectionPage, loaded.QuitElectionPage);
+            Assert.Equal(-1, loaded.QuitElectionPageID);
         }
 
         [Fact]

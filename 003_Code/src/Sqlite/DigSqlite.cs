@@ -1555,6 +1555,7 @@ namespace Code.Sqlite
         public void SaveAll(Form frmParent)
         {
             ProgressBar _bar = new ProgressBar();
+            SQLiteConnection conn = new SQLiteConnection();
 
             try
             {
@@ -1574,7 +1575,6 @@ namespace Code.Sqlite
                 _bar.SetBarMaxValue(m_sqliteCmdList.Count);
 
 
-                SQLiteConnection conn = new SQLiteConnection();
                 SQLiteConnectionStringBuilder connstr = new SQLiteConnectionStringBuilder();
                 connstr.DataSource = Filename;
                 conn.ConnectionString = connstr.ToString();
@@ -1603,6 +1603,7 @@ namespace Code.Sqlite
                 Console.WriteLine(e.ToString());
                 LogHelper.WriteLog(e);
                 _bar.Close();
+                conn.Dispose();
             }
         }
     }
