@@ -1,21 +1,18 @@
 using System;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
 using Code.DigFrm;
-using Code.Sqlite;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// The meeting tree (RootNodeSingle, MeetNode, pages), the docked pages with the plain docking
-    /// theme, and the save progress window.
+    /// The meeting tree (RootNodeSingle, MeetNode, pages) and the docked pages with the plain
+    /// docking theme. (The save progress window is run by DbTests' SaveAll tests.)
     /// </summary>
     public class CoreTests
     {
@@ -183,27 +180,6 @@ namespace CaldeLio.Tests
             Assert.Equal("P3", p1.TitleName);
             Assert.Same(p1, Explorer.FindBaseNode(Explorer.FindTreeNode(p1)));
             main.Close();
-        }
-
-        [Fact]
-        public void SaveAll_RunsTheQueueBehindTheProgressWindow()
-        {
-            DigSqlite db = new DigSqlite { Filename = Path.GetTempFileName() };
-            db.ExecuteSql("CREATE TABLE T(A INT)");
-            for (int i = 0; i < 3; i++)
-            {
-                GSQLiteCommand insert = new GSQLiteCommand { GCommandText = "INSERT INTO T(A) VALUES(@a)" };
-                insert.ParametersAddWithValue("@a", i);
-                db.InsertIntoSQLiteCmdList(insert);
-            }
-            main.Show();
-
-            db.SaveAll(main);
-
-            Assert.Equal(3, db.GetDataTable("select * from T").Rows.Count);
-            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Code.ProgressBar);
-            main.Close();
-            File.Delete(db.Filename);
         }
     }
 }
