@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
 using Code.Sqlite;
+using DrawTools;
 using Xunit;
 
 namespace CaldeLio.Tests
@@ -64,9 +65,12 @@ namespace CaldeLio.Tests
         public void MeetingDatabase_SavesAndReadsBackPagesAndElements()
         {
             db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_PAGE(TITEL,TYPE,ID,BOX_X,BOX_Y,BOX_WIDTH,BOX_HEIGHT,R,G,B,ISBACKIMAGE,ZOOM) VALUES(@t,0,7,0,0,800,600,255,255,255,@back,1.5)", "@t", "版面1", "@back", false));
-            db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_UNIT_HOST(PAGE_ID,X,Y,WIDTH,HEIGHT,TAB_INDEX,ADDR,PORT,ENGLISH,SPEAKER,SIGN_NUMBER,MAX_TALL,VOTING_NAME) VALUES(7,10,20,30,40,1,@ip,10166,@t,@f,@n,4,@t)", "@ip", "127.0.0.1", "@t", true, "@f", false, "@n", "100"));
-            db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_UNIT_DIG(PAGE_ID,ID,X,Y,WIDTH,HEIGHT,ScaleVal,TAB_INDEX,IMG_TYPE,NATIONALITY,SHOWID,SHOWNAME,FONT_SIZE) VALUES(7,3,100,120,40,40,1.25,2,0,@seat,@one,@zero,16)", "@seat", "A-3", "@one", "1", "@zero", "0"));
-            AddPerson(3, "张三", "主席");
+            // The seat queues its own insert, as GraphicsList does when a page is saved (a DrawHost
+            // loads its picture from beside the exe, so the host row is written here).
+            db.InsertIntoSQLiteCmdList(Command("INSERT INTO TB_UNIT_HOST(PAGE_ID,X,Y,WIDTH,HEIGHT,TAB_INDEX,ADDR,PORT,ENGLISH,SPEAKER,SIGN_NUMBER,MAX_TALL,VOTING_NAME) VALUES(7,10,20,30,40,1,@ip,10166,@t,@f,@n,1,@t)", "@ip", "127.0.0.1", "@t", true, "@f", false, "@n", "100"));
+            DrawRectangle unit = new DrawRectangle { pageid = 7, MicID = 903, SeatID = "3排12号", FontSize = 16 };
+            unit.SaveToDataBase(db);
+            AddPerson(903, "张三", "主席");
             using (Form owner = new Form())
             {
                 db.SaveAll(owner);
@@ -77,15 +81,17 @@ namespace CaldeLio.Tests
             Assert.Equal(7, Convert.ToInt32(pages.Rows[0]["ID"]));
 
             DataRow host = db.GetTableTB_UNIT_HOST(7).Rows[0];
+            Assert.Equal("127.0.0.1", host["ADDR"]);
             Assert.True((bool)host["ENGLISH"]);
             Assert.False((bool)host["SPEAKER"]);
             Assert.Equal("100", (string)host["SIGN_NUMBER"]);
+            Assert.Equal(1, Convert.ToInt32(host["MAX_TALL"]));
             Assert.Equal("True", host["VOTING_NAME"].ToString());
 
             DataRow seat = db.GetTableTB_UNIT_DIG(7).Rows[0];
             Assert.Equal("张三", seat["name"]);
             Assert.Equal("主席", seat["job"]);
-            Assert.Equal("A-3", seat["NATIONALITY"]);
+            Assert.Equal(unit.SeatID, seat["NATIONALITY"]);
             Assert.Equal("16", seat["FONT_SIZE"].ToString());
             Assert.Empty(db.GetTableTB_UNIT_DIG(8).Rows);
         }
