@@ -233,12 +233,20 @@ namespace Code
         }
 
         /// <summary>
-        /// Nothing is auto-hidden in this program; the strip stays empty.
+        /// Nothing is auto-hidden in this program (the caption has no auto-hide button). The library
+        /// lays this strip over the whole panel and cuts it to its edges with a window region, which
+        /// Mono does not honour, so the strip stays hidden.
         /// </summary>
         private sealed class AutoHideStrip : AutoHideStripBase
         {
             public AutoHideStrip(DockPanel panel) : base(panel)
             {
+                Visible = false;
+            }
+
+            protected override void SetVisibleCore(bool value)
+            {
+                base.SetVisibleCore(false);
             }
 
             protected override int MeasureHeight()
