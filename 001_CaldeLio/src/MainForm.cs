@@ -280,6 +280,36 @@ namespace CaldeLio
             pageFrm.Show(this.dockPanel, DockState.Document);
         }
 
+        /// <summary>
+        /// 新建页面并加到会议中显示；文档页面先选择 PDF 文件，取消则不建
+        /// </summary>
+        public override BDigForm CreateNewDigFrm(MeetNode mNode, EPageType pageType)
+        {
+            BDigForm page = null;
+            switch (pageType)
+            {
+                case EPageType.WORDPDF_PAGE:
+                    PdfFile.BrowseFile browseFile = new PdfFile.BrowseFile(this);
+                    if (!browseFile.OpenFile())
+                    {
+                        browseFile.Dispose();
+                        return null;
+                    }
+                    page = browseFile;
+                    break;
+            }
+            if (page == null) return null;
+            // 同名页面已存在时用新页面名
+            if (!mNode.ListNodeAdd(page))
+            {
+                page.TitleName = Utility.GetNewPageName(mNode);
+                mNode.ListNodeAdd(page);
+            }
+            OnShowBDigFrm(page);
+            this.m_solutionExplorer.UpdateTreeNode();
+            return page;
+        }
+
         //有会议时才可“保存模板”
         public override void enablebtn(bool key)
         {

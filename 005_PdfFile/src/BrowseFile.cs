@@ -29,6 +29,7 @@ namespace PdfFile
         public BrowseFile(BMainFrm parentWin) : base(parentWin)
         {
             InitializeComponent();
+            LoginType = RootNodeSingle.GetInstance().LoginType;
         }
 
         /// <summary>
