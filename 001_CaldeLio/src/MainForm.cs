@@ -139,7 +139,7 @@ namespace CaldeLio
             // dockPanel
             this.dockPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dockPanel.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingMdi;
-            // TODO(core): set the docking theme stand-in here once it lands on main.
+            this.dockPanel.Theme = new Code.PlainDockTheme();
             // MainForm
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip;

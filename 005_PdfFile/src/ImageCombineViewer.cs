@@ -466,7 +466,6 @@ namespace PdfFile
                         }
                         d.OldX = (int)OldX;
                        d.OldY = (int)OldY;
-                        ZoomNum = 0;
                         d.GetPointList = OlistPoint;
                     }
                 }

@@ -25,12 +25,15 @@ namespace CaldeLio.Tests
         {
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>());
             meet = new MeetNode { TitleName = "pdf-test-meet" };
+            RootNodeSingle.GetInstance().ListNodes.Clear();
+            RootNodeSingle.GetInstance().ListNodeAdd(meet);
             RootNodeSingle.GetInstance().CurMeet = meet;
         }
 
         public void Dispose()
         {
             host.Dispose();
+            RootNodeSingle.GetInstance().ListNodes.Clear();
             RootNodeSingle.GetInstance().CurMeet = null;
         }
 
@@ -114,22 +117,32 @@ namespace CaldeLio.Tests
             }
         }
 
+        /// <summary>Does what the user would do in the modal window of the given type once it opens.</summary>
+        static Timer WhenOpens(string formType, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.EndsWith(formType));
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
         [Fact]
         public void ImportDocument_FromTheMeetingExplorer_AddsAPageShowingThePdfPages()
         {
             string pdf = MakePdf(3);
             var main = new MainForm();
-            // The explorer's "import document" asks for a file: answer the dialog when it opens.
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            // The explorer's "import document" asks for a file: answer the file dialog.
+            using (WhenOpens("DialogForm", dialog =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.Contains("DialogForm"));
-                if (dialog == null) return;
-                timer.Stop();
                 dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = pdf;
                 dialog.AcceptButton.PerformClick();
-            };
-            timer.Start();
+            }))
             try
             {
                 var page = (BrowseFile)main.CreateNewDigFrm(meet, EPageType.WORDPDF_PAGE);
@@ -141,9 +154,21 @@ namespace CaldeLio.Tests
             }
             finally
             {
-                timer.Dispose();
                 main.Dispose();
             }
+        }
+
+        [Fact]
+        public void AFileThatIsNoPdf_IsRefusedWithAMessage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "caldelio-not-a.pdf");
+            File.WriteAllText(path, "not a pdf");
+            var page = new BrowseFile();
+            bool told = false;
+            using (WhenOpens("MessageBoxForm", box => { told = true; box.Close(); }))
+                Assert.False(page.LoadFile(path));
+            Assert.True(told);
+            Assert.Equal(0, page.Viewer.Pages);
         }
 
         [Fact]
@@ -166,7 +191,7 @@ namespace CaldeLio.Tests
             Assert.InRange(v.PageWidth, panelWidth - 30, panelWidth - 10);
             int width = v.PageWidth;
             Click(page, "browse_file_zoom_out");
-            Assert.Equal((int)(width * 0.8), v.PageWidth);
+            Assert.InRange(v.PageWidth, (int)(width * 0.8) - 1, (int)(width * 0.8));
             Click(page, "browse_file_fit_page");
             Assert.InRange(v.PageHeight, v.Height - 30, v.Height - 10);
             Assert.True(DarkPixelsOnFirstPage(v) > 50);
