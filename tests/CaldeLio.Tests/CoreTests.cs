@@ -97,8 +97,8 @@ namespace CaldeLio.Tests
             Assert.Same(m1, root.CurMeet);
             Assert.True(m1.IsCurrent);
 
-            root.CurMeet = m2;
-            Explorer.UpdateTreeNode();
+            Explorer.MineSelectNode = m2;
+            Click(Explorer, "contextSetCurrent_Click");
             Assert.Same(m2, root.CurMeet);
             Assert.False(m1.IsCurrent);
             Assert.True(Explorer.FindTreeNode(m2).NodeFont.Bold);
