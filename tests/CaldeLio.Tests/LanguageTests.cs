@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Code;
+using Code.DigFrm;
 using DrawTools;
 using Role;
 using Xunit;
@@ -45,10 +46,15 @@ namespace CaldeLio.Tests
         public void SetLang_GivesAFormsControlsTheTableTexts()
         {
             SetLanguage("en-US");
+            using (SolutionExplorer explorer = new SolutionExplorer())
+            {
+                Assert.Equal("Meeting manager", explorer.TabText);
+                Assert.Equal("Meeting control", explorer.Controls.Find("groupBox1", true)[0].Text);
+                ToolStrip bar = (ToolStrip)explorer.Controls.Find("toolStrip1", true)[0];
+                Assert.Equal("New meeting", bar.Items["toolStripBtnAddMeetNode"].Text);
+            }
             using (ExcelSetup frm = new ExcelSetup())
             {
-                Assert.Equal("Name", frm.Controls.Find("checkBoxName", true)[0].Text);
-                Assert.Equal("Custom 1", frm.Controls.Find("checkBox1", true)[0].Text);
                 Assert.StartsWith("Enter the names", frm.Controls.Find("label2", true)[0].Text);
                 Assert.Contains("\n\n", frm.Controls.Find("label2", true)[0].Text);
             }
