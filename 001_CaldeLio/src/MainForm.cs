@@ -250,6 +250,14 @@ namespace CaldeLio
         #region 单元
         private void UnitManagement_Click(object sender, EventArgs e)
         {
+            //单元即当前会议的人员
+            if (this.RootNodeSingle.CurMeet == null)
+            {
+                MessageBox.Show(LanguageHelper.get("root_node_single_not_found_db"));
+                return;
+            }
+            this.RootNodeSingle.Reload_TouchScreenManagementData();
+            UnitArt.Load();
             UnitManagement unitManagement = new UnitManagement();
             unitManagement.mRootNodeSingle = this.RootNodeSingle;
             unitManagement.ShowDialog(this);

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using Code.DataInfo;
 
 namespace Code
@@ -67,7 +69,47 @@ namespace Code
             MainFrm.SolutionExplorer.UpdateTreeNode();
         }
 
-        public void Reload_TouchScreenManagementData() { throw new NotImplementedException(); }
+        /// <summary>
+        /// 从当前会议的数据库重新读入触屏单元（人员信息）到 Common.TouchScreenManagementData，按 ID 排序；
+        /// 同 ID 的原有记录保留其只在内存里的密码、开关、头像和国家
+        /// </summary>
+        public void Reload_TouchScreenManagementData()
+        {
+            List<TouchScreenManagement> units = new List<TouchScreenManagement>();
+            foreach (DataRow row in CurMeet.Sqlite.GetTableTB_PERSON_INFO("").Rows)
+            {
+                int id = Convert.ToInt32(row["ID"]);
+                TouchScreenManagement unit = Common.TouchScreenManagementData.Find(t => t.MicID == id) ?? new TouchScreenManagement();
+                unit.MicID = id;
+                unit.mType = row["type"].ToString();
+                unit.MicName = row["name"].ToString();
+                unit.Gender = row["sex"].ToString();
+                unit.mVote_weight = row["vote_weight"] is DBNull ? 1 : Convert.ToInt32(row["vote_weight"]);
+                unit.mLanguage = row["language"].ToString();
+                unit.mNation = row["nation"].ToString();
+                unit.mUnits = row["company"].ToString();
+                unit.mSector = row["department"].ToString();
+                unit.mPosition = row["job"].ToString();
+                unit.mParty = row["party"].ToString();
+                unit.Area = row["region"].ToString();
+                unit.mDelegation = row["delegation"].ToString();
+                unit.mGroup = row["group"].ToString();
+                unit.mBrithday = row["brithday"].ToString();
+                unit.mEducation = row["education"].ToString();
+                unit.mUs_graduate = row["us_graduate"].ToString();
+                unit.mMajor = row["major"].ToString();
+                unit.mReligion = row["religion"].ToString();
+                unit.mZhenghao = row["zhenghao"].ToString();
+                unit.mZuncheng = row["zuncheng"].ToString();
+                unit.mIntroduction = row["introduction"].ToString();
+                unit.mIccardid = row["iccardid"].ToString();
+                unit.mIc_sign_time = row["ic_sign_time"].ToString();
+                unit.mIc_Sign = row["ic_sign"].ToString();
+                units.Add(unit);
+            }
+            Common.TouchScreenManagementData.Clear();
+            Common.TouchScreenManagementData.AddRange(units.OrderBy(t => t.MicID));
+        }
 
         /// <summary>
         /// 设置操作员列表
