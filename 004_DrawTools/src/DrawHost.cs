@@ -16,7 +16,7 @@ namespace DrawTools
             DisConnect
 
         }
-        Bitmap bm = new Bitmap(Application.StartupPath + @"\Picture\Host.emf");
+        Bitmap bm = new Bitmap(System.IO.Path.Combine(Application.StartupPath, "Picture", "Host.emf"));
         const string entryHost = "Host";
         Code.RootNodeSingle m_RootNodeSingle = Code.RootNodeSingle.GetInstance();
         public string signnum="100";//同时发言人数

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Code;
+using Code.DataInfo;
+using Code.DigFrm;
+using DrawTools;
+using NetCommunicate;
+using Xunit;
+
+namespace CaldeLio.Tests
+{
+    /// <summary>
+    /// The host connection (NetCommunicate) against the host stand-in on 127.0.0.1:10166.
+    /// </summary>
+    public class NetTests : IDisposable
+    {
+        /// <summary>
+        /// A page that records what the host's frames hand to it.
+        /// </summary>
+        private class Page : BDigForm
+        {
+            public readonly List<string> Calls = new List<string>();
+            private void Add(string call) { lock (Calls) Calls.Add(call); }
+            public override void OnMicAction(string hex) { Add("mic " + hex); }
+            public override void OnMickFunction(string msg, int n) { Add("key " + msg + " " + n); }
+            public override void OnUpdeStatis(int one, int two, int three, int four, int five) { Add(string.Format("stat {0} {1} {2} {3} {4}", one, two, three, four, five)); }
+        }
+
+        private class TeaMain : BMainFrm
+        {
+            public int Water;
+            public override void WaterEvent() { Water++; }
+        }
+
+        private readonly RootNodeSingle root = RootNodeSingle.GetInstance();
+        private readonly MeetNode meet = new MeetNode { TitleName = "NetMeet" };
+        private readonly Page page = new Page();
+        private HostStandIn.Host host;
+
+        static NetTests()
+        {
+            // DrawHost loads StartupPath\Picture\Host.emf; under the test runner StartupPath is the
+            // SDK's test host folder, so the blank picture built beside the tests is put there.
+            string target = Path.Combine(Application.StartupPath, "Picture", "Host.emf");
+            if (!File.Exists(target))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Picture", "Host.emf"), target);
+            }
+        }
+
+        public NetTests()
+        {
+            Role.SelfRole.getInstance().RoleString = "2/3/4/5/6/7/8/9";
+            root.CurMeet = meet;
+            meet.ListNodeAdd(page);
+        }
+
+        public void Dispose()
+        {
+            foreach (MyNetClient client in meet.ClientList)
+                client.SocketClose();
+            host?.Stop();
+        }
+
+        private void StartHost()
+        {
+            host = new HostStandIn.Host(Enumerable.Range(1, 8));
+            for (int i = 0; ; i++)
+            {
+                try { host.Start(HostStandIn.Host.DefaultPort); return; }
+                catch (SocketException) when (i < 50) { Thread.Sleep(200); }
+            }
+        }
+
+        private static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        private DrawHost ConnectedHost()
+        {
+            StartHost();
+            DrawHost drawHost = new DrawHost(0, 0, 0, 0, null);
+            drawHost.ip = "127.0.0.1";
+            drawHost.DigConnect(null);
+            Assert.True(WaitFor(() => drawHost.ConState == DrawHost.ConnectState.Connect && host.ClientCount == 1));
+            return drawHost;
+        }
+
+        private List<string> Received()
+        {
+            lock (host.Received) return host.Received.ToList();
+        }
+
+        [Fact]
+        public void HostObject_ConnectsAndDisconnects()
+        {
+            DrawHost drawHost = ConnectedHost();
+            Assert.True(meet.ExistConnecton());
+            Assert.True(Common.ConnectionStatus);
+            Assert.True(MyNetClient.isConnected2);
+
+            drawHost.DigUnConnect();
+            Assert.Equal(DrawHost.ConnectState.DisConnect, drawHost.ConState);
+            Assert.False(meet.ExistConnecton());
+            Assert.False(Common.ConnectionStatus);
+            Assert.True(WaitFor(() => host.ClientCount == 0));
+        }
+
+        [Fact]
+        public void HostObject_NothingListening_ReportedDisconnected()
+        {
+            DrawHost drawHost = new DrawHost(0, 0, 0, 0, null);
+            drawHost.ip = "127.0.0.1";
+            List<string> states = new List<string>();
+            meet.GetClientByIdx(drawHost.clientIndex).HostSetDialogEvent += (s, e) => { lock (states) states.Add(e.EventInfo); };
+            drawHost.DigConnect(null);
+            Assert.True(WaitFor(() => states.Count == 2));
+            Assert.Equal(new[] { "Connecting", "DisConnect" }, states);
+            Assert.Equal(DrawHost.ConnectState.DisConnect, drawHost.ConState);
+            Assert.False(meet.ExistConnecton());
+        }
+
+        [Fact]
+        public void SendHostConfigure_ReachesTheHostInOrder()
+        {
+            DrawHost drawHost = ConnectedHost();
+            drawHost.mustsign = true;
+            drawHost.SendHostConfigure();
+            string[] expected =
+            {
+                ProtocolAssembly.EnableOpenMic, ProtocolAssembly.VotingSet("01"), ProtocolAssembly.ShowBoth,
+                ProtocolAssembly.AgnfC("6"), ProtocolAssembly.AgnfC("2"), ProtocolAssembly.AgnfC("4"),
+                ProtocolAssembly.ICServer, ProtocolAssembly.MikeRight("FFF", "B"), ProtocolAssembly.MikeRight("FFF", "9"),
+                ProtocolAssembly.NoNeedICCard, ProtocolAssembly.CloseWaterServer, ProtocolAssembly.OpenSpeaker,
+            };
+            Assert.True(WaitFor(() => Received().Count == expected.Length));
+            Assert.Equal(expected, Received());
+            Assert.Equal("0005003201FCFC", expected[1]);
+            Assert.True(meet.IsVoteMuteSign);
+        }
+
+        [Fact]
+        public void TurnID_HostReportsTheMicToThePage()
+        {
+            ConnectedHost();
+            meet.SendAll(ProtocolAssembly.TurnID(3, true));
+            Assert.True(WaitFor(() => page.Calls.Count == 1));
+            Assert.Equal("mic 00070010000301FCFC", page.Calls[0]);
+        }
+
+        [Fact]
+        public void Vote_ModeAndEnterInOneSend_KeysAndCountsReachThePage()
+        {
+            ConnectedHost();
+            meet.SendAll(ProtocolAssembly.ElectionMode + ProtocolAssembly.EnterVoting);
+            Assert.True(WaitFor(() => Received().Count == 2));
+            host.PressKey(2, 1);
+            host.PressKey(5, 3);
+            meet.SendAll(ProtocolAssembly.CheckVoting);
+            Assert.True(WaitFor(() => page.Calls.Count == 3));
+            Assert.Equal(new[] { "key 2 1", "key 5 3", "stat 1 0 1 0 0" }, page.Calls);
+        }
+
+        [Fact]
+        public void SerialNumbers_RequestedFromTheRegistrationWindow_FillItsList()
+        {
+            ConnectedHost();
+            using (UnitRegistrationUpgrade form = new UnitRegistrationUpgrade())
+            {
+                form.Show();
+                form.Controls.Find("Btn_GetCode", true).OfType<Button>().Single().PerformClick();
+                Assert.True(WaitFor(() => form.UnitRegistrationList.Count == 8));
+                UnitRegistrationUpgrade.UnitRegistrationClass unit = form.UnitRegistrationList.Single(u => u.mUnitID == 0x7);
+                Assert.StartsWith("000B0507070000FF", unit.mSER);
+            }
+        }
+
+        [Fact]
+        public void TeaRequest_ListedRaisedAndHandedToTheMainWindow()
+        {
+            TeaMain main = new TeaMain();
+            ConnectedHost();
+            MyNetClient client = meet.ClientList[0];
+            List<string> messages = new List<string>();
+            client.MessageEvent += (s, e) => messages.Add(e.EventInfo);
+            host.CallTea(5);
+            Assert.True(WaitFor(() => main.Water == 1));
+            Assert.Equal(new[] { "5" }, client.WaterMsgLisg);
+            Assert.Equal(new[] { "5" }, messages);
+            int cancelled = 0;
+            client.CancelWaterEvent += (s, e) => cancelled++;
+            host.CancelTea(5);
+            Assert.True(WaitFor(() => cancelled == 1));
+            Assert.Empty(client.WaterMsgLisg);
+        }
+    }
+}
