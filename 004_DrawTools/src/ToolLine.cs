@@ -1,19 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 在页面上点击后按对话框设置把座位排成行列（矩阵）。
+    /// </summary>
     public class ToolLine : ToolObject
     {
+        public ToolLine()
+        {
+            Cursor = Cursors.Cross;
+        }
+
+        public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
+        {
+            if (!isOutSide(drawArea, e.Location))
+                return;
+            drawArea.drawAreaDoc.CreateUnitMatrix();
+            drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
+        }
     }
 }

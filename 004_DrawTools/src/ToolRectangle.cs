@@ -1,19 +1,36 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 放置一个座位（话筒单元），编号接在本页已有座位之后，大小随当前缩放。
+    /// </summary>
     public class ToolRectangle : ToolObject
     {
+        public ToolRectangle()
+        {
+            Cursor = Cursors.Cross;
+        }
+
+        public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
+        {
+            if (!isOutSide(drawArea, e.Location))
+                return;
+
+            GraphicsList list = drawArea.drawAreaDoc.GraphicsList;
+            int maxId = 0;
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (list[i] is DrawRectangle && list[i].MicID > maxId)
+                    maxId = list[i].MicID;
+            }
+
+            float zoom = (float)(drawArea.drawAreaDoc.Zoom / 100.0);
+            DrawRectangle seat = new DrawRectangle(e.X, e.Y, drawArea);
+            seat.MicID = maxId + 1;
+            seat.Width = seat.Width * zoom;
+            seat.Height = seat.Height * zoom;
+            AddNewObject(drawArea, seat);
+        }
     }
 }

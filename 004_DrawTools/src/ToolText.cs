@@ -278,7 +278,7 @@ namespace DrawTools
 
                 // The zoom needs the canvas position in screen coordinates, matching the
                 // screen-space reversible rectangle.
-                Point ptScreen = drawArea.PointToScreen(drawArea.Location);
+                Point ptScreen = drawArea.PointToScreen(Point.Empty);
 
                 // zoom
                 drawArea.drawAreaDoc.drawing.ZoomToSelection(rc, ptScreen);
