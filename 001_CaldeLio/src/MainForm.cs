@@ -81,6 +81,10 @@ namespace CaldeLio
             AddItem(menuEdit, "main_form_undo", Resources.MenuEditUndoIcon, Undo_Click);
             AddItem(menuEdit, "main_form_redo", Resources.MenuEditRedoIcon, Redo_Click);
             AddItem(menuEdit, "main_form_find", Resources.find, Find_Click);
+            AddItem(menuEdit, "main_form_copy", null, Copy_Click);
+            AddItem(menuEdit, "main_form_paste", null, Paste_Click);
+            AddItem(menuEdit, "main_form_delete", null, Delete_Click);
+            AddItem(menuEdit, "main_form_select_all", null, SelectAll_Click);
             this.toolStrip.Items.Add(new ToolStripSeparator());
             // 视图
             ToolStripMenuItem menuView = AddMenu("main_form_menu_view");
@@ -96,22 +100,33 @@ namespace CaldeLio
             AddItem(menuTool, "main_form_tool_pencil", Resources.PencilToolIcon, ToolPencil_Click);
             AddItem(menuTool, "main_form_tool_text", Resources.TextToolIcon, ToolText_Click);
             AddItem(menuTool, "main_form_tool_zoom", Resources.ZoomToolIcon, ToolZoom_Click);
+            AddToolItem(menuTool, "main_form_tool_text_dynamic", DrawArea.DrawToolType.TextDynamic);
+            AddToolItem(menuTool, "main_form_tool_title", DrawArea.DrawToolType.Title);
+            AddToolItem(menuTool, "main_form_tool_beep", DrawArea.DrawToolType.BeepBtn);
+            AddToolItem(menuTool, "main_form_tool_volume", DrawArea.DrawToolType.Volume);
+            AddToolItem(menuTool, "main_form_tool_template", DrawArea.DrawToolType.Template);
+            AddToolItem(menuTool, "main_form_tool_unit_eclipse", DrawArea.DrawToolType.Ellipse);
+            AddToolItem(menuTool, "main_form_tool_unit_matrix", DrawArea.DrawToolType.Line);
             this.toolStrip.Items.Add(new ToolStripSeparator());
             // 布局：对齐与间距
             ToolStripMenuItem menuLayout = AddMenu("main_form_menu_layout");
             AddItem(menuLayout, "main_form_align_center", Resources.center, AlignCenter_Click);
             AddItem(menuLayout, "main_form_align_middle", Resources.center_2, AlignMiddle_Click);
-            AddItem(menuLayout, "main_form_align_bottom", Resources.bottom, AlignBottom_Click);
-            AddItem(menuLayout, "main_form_align_right", Resources.right, AlignRight_Click);
+            AddItem(menuLayout, "main_form_arc_row", Resources.bottom, ArcRow_Click);
+            AddItem(menuLayout, "main_form_arc_column", Resources.right, ArcColumn_Click);
+            AddItem(menuLayout, "main_form_arc_row_down", null, (s, e) => ActiveDoc?.OnArcTool(2));
+            AddItem(menuLayout, "main_form_arc_column_right", null, (s, e) => ActiveDoc?.OnArcTool(4));
+            AddItem(menuLayout, "main_form_arc_add", null, (s, e) => ActiveDoc?.OnArcAddTool());
+            AddItem(menuLayout, "main_form_arc_reduce", null, (s, e) => ActiveDoc?.OnArcReduceTool());
             menuLayout.DropDownItems.Add(new ToolStripSeparator());
             AddItem(menuLayout, "main_form_hspace_equal", Resources.hequal, HSpaceEqual_Click);
             AddItem(menuLayout, "main_form_hspace_increase", Resources.hinvrease, HSpaceIncrease_Click);
             AddItem(menuLayout, "main_form_hspace_decrease", Resources.hreduce, HSpaceDecrease_Click);
-            AddItem(menuLayout, "main_form_hspace_remove", Resources.hremove, HSpaceRemove_Click);
+            AddItem(menuLayout, "main_form_same_size", Resources.hremove, SameSize_Click);
             AddItem(menuLayout, "main_form_vspace_equal", Resources.vequal, VSpaceEqual_Click);
             AddItem(menuLayout, "main_form_vspace_increase", Resources.vincrease, VSpaceIncrease_Click);
             AddItem(menuLayout, "main_form_vspace_decrease", Resources.vreduce, VSpaceDecrease_Click);
-            AddItem(menuLayout, "main_form_vspace_remove", Resources.vremove, VSpaceRemove_Click);
+            AddItem(menuLayout, "main_form_smart_copy", Resources.vremove, SmartCopy_Click);
             this.toolStrip.Items.Add(new ToolStripSeparator());
             // 会议：投影、签到表决清单、发言组
             this.menuMeeting = AddMenu("main_form_menu_meeting");
@@ -218,28 +233,88 @@ namespace CaldeLio
         #endregion
 
         #region 画布（页面的编辑工具）
-        private void Undo_Click(object sender, EventArgs e) { }
-        private void Redo_Click(object sender, EventArgs e) { }
-        private void Find_Click(object sender, EventArgs e) { }
-        private void ZoomIn_Click(object sender, EventArgs e) { }
-        private void ZoomOut_Click(object sender, EventArgs e) { }
-        private void ZoomToSelection_Click(object sender, EventArgs e) { }
-        private void ToolPointer_Click(object sender, EventArgs e) { }
-        private void ToolPencil_Click(object sender, EventArgs e) { }
-        private void ToolText_Click(object sender, EventArgs e) { }
-        private void ToolZoom_Click(object sender, EventArgs e) { }
-        private void AlignCenter_Click(object sender, EventArgs e) { }
-        private void AlignMiddle_Click(object sender, EventArgs e) { }
-        private void AlignBottom_Click(object sender, EventArgs e) { }
-        private void AlignRight_Click(object sender, EventArgs e) { }
-        private void HSpaceEqual_Click(object sender, EventArgs e) { }
-        private void HSpaceIncrease_Click(object sender, EventArgs e) { }
-        private void HSpaceDecrease_Click(object sender, EventArgs e) { }
-        private void HSpaceRemove_Click(object sender, EventArgs e) { }
-        private void VSpaceEqual_Click(object sender, EventArgs e) { }
-        private void VSpaceIncrease_Click(object sender, EventArgs e) { }
-        private void VSpaceDecrease_Click(object sender, EventArgs e) { }
-        private void VSpaceRemove_Click(object sender, EventArgs e) { }
+        /// <summary>
+        /// 当前激活的场景页面的画布逻辑；没有场景页面时为 null
+        /// </summary>
+        private DrawAreaDoc ActiveDoc
+        {
+            get
+            {
+                PageDrawFrom page = this.dockPanel.ActiveDocument as PageDrawFrom;
+                return page == null ? null : page.drawArea.drawAreaDoc;
+            }
+        }
+
+        private void SetTool(DrawArea.DrawToolType tool)
+        {
+            if (ActiveDoc != null) ActiveDoc.drawArea.ActiveTool = tool;
+        }
+
+        private void AddToolItem(ToolStripMenuItem menu, string key, DrawArea.DrawToolType tool)
+        {
+            AddItem(menu, key, null, (s, e) => SetTool(tool));
+        }
+
+        private void Undo_Click(object sender, EventArgs e) { if (ActiveDoc != null) ActiveDoc.drawArea.Undo(); }
+        private void Redo_Click(object sender, EventArgs e) { if (ActiveDoc != null) ActiveDoc.drawArea.Redo(); }
+
+        private void Find_Click(object sender, EventArgs e)
+        {
+            if (ActiveDoc == null) return;
+            FindUnitDlg dlg = new FindUnitDlg();
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+            {
+                ActiveDoc.OnSearch(dlg.Word, dlg.Match);
+            }
+        }
+
+        private void Copy_Click(object sender, EventArgs e) { ActiveDoc?.OnCopyObject(); }
+        //粘贴到画布上最后的鼠标位置
+        private void Paste_Click(object sender, EventArgs e) { ActiveDoc?.OnPasteObject(ActiveDoc.curMousePos); }
+        private void Delete_Click(object sender, EventArgs e) { ActiveDoc?.OnDeleteObject(); }
+        private void SelectAll_Click(object sender, EventArgs e) { ActiveDoc?.OnSelectAllObject(); }
+        private void ZoomIn_Click(object sender, EventArgs e) { ActiveDoc?.OnZoomIn(sender, e); }
+        private void ZoomOut_Click(object sender, EventArgs e) { ActiveDoc?.OnZoomOut(sender, e); }
+        private void ZoomToSelection_Click(object sender, EventArgs e) { SetTool(DrawArea.DrawToolType.ZoomRect); }
+        private void ToolPointer_Click(object sender, EventArgs e) { SetTool(DrawArea.DrawToolType.Pointer); }
+        //铅笔：放置座位
+        private void ToolPencil_Click(object sender, EventArgs e) { SetTool(DrawArea.DrawToolType.Rectangle); }
+        private void ToolText_Click(object sender, EventArgs e) { SetTool(DrawArea.DrawToolType.Text); }
+        private void ToolZoom_Click(object sender, EventArgs e) { SetTool(DrawArea.DrawToolType.ZoomRect); }
+        //排成一列 / 排成一行
+        private void AlignCenter_Click(object sender, EventArgs e) { ActiveDoc?.OnValignTool(); }
+        private void AlignMiddle_Click(object sender, EventArgs e) { ActiveDoc?.OnAlignTool(); }
+        private void ArcRow_Click(object sender, EventArgs e) { ActiveDoc?.OnArcTool(1); }
+        private void ArcColumn_Click(object sender, EventArgs e) { ActiveDoc?.OnArcTool(3); }
+        private void HSpaceEqual_Click(object sender, EventArgs e) { ActiveDoc?.OnEqualHSpaceTool(); }
+        private void HSpaceIncrease_Click(object sender, EventArgs e) { ActiveDoc?.OnAddHSpaceTool(); }
+        private void HSpaceDecrease_Click(object sender, EventArgs e) { ActiveDoc?.OnReduceHSpaceTool(); }
+        private void SameSize_Click(object sender, EventArgs e) { ActiveDoc?.OnResizeObject(sender, e); }
+        private void VSpaceEqual_Click(object sender, EventArgs e) { ActiveDoc?.OnEqualVSpaceTool(); }
+        private void VSpaceIncrease_Click(object sender, EventArgs e) { ActiveDoc?.OnAddVSpaceTool(); }
+        private void VSpaceDecrease_Click(object sender, EventArgs e) { ActiveDoc?.OnReduceVSpaceTool(); }
+        private void SmartCopy_Click(object sender, EventArgs e) { ActiveDoc?.OnSmartCopy(); }
+
+        /// <summary>
+        /// 新建场景页面：名称取下一个空闲的页面名，编号为会议中最大页面编号加一
+        /// </summary>
+        public override BDigForm CreateNewDigFrm(MeetNode mNode, EPageType pageType)
+        {
+            if (pageType != EPageType.SCENE_PAGE) return null;
+            int pageId = 0;
+            foreach (IBaseNode node in mNode.ListNodes)
+            {
+                BDigForm other = node as BDigForm;
+                if (other != null && other.PageId > pageId) pageId = other.PageId;
+            }
+            PageDrawFrom page = new PageDrawFrom(this, mNode);
+            page.TitleName = Utility.GetNewPageName(mNode);
+            page.PageId = pageId + 1;
+            mNode.ListNodeAdd(page);
+            OnShowBDigFrm(page);
+            this.m_solutionExplorer.UpdateTreeNode();
+            return page;
+        }
         #endregion
 
         #region 会议运行（投影）

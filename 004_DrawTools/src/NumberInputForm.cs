@@ -17,21 +17,29 @@ namespace DrawTools
 		/// </summary>
 		protected NumericUpDown AddRow(string text, decimal minimum, decimal maximum, decimal value)
 		{
+			NumericUpDown number = new NumericUpDown();
+			number.Minimum = minimum;
+			number.Maximum = maximum;
+			number.Value = value;
+			return AddRow(text, number);
+		}
+
+		/// <summary>
+		/// 加一行"标签 + 输入控件"
+		/// </summary>
+		protected T AddRow<T>(string text, T input) where T : Control
+		{
 			Label label = new Label();
 			label.AutoSize = true;
 			label.Location = new Point(20, 22 + rows * 30);
 			label.Text = text;
-			NumericUpDown number = new NumericUpDown();
-			number.Location = new Point(150, 20 + rows * 30);
-			number.Size = new Size(120, 21);
-			number.Minimum = minimum;
-			number.Maximum = maximum;
-			number.Value = value;
-			number.TabIndex = rows;
+			input.Location = new Point(150, 20 + rows * 30);
+			input.Size = new Size(120, 21);
+			input.TabIndex = rows;
 			base.Controls.Add(label);
-			base.Controls.Add(number);
+			base.Controls.Add(input);
 			rows++;
-			return number;
+			return input;
 		}
 
 		/// <summary>

@@ -12,8 +12,8 @@ namespace DrawTools
 {
     /// <summary>
     /// 场景页面：会议中的一页，上面是画布 DrawArea。页面保存在 TB_PAGE（标题、编号、背景图、
-    /// 背景色、是否画背景图、缩放和背景图在画布上的位置），页面上的图形由 DrawAreaDoc 保存到各自的表。
-    /// 图形的坐标是保存时的画布像素，所以背景图的位置和缩放也一起保存，加载时先恢复它们再加载图形。
+    /// 背景色、是否画背景图、缩放和背景图在画布上的位置），页面上的图形由 DrawAreaDoc 保存到各自的表，
+    /// 坐标是保存时的画布像素。
     /// </summary>
     public class PageDrawFrom : BDigForm
     {
@@ -118,8 +118,8 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// dRow 为 TB_PAGE 的一行。先恢复背景图、缩放和背景图位置，再加载图形，
-        /// 并立即画一次，让加载的坐标对应当前的背景图位置。
+        /// dRow 为 TB_PAGE 的一行。图形的坐标是保存时的画布像素，所以先恢复保存时的缩放和背景图位置，
+        /// 再加载图形并立即画一次，此后背景图移动或缩放时图形跟着换算。
         /// </summary>
         public override void LoadDataFromSqlite(MeetNode meet, DataRow dRow)
         {
@@ -143,6 +143,7 @@ namespace DrawTools
             drawArea.PaintBuffer();
             doc.UpdatePanels(true);
         }
+
         #endregion
 
         #region 页面钩子

@@ -1,22 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
 using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
+using System.Collections.Generic;
+using System.Windows.Forms;
 
 namespace DrawTools
 {
-    public class PointHostDialog : Form
-    {
-        public PointHostDialog(List<string> hostList, string ip, bool isMaster) { }
-        public string IP;
-        public bool IsMaster;
-    }
+	/// <summary>
+	/// 音量表指向的主机：从页面上的主机地址中选择（也可输入），以及是否为主机的主通道
+	/// </summary>
+	public class PointHostDialog : NumberInputForm
+	{
+		public string IP;
+
+		public bool IsMaster;
+
+		public PointHostDialog(List<string> hostList, string ip, bool isMaster)
+		{
+			this.Text = LanguageHelper.get("point_host_dialog_title");
+			ComboBox host = AddRow(LanguageHelper.get("point_host_dialog_host"), new ComboBox());
+			host.Items.AddRange(hostList.ToArray());
+			host.Text = ip;
+			if (host.Text == "" && host.Items.Count > 0)
+				host.SelectedIndex = 0;
+			CheckBox master = AddRow(LanguageHelper.get("point_host_dialog_master"), new CheckBox());
+			master.Checked = isMaster;
+			AddButtons(delegate
+			{
+				this.IP = host.Text;
+				this.IsMaster = master.Checked;
+			});
+		}
+	}
 }

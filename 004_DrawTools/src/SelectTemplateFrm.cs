@@ -1,21 +1,48 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
 using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
+using System.Windows.Forms;
 
 namespace DrawTools
 {
-    public class SelectTemplateFrm : Form
-    {
-        public string ControlType;
-        public bool IsPie;
-    }
+	/// <summary>
+	/// 结果模板：选择统计的内容（投票、选举、评级、签到）和图表样式（柱状图或饼图）
+	/// </summary>
+	public class SelectTemplateFrm : NumberInputForm
+	{
+		/// <summary>
+		/// 与列表顺序对应的模板类型
+		/// </summary>
+		private static readonly string[] types = { "投票", "选举", "评级", "签到" };
+
+		public string ControlType;
+
+		public bool IsPie;
+
+		public SelectTemplateFrm()
+		{
+			this.Text = LanguageHelper.get("select_template_frm_title");
+			ComboBox type = AddRow(LanguageHelper.get("select_template_frm_type"), new ComboBox());
+			type.DropDownStyle = ComboBoxStyle.DropDownList;
+			type.Items.AddRange(new object[]
+			{
+				LanguageHelper.get("button_set_cb_vote"),
+				LanguageHelper.get("button_set_cb_xuanju"),
+				LanguageHelper.get("button_set_cb_pj"),
+				LanguageHelper.get("button_set_cb_sign")
+			});
+			type.SelectedIndex = 0;
+			ComboBox chart = AddRow(LanguageHelper.get("select_template_frm_chart"), new ComboBox());
+			chart.DropDownStyle = ComboBoxStyle.DropDownList;
+			chart.Items.AddRange(new object[]
+			{
+				LanguageHelper.get("select_template_frm_histogram"),
+				LanguageHelper.get("select_template_frm_pie")
+			});
+			chart.SelectedIndex = 0;
+			AddButtons(delegate
+			{
+				this.ControlType = types[type.SelectedIndex];
+				this.IsPie = chart.SelectedIndex == 1;
+			});
+		}
+	}
 }
