@@ -35,6 +35,8 @@ namespace DrawTools
             ClientSize = new Size(800, 600);
 
             toolStripCbZoom = new ToolStripComboBox();
+            // Mono 的 ToolStripControlHost 在终结器线程里释放其控件，会使进程崩溃；它随页面的工具栏释放。
+            GC.SuppressFinalize(toolStripCbZoom);
             toolStripCbZoom.Items.AddRange(new object[] { "25%", "50%", "75%", "100%", "150%", "200%", "300%", "400%" });
             toolStripCbZoom.SelectedIndexChanged += (s, e) => drawArea.drawAreaDoc.OncbZoomSelectedIndexChanged(toolStripCbZoom, s, e);
             toolStripCbZoom.KeyPress += (s, e) => drawArea.drawAreaDoc.OncbZoomKeyPress(toolStripCbZoom, s, e);
