@@ -295,26 +295,6 @@ namespace CaldeLio
         private void VSpaceDecrease_Click(object sender, EventArgs e) { ActiveDoc?.OnReduceVSpaceTool(); }
         private void SmartCopy_Click(object sender, EventArgs e) { ActiveDoc?.OnSmartCopy(); }
 
-        /// <summary>
-        /// 新建场景页面：名称取下一个空闲的页面名，编号为会议中最大页面编号加一
-        /// </summary>
-        public override BDigForm CreateNewDigFrm(MeetNode mNode, EPageType pageType)
-        {
-            if (pageType != EPageType.SCENE_PAGE) return null;
-            int pageId = 0;
-            foreach (IBaseNode node in mNode.ListNodes)
-            {
-                BDigForm other = node as BDigForm;
-                if (other != null && other.PageId > pageId) pageId = other.PageId;
-            }
-            PageDrawFrom page = new PageDrawFrom(this, mNode);
-            page.TitleName = Utility.GetNewPageName(mNode);
-            page.PageId = pageId + 1;
-            mNode.ListNodeAdd(page);
-            OnShowBDigFrm(page);
-            this.m_solutionExplorer.UpdateTreeNode();
-            return page;
-        }
         #endregion
 
         #region 会议运行（投影）
@@ -371,6 +351,10 @@ namespace CaldeLio
             BDigForm page = null;
             switch (pageType)
             {
+                case EPageType.SCENE_PAGE:
+                    page = new PageDrawFrom(this, mNode);
+                    page.TitleName = Utility.GetNewPageName(mNode);
+                    break;
                 case EPageType.WORDPDF_PAGE:
                     PdfFile.BrowseFile browseFile = new PdfFile.BrowseFile(this);
                     if (!browseFile.OpenFile())
@@ -382,6 +366,12 @@ namespace CaldeLio
                     break;
             }
             if (page == null) return null;
+            // 页面编号为会议中最大的页面编号加一
+            foreach (IBaseNode node in mNode.ListNodes)
+            {
+                BDigForm other = node as BDigForm;
+                if (other != null && other.PageId >= page.PageId) page.PageId = other.PageId + 1;
+            }
             // 同名页面已存在时用新页面名
             if (!mNode.ListNodeAdd(page))
             {
