@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Code;
@@ -78,9 +79,9 @@ namespace CaldeLio.Tests
             }
         }
 
-        private static bool WaitFor(Func<bool> done)
+        private static bool WaitFor(Func<bool> done, int ms = 3000)
         {
-            for (int i = 0; i < 300 && !done(); i++)
+            for (int t = 0; t < ms && !done(); t += 10)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -204,6 +205,37 @@ namespace CaldeLio.Tests
             host.CancelTea(5);
             Assert.True(WaitFor(() => cancelled == 1));
             Assert.Empty(client.WaterMsgLisg);
+        }
+
+        /// <summary>
+        /// Waits for the message box a worker task shows, closes it and returns its text.
+        /// </summary>
+        private static string CloseMessageBox()
+        {
+            Form box = null;
+            Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 8000));
+            box.BeginInvoke(new Action(box.Close));
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+        }
+
+        [Fact]
+        public void UnitManagement_BatchLoginCheck_SendsEachFrameAfterTheLastWasAcknowledged()
+        {
+            ConnectedHost();
+            Common.TouchScreenManagementData.Clear();
+            Common.TouchScreenManagementData.Add(new TouchScreenManagement { MicID = 3 });
+            Common.TouchScreenManagementData.Add(new TouchScreenManagement { MicID = 26 });
+            UnitArt.Load();
+            using (UnitManagement form = new UnitManagement { mRootNodeSingle = root })
+            {
+                form.Show();
+                foreach (ListViewItem row in ((ListView)form.Controls.Find("listView_UserData", true)[0]).Items)
+                    row.Checked = true;
+                form.Controls.Find("EnterLogin_s", true).OfType<Button>().Single().PerformClick();
+                Assert.Equal(LanguageSwitching.ObtainTranslation("操作执行完成!"), CloseMessageBox());
+            }
+            Assert.Equal(new[] { "0006002E0003FCFC", "0006002E001AFCFC" }, Received());
+            Assert.All(Common.TouchScreenManagementData, unit => Assert.Equal(1, unit.LoginSwitch));
         }
     }
 }
