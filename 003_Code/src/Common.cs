@@ -116,7 +116,7 @@ namespace Code
         public static string TwoSignIndicates;
         public static string ThreeSignIndicates;
         /// <summary>
-        /// 从当前会议的数据库读出单元 micId 的人员信息和照片；没有该人员时为 null
+        /// 从当前会议的数据库读出单元 micId 的人员信息；没有该人员时为 null
         /// </summary>
         public static Func<int, UserInformationdetails> QueryUserInformationDelegateFunc = micId =>
         {
@@ -135,11 +135,6 @@ namespace Code
                 mZuncheng = row["zuncheng"].ToString(), mIntroduction = row["introduction"].ToString(), mIccardid = row["iccardid"].ToString(),
                 mIc_sign_time = row["ic_sign_time"].ToString(), mIc_Sign = row["ic_sign"].ToString()
             };
-            DataRow img = db.GetTableTB_PERSON_IMG("").Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToInt32(r["ID"]) == micId && r["picture"] is byte[]);
-            if (img != null)
-            {
-                info.mPicture = new System.Drawing.Bitmap(new MemoryStream((byte[])img["picture"]));
-            }
             return info;
         };
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -131,17 +132,17 @@ namespace CaldeLio.Tests
         }
 
         /// <summary>
-        /// Runs action, closing (and collecting the text of) every message box it shows, also those
-        /// its worker tasks show on their own threads.
+        /// Runs action and waits for the message box it shows (also one its worker task shows on
+        /// its own thread); closes it and returns its text.
         /// </summary>
-        private static List<string> Messages(Action action, Func<bool> until = null)
+        private static List<string> Messages(Action action)
         {
             List<string> texts = new List<string>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
             timer.Tick += (s, e) => CloseMessageBoxes(texts);
             timer.Start();
             action();
-            WaitFor(() => { CloseMessageBoxes(texts); return until == null || until(); });
+            WaitFor(() => { CloseMessageBoxes(texts); return texts.Count > 0; });
             timer.Dispose();
             return texts;
         }
@@ -156,6 +157,41 @@ namespace CaldeLio.Tests
                     texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
                 box.BeginInvoke(new Action(box.Close));
             }
+        }
+
+        /// <summary>
+        /// Answers the next modal window of type T that the code under test opens itself.
+        /// </summary>
+        private static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Answer(f => true, answer);
+        }
+
+        private static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T modal = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && which(f));
+                if (modal == null) return;
+                timer.Dispose();
+                answer(modal);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog (Mono's own window) with this file, as a user types it
+        /// and presses Open (or Save).
+        /// </summary>
+        private static void ChooseFile(string path)
+        {
+            Answer<Form>(dlg => dlg.GetType().Name == "DialogForm", dlg =>
+            {
+                Label label = dlg.Controls.OfType<Label>().First(l => l.Text == "File name:");
+                dlg.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
+                dlg.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
         }
 
         private static string Disconnected { get { return LanguageSwitching.ObtainTranslation("当前网络处于断开，请连接网络再操作！"); } }
@@ -203,6 +239,211 @@ namespace CaldeLio.Tests
             Select(1);
             Assert.Equal(new[] { Disconnected }, Messages(() => Click(form, "btnApplied_Click")));
             Assert.Empty(Common.SendDataList);
+        }
+
+        [Fact]
+        public void Reset_SetsDefaultAvatarAndCountry_ClearsTheName_TurnsICAndLoginCheckOff()
+        {
+            Connect();
+            Open();
+            Select(1);
+            Get<ComboBox>(form, "AvatarList").SelectedIndex = 3;
+            Click(form, "btndefault_Click");
+            Assert.True(HostGot("000A0600001A00010000FCFC", "000A0600001A0001FFFFFCFC", "0006002D011AFCFC", "0006002E011AFCFC"));
+            TouchScreenManagement unit = Common.TouchScreenManagementData.First(t => t.MicID == 26);
+            Assert.Equal(0, unit.MicAvatar);
+            Assert.Equal(1, unit.MicNation);
+            Assert.Equal(0, unit.ICSwitch);
+        }
+
+        [Fact]
+        public void LoginCheckAndICCard_OnAndOffForTheSelectedUnit()
+        {
+            Connect();
+            Open();
+            Select(1);
+            TouchScreenManagement unit = Common.TouchScreenManagementData.First(t => t.MicID == 26);
+            Click(form, "BtnOpenCurrentLogo_Click");
+            Assert.Equal(1, unit.LoginSwitch);
+            Assert.True(Get<Button>(form, "BtnCloseCurrentLogo").Enabled);
+            Click(form, "BtnCloseCurrentLogo_Click");
+            Assert.Equal(0, unit.LoginSwitch);
+            Click(form, "btncloseic_Click");
+            Assert.Equal(0, unit.ICSwitch);
+            Click(form, "btnopenic_Click");
+            Assert.Equal(1, unit.ICSwitch);
+            Assert.True(HostGot("0006002E001AFCFC", "0006002E011AFCFC", "0006002D011AFCFC", "0006002D001AFCFC"));
+        }
+
+        [Fact]
+        public void TickedUnits_LoginCheckOnAndICCardOff_OneFrameAfterAnotherAsTheHostAcknowledges()
+        {
+            Connect();
+            Open();
+            Click(form, "btnAllSelected_Click");
+            Assert.All(Grid.Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
+            string done = LanguageSwitching.ObtainTranslation("操作执行完成!");
+            Assert.Equal(new[] { done }, Messages(() => Click(form, "EnterLogin_s_Click")));
+            Assert.Equal(new[] { done }, Messages(() => Click(form, "closeic_s_Click")));
+            Assert.True(HostGot("0006002E0003FCFC", "0006002E001AFCFC", "0006002D0103FCFC", "0006002D011AFCFC"));
+            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(1, t.LoginSwitch));
+            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(0, t.ICSwitch));
+
+            Click(form, "btnAllSelected_Click");
+            Assert.All(Grid.Items.Cast<ListViewItem>(), i => Assert.False(i.Checked));
+        }
+
+        [Fact]
+        public void PresetLoginName_OfTheSelectedUnitAndOfTheTickedUnits()
+        {
+            Connect();
+            Open();
+            Select(1);
+            Click(form, "BtnLoginName_Click");
+            Assert.True(HostGot("000B0500001A02674E56DBFCFC"));
+            Grid.Items[0].Checked = true;
+            Messages(() => Click(form, "SelectedPreset_Click"));
+            // 张三 in UTF-16: 5F20 4E09
+            Assert.True(HostGot("000B05000003025F204E09FCFC"));
+        }
+
+        [Fact]
+        public void SyncNamesOfTheTickedUnits_SendsEachItsDisplay_AndListsUnitNames()
+        {
+            Connect();
+            Open();
+            Grid.Items[0].Checked = true;
+            Grid.Items[1].Checked = true;
+            Messages(() => Click(form, "BtnSynchronousName_Click"));
+            Assert.True(HostGot("000C0600000300005F204E09FCFC", "000C0600001A0000674E56DBFCFC"));
+            Assert.Equal(208, Common.TouchScreenIDList.Count);
+            Assert.Equal("李四", Common.TouchScreenIDList.First(i => i.mUnitID == 26).mUnitName);
+        }
+
+        [Fact]
+        public void AddEditAndDeleteUsers_InTheMeetingDatabase()
+        {
+            Open();
+            Answer<AddedAndEditUsers>(dlg =>
+            {
+                Edit(dlg, "编号：", "7");
+                Edit(dlg, "姓名：", "王五");
+                Edit(dlg, "职务：", "秘书");
+                Edit(dlg, "触屏密码：", "888888");
+                Click(dlg, "btnOK_Click");
+            });
+            Click(form, "BtnAddUser_Click");
+            Assert.Equal(new[] { "3", "7", "26" }, Grid.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            Assert.Equal("******", Grid.Items[1].SubItems[4].Text);
+            Assert.Equal("秘书", db.GetTableTB_PERSON_INFO("").Rows.Cast<System.Data.DataRow>().First(r => r["name"].ToString() == "王五")["job"]);
+
+            Select(2);
+            Answer<AddedAndEditUsers>(dlg =>
+            {
+                Assert.Equal("李四", Field(dlg, "姓名：").Text);
+                Edit(dlg, "职务：", "副主席");
+                Click(dlg, "btnOK_Click");
+            });
+            Click(form, "BtnEdit_Click");
+            Assert.Equal("副主席", Grid.Items[2].SubItems[5].Text);
+
+            Grid.Items[0].Checked = true;
+            Click(form, "DeleteSelectID_Click");
+            Assert.Equal(new[] { "7", "26" }, Grid.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            Assert.Equal(2, db.GetTableTB_PERSON_INFO("").Rows.Count);
+        }
+
+        [Fact]
+        public void AddUser_RefusesAnIDInUse()
+        {
+            Open();
+            List<string> texts = null;
+            Answer<AddedAndEditUsers>(dlg =>
+            {
+                Edit(dlg, "编号：", "26");
+                Edit(dlg, "姓名：", "王五");
+                texts = Messages(() => Click(dlg, "btnOK_Click"));
+                dlg.Close();
+            });
+            Click(form, "BtnAddUser_Click");
+            Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("ID已存在!") }, texts);
+            Assert.Equal(2, db.GetTableTB_PERSON_INFO("").Rows.Count);
+        }
+
+        [Fact]
+        public void GlobalSettings_GiveEveryUnitOneAvatarAndCountry()
+        {
+            Connect();
+            Open();
+            Answer<TouchScreenAdvancedSettings>(dlg =>
+            {
+                Get<ComboBox>(dlg, "AvatarList").SelectedIndex = 2;
+                Get<ComboBox>(dlg, "NationalList").SelectedIndex = 39;
+                Click(dlg, "button1_Click");
+            });
+            Click(form, "btnGlobal_Click");
+            Assert.True(HostGot("000A06000FFF0228FFFEFCFC"));
+            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(2, t.MicAvatar));
+            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(40, t.MicNation));
+        }
+
+        [Fact]
+        public void CustomAvatar_ChangeOne_RestoreTheBuiltInOnes_SyncEveryUnit()
+        {
+            Connect();
+            Open();
+            string custom = Path.Combine(UnitArt.Folder("Built-in-avatar"), "custom2.png");
+            List<string> texts = null;
+            Answer<TouchScreenCustomAvatar>(dlg =>
+            {
+                PictureBox[] pictures = Get<PictureBox[]>(dlg, "pictures");
+                dlg.GetType().GetMethod("picture_MouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { pictures[2], null });
+                ChooseFile(Path.Combine(UnitArt.Folder("Built-in-avatar"), "0.jpg"));
+                Click(dlg, "itemChange_Click");
+                Assert.True(File.Exists(custom));
+                Assert.Equal("custom2.png", Common.AvatarImageClassData[2].ImageName);
+                Click(dlg, "btnRestore_Click");
+                Assert.False(File.Exists(custom));
+                Assert.Equal("2.jpg", Common.AvatarImageClassData[2].ImageName);
+                texts = Messages(() => Click(dlg, "btnSync_Click"));
+                dlg.Close();
+            });
+            Click(form, "CustomAvatar_Click");
+            Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("操作已完成！") }, texts);
+            Assert.True(HostGot("000C0600000300005F204E09FCFC", "000C0600001A0000674E56DBFCFC"));
+        }
+
+        [Fact]
+        public void CustomBackground_ChangeAndRestore_PerUnitType()
+        {
+            Open();
+            string file = null;
+            Answer<TouchScreenCustomBack>(dlg =>
+            {
+                ChooseFile(Path.Combine(UnitArt.Folder("Built-in-avatar"), "0.jpg"));
+                Click(dlg, "btnChange_Click");
+                file = dlg.BackgroundFile;
+                using (Image saved = Image.FromFile(file))
+                    Assert.Equal(new Size(800, 424), saved.Size);
+                Get<RadioButton>(dlg, "radioDMD").Checked = true;
+                Assert.NotEqual(file, dlg.BackgroundFile);
+                Get<RadioButton>(dlg, "radioMAW").Checked = true;
+                Click(dlg, "btnRestore_Click");
+                dlg.Close();
+            });
+            Click(form, "CustomBack_Click");
+            Assert.False(File.Exists(file));
+        }
+
+        private static TextBox Field(AddedAndEditUsers dlg, string caption)
+        {
+            Label label = dlg.Controls.OfType<Label>().First(l => l.Text == LanguageSwitching.ObtainTranslation(caption));
+            return (TextBox)dlg.Controls[dlg.Controls.IndexOf(label) + 1];
+        }
+
+        private static void Edit(AddedAndEditUsers dlg, string caption, string text)
+        {
+            Field(dlg, caption).Text = text;
         }
     }
 }
