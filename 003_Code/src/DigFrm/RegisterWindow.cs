@@ -43,13 +43,13 @@ namespace Code.DigFrm
             string code = this.textBoxRegisterCode.Text.Trim();
             if (code.Length == 0)
             {
-                MessageBox.Show(LanguageHelper.get("register_window_code_empty"), this.Text);
+                MessageBox.Show(this, LanguageHelper.get("register_window_code_empty"), this.Text);
                 return;
             }
             ValidObj validObj = RegisterUtil.CompareKeyIfTrueSet(code);
             if (!validObj.IsValidSuccess)
             {
-                MessageBox.Show(LanguageHelper.get("register_window_code_invalid"), this.Text);
+                MessageBox.Show(this, LanguageHelper.get("register_window_code_invalid"), this.Text);
                 return;
             }
             //与启动时校验通过一样：设置角色组，保存校验结果
