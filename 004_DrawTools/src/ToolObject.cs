@@ -12,6 +12,11 @@ namespace DrawTools
     public abstract class ToolObject
     {
         /// <summary>
+        /// 上次松开鼠标后是否加入了图形（点在页面外时什么也不加）。
+        /// </summary>
+        private bool added;
+
+        /// <summary>
         /// 该工具在画布上的光标。
         /// </summary>
         public Cursor Cursor { get; set; }
@@ -27,17 +32,17 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// 最新加入的图形（列表首项）记入撤销历史，然后回到指针工具。
+        /// 刚加入的图形（列表首项）记入撤销历史，然后回到指针工具；没有加入图形时工具保持不变。
         /// </summary>
         public virtual void OnMouseUp(DrawArea drawArea, MouseEventArgs e)
         {
+            if (!added)
+                return;
+            added = false;
             GraphicsList list = drawArea.drawAreaDoc.GraphicsList;
-            if (list.Count > 0)
-            {
-                list[0].Normalize();
-                Rectangle box = drawArea.drawAreaDoc.drawing.BoundingBox;
-                drawArea.AddCommandToHistory(new CommandAdd(list[0], box.Location, box.Size));
-            }
+            list[0].Normalize();
+            Rectangle box = drawArea.drawAreaDoc.drawing.BoundingBox;
+            drawArea.AddCommandToHistory(new CommandAdd(list[0], box.Location, box.Size));
             drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
             drawArea.Capture = false;
             drawArea.Refresh();
@@ -62,6 +67,7 @@ namespace DrawTools
             o.pageid = drawArea.Owner.PageId;
             o.pagename = drawArea.Owner.TitleName;
             list.Add(o);
+            added = true;
             drawArea.Capture = true;
             drawArea.Refresh();
         }
