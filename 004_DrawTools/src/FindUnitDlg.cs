@@ -16,14 +16,9 @@ namespace DrawTools
 		{
 			this.Text = LanguageHelper.get("find_unit_dlg_title");
 			TextBox word = AddRow(LanguageHelper.get("find_unit_dlg_word"), new TextBox());
-			ComboBox match = AddRow(LanguageHelper.get("find_unit_dlg_match"), new ComboBox());
-			match.DropDownStyle = ComboBoxStyle.DropDownList;
-			match.Items.AddRange(new object[]
-			{
+			ComboBox match = AddChoice(LanguageHelper.get("find_unit_dlg_match"),
 				LanguageHelper.get("find_unit_dlg_by_id"),
-				LanguageHelper.get("find_unit_dlg_by_name")
-			});
-			match.SelectedIndex = 0;
+				LanguageHelper.get("find_unit_dlg_by_name"));
 			AddButtons(delegate
 			{
 				this.Word = word.Text;

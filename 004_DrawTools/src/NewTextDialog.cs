@@ -53,10 +53,8 @@ namespace DrawTools
 		public NewTextDialog(DrawTextDynamic owner)
 		{
 			this.Text = LanguageHelper.get("new_text_dialog_title");
-			ComboBox main = AddRow(LanguageHelper.get("new_text_dialog_main_type"), new ComboBox());
-			ComboBox sub = AddRow(LanguageHelper.get("new_text_dialog_sub_type"), new ComboBox());
-			main.DropDownStyle = ComboBoxStyle.DropDownList;
-			sub.DropDownStyle = ComboBoxStyle.DropDownList;
+			ComboBox main = AddChoice(LanguageHelper.get("new_text_dialog_main_type"));
+			ComboBox sub = AddChoice(LanguageHelper.get("new_text_dialog_sub_type"));
 			foreach (string key in mainKeys)
 			{
 				main.Items.Add(LanguageHelper.get(key));

@@ -43,6 +43,19 @@ namespace DrawTools
 		}
 
 		/// <summary>
+		/// 加一行"标签 + 下拉选择"，默认选中第一项
+		/// </summary>
+		protected ComboBox AddChoice(string text, params string[] items)
+		{
+			ComboBox choice = AddRow(text, new ComboBox());
+			choice.DropDownStyle = ComboBoxStyle.DropDownList;
+			choice.Items.AddRange(items);
+			if (items.Length > 0)
+				choice.SelectedIndex = 0;
+			return choice;
+		}
+
+		/// <summary>
 		/// 加确定、取消按钮并定下窗口大小；确定时先调用 onOK 读取输入
 		/// </summary>
 		protected void AddButtons(Action onOK)

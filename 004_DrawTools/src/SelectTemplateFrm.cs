@@ -20,24 +20,14 @@ namespace DrawTools
 		public SelectTemplateFrm()
 		{
 			this.Text = LanguageHelper.get("select_template_frm_title");
-			ComboBox type = AddRow(LanguageHelper.get("select_template_frm_type"), new ComboBox());
-			type.DropDownStyle = ComboBoxStyle.DropDownList;
-			type.Items.AddRange(new object[]
-			{
+			ComboBox type = AddChoice(LanguageHelper.get("select_template_frm_type"),
 				LanguageHelper.get("button_set_cb_vote"),
 				LanguageHelper.get("button_set_cb_xuanju"),
 				LanguageHelper.get("button_set_cb_pj"),
-				LanguageHelper.get("button_set_cb_sign")
-			});
-			type.SelectedIndex = 0;
-			ComboBox chart = AddRow(LanguageHelper.get("select_template_frm_chart"), new ComboBox());
-			chart.DropDownStyle = ComboBoxStyle.DropDownList;
-			chart.Items.AddRange(new object[]
-			{
+				LanguageHelper.get("button_set_cb_sign"));
+			ComboBox chart = AddChoice(LanguageHelper.get("select_template_frm_chart"),
 				LanguageHelper.get("select_template_frm_histogram"),
-				LanguageHelper.get("select_template_frm_pie")
-			});
-			chart.SelectedIndex = 0;
+				LanguageHelper.get("select_template_frm_pie"));
 			AddButtons(delegate
 			{
 				this.ControlType = types[type.SelectedIndex];

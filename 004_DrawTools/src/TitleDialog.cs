@@ -50,14 +50,10 @@ namespace DrawTools
 			NumericUpDown boxWidth = AddRow(LanguageHelper.get("title_dialog_box_width"), 10, 4000, 300);
 			NumericUpDown boxHeight = AddRow(LanguageHelper.get("title_dialog_box_height"), 10, 4000, 60);
 			NumericUpDown boxNum = AddRow(LanguageHelper.get("title_dialog_box_num"), 0, 4095, 1);
-			ComboBox align = AddRow(LanguageHelper.get("title_dialog_composition"), new ComboBox());
-			align.DropDownStyle = ComboBoxStyle.DropDownList;
-			align.Items.AddRange(new object[]
-			{
+			ComboBox align = AddChoice(LanguageHelper.get("title_dialog_composition"),
 				LanguageHelper.get("title_dialog_left"),
 				LanguageHelper.get("title_dialog_center"),
-				LanguageHelper.get("title_dialog_right")
-			});
+				LanguageHelper.get("title_dialog_right"));
 			align.SelectedIndex = 1;
 			TextBox address = AddRow(LanguageHelper.get("title_dialog_ip"), new TextBox());
 

@@ -26,7 +26,6 @@ namespace CaldeLio.Tests
         {
             // Behind the licence: a valid licence hands over its role list.
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
-            Utility.CreateTmpDirectory();
             Common.CurrentOperationMode = "PROJECT";
             // The title tool's cursor is read from beside the program.
             string cursor = Path.Combine(Application.StartupPath, "CloneStampToolCursor.cur");
@@ -35,6 +34,8 @@ namespace CaldeLio.Tests
             main = new MainForm();
             main.Show();
             meet = new MeetNode { TitleName = "draw" + Guid.NewGuid().ToString("N") };
+            // the meeting database in a folder of this test's own (the program's folder is shared)
+            meet.Sqlite.Filename = Path.Combine(Path.GetTempPath(), meet.TitleName + ".db");
             meet.Sqlite.CreateNewDataBase();
             RootNodeSingle.GetInstance().ListNodeAdd(meet);
             RootNodeSingle.GetInstance().CurMeet = meet;
@@ -46,6 +47,8 @@ namespace CaldeLio.Tests
             RootNodeSingle.GetInstance().CurMeet = null;
             meet.ListNodes.OfType<Form>().ToList().ForEach(p => p.Dispose());
             main.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(meet.Sqlite.Filename);
         }
 
         PageDrawFrom NewPage()
@@ -423,6 +426,24 @@ namespace CaldeLio.Tests
             Assert.Equal(saved.Select(o => o.Type).Reverse(), objects.Select(o => o.Type).Reverse());
             Assert.Equal(saved.Last().MicID, objects.Single(o => o.Type == "Rect").MicID);
             Assert.Equal(Rectangle.Truncate(saved.Last().Rectangle), Rectangle.Truncate(objects.Single(o => o.Type == "Rect").Rectangle));
+        }
+
+        [Fact]
+        public void SeatMenuSort_NumbersRowByRow_AndFindSelectsTheSeat()
+        {
+            var page = PageWithSeats(300, 100, 100, 100, 100, 300);
+            var seats = Objects(page);
+            page.drawArea.drawAreaDoc.GraphicsList.UnselectAll();
+            seats[0].InitContextMenu();
+            seats[0].ContextMenu.Items[4].PerformClick();
+            Form sort = Application.OpenForms.OfType<SortIDWin>().Single();
+            Input<NumericUpDown>(sort).Value = 10;
+            Ok(sort);
+            Assert.Equal(new[] { 12, 10, 11 }, seats.Select(o => o.MicID));
+
+            Answer(d => { Input<TextBox>(d).Text = "11"; Ok(d); });
+            Click("Find_Click");
+            Assert.Equal(new[] { false, false, true }, seats.Select(o => o.Selected));
         }
 
         [Fact]
