@@ -1,17 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
 
 namespace Code
 {
+    /// <summary>
+    /// 在线单元窗口（BMainFrm.frm）；主界面 exitonline 时关闭
+    /// </summary>
     public class Frm_IsOnline : Form
     {
     }
