@@ -1,85 +1,324 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Code;
+using Code.DataInfo;
 using DrawTools;
 using Xunit;
 
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// The page's object list and its layout operations (align, spacing, arc, same size, smart copy).
+    /// A scene page's object list: layout operations, smart copy, seats on a circle and in a grid,
+    /// renumber and find, copy/paste, delete, and their undo/redo, through DrawAreaDoc's handlers.
     /// </summary>
-    public class LayoutTests
+    public class LayoutTests : IDisposable
     {
-        /// <summary>A list of selected 40x40 boxes; the first one given ends up last (Add puts new ones on top).</summary>
-        static GraphicsList Boxes(params float[] xy)
+        readonly MeetNode meet;
+        readonly List<Form> pages = new List<Form>();
+
+        public LayoutTests()
         {
-            var list = new GraphicsList();
-            for (int i = 0; i < xy.Length; i += 2)
-                list.Add(new DrawRectangleBase((int)xy[i], (int)xy[i + 1], 40, 40, null, null) { Selected = true });
-            return list;
+            // Behind the licence: a valid licence hands over its role list.
+            Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
+            Common.CurrentOperationMode = "PROJECT";
+            Utility.CreateTmpDirectory();
+            meet = new MeetNode { TitleName = "layout" + Guid.NewGuid().ToString("N") };
+            meet.Sqlite.CreateNewDataBase();
+            RootNodeSingle.GetInstance().ListNodeAdd(meet);
+            RootNodeSingle.GetInstance().CurMeet = meet;
         }
 
-        static float[] Xs(GraphicsList l) => l.Selection.OrderBy(o => o.X).Select(o => o.X).ToArray();
-        static float[] Ys(GraphicsList l) => l.Selection.OrderBy(o => o.X).Select(o => o.Y).ToArray();
+        public void Dispose()
+        {
+            RootNodeSingle.GetInstance().ListNodeRemove(meet.TitleName);
+            pages.ForEach(p => p.Dispose());
+        }
+
+        DrawArea NewPage(int id = 1)
+        {
+            var page = new PageDrawFrom(null, meet) { PageId = id, TitleName = "p" + id };
+            meet.ListNodeAdd(page);
+            pages.Add(page);
+            page.Show();
+            Application.DoEvents();
+            return page.drawArea;
+        }
+
+        /// <summary>Selected seats at the given points, the first given at the bottom of the list.</summary>
+        static List<DrawRectangle> Seats(DrawArea area, params int[] xy)
+        {
+            var seats = new List<DrawRectangle>();
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                var seat = new DrawRectangle(xy[i], xy[i + 1], area) { MicID = i / 2 + 1, Selected = true };
+                area.drawAreaDoc.GraphicsList.Add(seat);
+                seats.Add(seat);
+            }
+            return seats;
+        }
+
+        static float[] Ys(IEnumerable<DrawObject> seats) => seats.Select(o => o.Y).ToArray();
+
+        /// <summary>Presses OK (the accept button) on the next modal window the code opens.</summary>
+        static void AnswerNextModal()
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (modal == null) return;
+                timer.Dispose();
+                if (modal.AcceptButton != null) modal.AcceptButton.PerformClick(); else modal.Close();
+            };
+            timer.Start();
+        }
 
         [Fact]
-        public void AlignThenEqualSpacing_PutsARowOnTheLeftmostObjectAndEvensTheGaps()
+        public void Align_PutsTheSelectionOnTheLeftmostSeatsRow_UndoAndRedo()
         {
-            var list = Boxes(70, 30, 0, 10, 200, 0);
-            Assert.True(list.AlignSelection());
-            Assert.Equal(new float[] { 10, 10, 10 }, Ys(list));
-            Assert.False(list.AlignSelection());
-            Assert.True(list.EqualHSpaceSelection(true, true));
-            Assert.Equal(new float[] { 0, 100, 200 }, Xs(list));
-            Assert.True(list.AddHSpaceSelection());
-            Assert.Equal(new float[] { 0, 105, 210 }, Xs(list));
+            var area = NewPage();
+            var seats = Seats(area, 300, 130, 100, 100, 200, 160);
+            area.drawAreaDoc.OnAlignTool();
+            Assert.Equal(new float[] { 100, 100, 100 }, Ys(seats));
+            area.Undo();
+            Assert.Equal(new float[] { 130, 100, 160 }, Ys(seats));
+            area.Redo();
+            Assert.Equal(new float[] { 100, 100, 100 }, Ys(seats));
+        }
+
+        [Fact]
+        public void Spacing_EqualsTheGapsThenWidensAndNarrowsThem()
+        {
+            var area = NewPage();
+            var seats = Seats(area, 100, 100, 130, 300, 400, 100);
+            var doc = area.drawAreaDoc;
+            doc.OnEqualHSpaceTool();
+            Assert.Equal(250, seats[1].X, 3);
+            doc.OnAddHSpaceTool();
+            Assert.Equal(new float[] { 100, 255, 410 }, seats.Select(o => o.X).ToArray());
+            doc.OnReduceHSpaceTool();
+            Assert.Equal(400, seats[2].X, 3);
+            area.Undo();
+            Assert.Equal(410, seats[2].X, 3);
+        }
+
+        [Fact]
+        public void Arc_BendsTheRowBetweenItsEnds_ArcAddReplacesTheBend_UndoRestores()
+        {
+            var area = NewPage();
+            var seats = Seats(area, 100, 400, 200, 380, 300, 420, 400, 400, 500, 400);
+            var doc = area.drawAreaDoc;
+            doc.OnArcTool(1);
+            float sagitta = 400f / 4;
+            Assert.Equal(new float[] { 400, 400 - sagitta * 0.75f, 400 - sagitta, 400 - sagitta * 0.75f, 400 }, Ys(seats));
+            doc.OnArcAddTool();
+            Assert.Equal(400 - sagitta * 1.1f, seats[2].Y, 3);
+            area.Undo();
+            Assert.Equal(400 - sagitta, seats[2].Y, 3);
+            Assert.Equal(400, seats[4].Y);
+        }
+
+        [Fact]
+        public void SameSize_GivesEveryObjectTheFirstSelectedsSize_AndUndoRestoresThemAll()
+        {
+            var area = NewPage();
+            var seat = Seats(area, 100, 100)[0];
+            var photo = new DrawRectangleBase(300, 100, 80, 120, area, null) { Selected = true };
+            area.drawAreaDoc.GraphicsList.Add(photo);
+            SizeF seatSize = seat.GetSize;
+            seat.Selected = false;
+            area.drawAreaDoc.GraphicsList.Add(new DrawRectangleBase(500, 100, 20, 20, area, null) { Selected = true });
+            area.drawAreaDoc.OnResizeObject(null, EventArgs.Empty);
+            Assert.Equal(new SizeF(20, 20), photo.GetSize);
+            Assert.Equal(seatSize, seat.GetSize);
+            area.Undo();
+            Assert.Equal(new SizeF(80, 120), photo.GetSize);
+        }
+
+        [Fact]
+        public void SmartCopy_CopiesTheSeatToItsRightOnEachPress_UndoRemovesTheLastCopy()
+        {
+            var area = NewPage();
+            var seat = Seats(area, 100, 100)[0];
+            var doc = area.drawAreaDoc;
+            doc.OnSmartCopy();
+            doc.OnSmartCopy();
+            var list = doc.GraphicsList;
+            Assert.Equal(3, list.Count);
+            Assert.Equal(new PointF(100 + 2 * (seat.Width + 10), 100), list[0].GetPoint);
+            Assert.Equal(new[] { list[0] }, list.Selection);
+            area.Undo();
+            Assert.Equal(2, list.Count);
+            area.Redo();
+            Assert.Equal(3, list.Count);
+
+            // With nothing selected nothing is copied and nothing is recorded: undo and redo still
+            // act on the last copy.
+            list.UnselectAll();
+            doc.OnSmartCopy();
+            area.Undo();
+            area.Redo();
+            Assert.Equal(3, list.Count);
+        }
+
+        [Fact]
+        public void UnitsOnACircle_FromTheDialog_AreNumberedAfterThePagesSeats()
+        {
+            var area = NewPage();
+            Seats(area, 10, 10);
+            AnswerNextModal();
+            area.drawAreaDoc.CreateUnitEclipse();
+            var created = area.drawAreaDoc.GraphicsList.Selection.Cast<DrawRectangle>().ToList();
+            Assert.Equal(12, created.Count);
+            Assert.Equal(Enumerable.Range(2, 12), created.Select(o => o.MicID).OrderBy(i => i));
+            Rectangle box = area.drawAreaDoc.drawing.BoundingBox;
+            PointF centre = new PointF(box.X + box.Width / 2, box.Y + box.Height / 2);
+            foreach (var seat in created)
+            {
+                double r = Math.Sqrt(Math.Pow(seat.X + seat.Width / 2 - centre.X, 2) + Math.Pow(seat.Y + seat.Height / 2 - centre.Y, 2));
+                Assert.InRange(r, 199, 201);
+            }
+        }
+
+        [Fact]
+        public void UnitsInAGrid_FromTheDialog_RowByRowBelowThePictureTop()
+        {
+            var area = NewPage();
+            AnswerNextModal();
+            area.drawAreaDoc.CreateUnitMatrix();
+            var list = area.drawAreaDoc.GraphicsList;
+            Assert.Equal(15, list.Count);
+            var first = list.Selection.Single(o => o.MicID == 1);
+            var seventh = list.Selection.Single(o => o.MicID == 7);
+            Rectangle box = area.drawAreaDoc.drawing.BoundingBox;
+            Assert.Equal(new PointF(box.X, box.Y + 65), first.GetPoint);
+            Assert.Equal(new PointF(box.X + first.Width + 20, box.Y + 65 + first.Height + 40), seventh.GetPoint);
+        }
+
+        [Fact]
+        public void RenumberThenFind_SelectsTheSeatByNumberOrByName()
+        {
+            var area = NewPage();
+            var seats = Seats(area, 300, 100, 100, 100, 100, 200);
+            seats[2].dogName = "张三";
+            var doc = area.drawAreaDoc;
+            doc.OnModifyID();
+            var sort = Application.OpenForms.OfType<SortIDWin>().Single();
+            ((NumericUpDown)sort.Controls.OfType<NumericUpDown>().Single()).Value = 11;
+            sort.AcceptButton.PerformClick();
+            Assert.Equal(new[] { 12, 11, 13 }, seats.Select(o => o.MicID));
+
+            doc.OnSearch("12", 0);
+            Assert.Equal(new DrawObject[] { seats[0] }, doc.GraphicsList.Selection);
+            doc.OnSearch("张", 1);
+            Assert.Equal(new DrawObject[] { seats[2] }, doc.GraphicsList.Selection);
+            AnswerNextModal();
+            doc.OnSearch("99", 0);
+            Assert.Empty(doc.GraphicsList.Selection);
+        }
+
+        [Fact]
+        public void CopyPasteToAnotherPage_PastesNewSelectedObjectsAtThePoint_UndoRemovesThem()
+        {
+            var from = NewPage(1);
+            Seats(from, 100, 100, 160, 120);
+            from.drawAreaDoc.OnCopyObject();
+            var to = NewPage(2);
+            to.drawAreaDoc.OnPasteObject(new PointF(300, 300));
+            var list = to.drawAreaDoc.GraphicsList;
+            Assert.Equal(2, list.Count);
+            Assert.Equal(new PointF(300, 300), list.Selection.Single(o => o.MicID == 1).GetPoint);
+            Assert.Equal(new PointF(360, 320), list.Selection.Single(o => o.MicID == 2).GetPoint);
+            Assert.All(list.Selection, o => Assert.Equal(2, o.pageid));
+            Assert.Equal(2, from.drawAreaDoc.GraphicsList.Count);
+            to.Undo();
+            Assert.Equal(0, list.Count);
+            to.Redo();
+            Assert.Equal(2, list.Count);
+        }
+
+        [Fact]
+        public void Paste_AfterZoomingIn_ScalesTheCopiesWithTheZoom()
+        {
+            var area = NewPage();
+            SizeF size = Seats(area, 100, 100)[0].GetSize;
+            area.drawAreaDoc.OnCopyObject();
+            area.drawAreaDoc.Zoom = 200;
+            area.drawAreaDoc.OnPasteObject(new PointF(50, 50));
+            var copy = area.drawAreaDoc.GraphicsList[0];
+            Assert.Equal(new RectangleF(50, 50, size.Width * 2, size.Height * 2), copy.Rectangle);
+        }
+
+        [Fact]
+        public void Delete_RemovesTheSelection_UndoPutsItBack_RedoRemovesItAgain()
+        {
+            var area = NewPage();
+            var seats = Seats(area, 100, 100, 200, 100);
+            seats[0].Selected = false;
+            var list = area.drawAreaDoc.GraphicsList;
+            area.drawAreaDoc.OnDeleteObject();
+            Assert.Equal(new DrawObject[] { seats[0] }, Enumerable.Range(0, list.Count).Select(i => list[i]));
+            area.Undo();
+            Assert.Equal(2, list.Count);
+            Assert.Equal(new PointF(200, 100), seats[1].GetPoint);
+            area.Redo();
+            Assert.Equal(1, list.Count);
+        }
+
+        [Fact]
+        public void MoveWithThePointer_UndoAndRedo()
+        {
+            var area = NewPage();
+            var seat = Seats(area, 100, 100)[0];
+            Mouse(area, "Down", 110, 110);
+            Mouse(area, "Move", 160, 130);
+            Mouse(area, "Up", 160, 130);
+            Assert.Equal(new PointF(150, 120), seat.GetPoint);
+            area.Undo();
+            Assert.Equal(new PointF(100, 100), seat.GetPoint);
+            area.Redo();
+            Assert.Equal(new PointF(150, 120), seat.GetPoint);
+        }
+
+        static void Mouse(DrawArea area, string what, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(area, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void SaveAndLoadTwice_KeepsOneNameLabelPerSeat()
+        {
+            var area = NewPage();
+            Seats(area, 100, 100);
+            var db = meet.Sqlite;
+            DrawArea loaded = area;
+            for (int round = 0; round < 2; round++)
+            {
+                db.Clean();
+                loaded.Owner.AddInsertCommand(db);
+                db.insert_db();
+                loaded = NewPage();
+                loaded.Owner.LoadDataFromSqlite(meet, db.GetTableTB_PAGE().Rows[0]);
+            }
+            var list = loaded.drawAreaDoc.GraphicsList;
+            Assert.Equal(2, list.Count);
+            Assert.Single(Enumerable.Range(0, list.Count).Select(i => list[i]).OfType<DrawText>());
         }
 
         [Fact]
         public void ReduceSpacing_StopsWhenObjectsTouch()
         {
-            var list = Boxes(0, 0, 43, 0, 100, 0);
-            Assert.True(list.ReduceHSpaceSelection());
-            Assert.Equal(new float[] { 0, 40, 92 }, Xs(list));
+            var list = new GraphicsList();
+            foreach (int x in new[] { 0, 43, 100 })
+                list.Add(new DrawRectangleBase(x, 0, 40, 40, null, null) { Selected = true });
             list.ReduceHSpaceSelection();
-            Assert.Equal(new float[] { 0, 40, 87 }, Xs(list));
-        }
-
-        [Fact]
-        public void Arc_BendsTheRowBetweenItsEnds_AndAStepReplacesTheBendInsteadOfAddingToIt()
-        {
-            var list = Boxes(0, 100, 100, 100, 200, 100, 300, 100, 400, 100);
-            Assert.True(list.Arc(1, 1f));
-            Assert.Equal(new float[] { 100, 25, 0, 25, 100 }, Ys(list));
-            Assert.True(list.Arc(1, 0.5f));
-            Assert.Equal(new float[] { 100, 62.5f, 50, 62.5f, 100 }, Ys(list));
-            Assert.True(list.Arc(2, -1f));
-            Assert.Equal(200, Ys(list)[2]);
-            Assert.False(list.Arc(0, 1f));
-        }
-
-        [Fact]
-        public void ReSize_GivesTheSelectionTheSizeOfTheFirstSelected()
-        {
-            var list = Boxes(0, 0, 100, 0);
-            list.Add(new DrawRectangleBase(200, 0, 60, 30, null, null) { Selected = true });
-            list[1].Selected = false;
-            Assert.True(list.ReSize());
-            Assert.Equal(new SizeF(60, 30), list[2].GetSize);
-            Assert.Equal(new SizeF(40, 40), list[1].GetSize);
-        }
-
-        [Fact]
-        public void SmartCopy_AddsOneCopyBesideTheSelectedObjectAndSelectsOnlyIt()
-        {
-            var list = Boxes(10, 20);
-            Assert.True(list.SmartCopySelection(null));
-            Assert.Equal(2, list.Count);
-            Assert.Equal(new RectangleF(60, 20, 40, 40), list[0].Rectangle);
-            Assert.True(list[0].Selected);
-            Assert.False(list[1].Selected);
-            list.UnselectAll();
-            Assert.False(list.SmartCopySelection(null));
+            list.ReduceHSpaceSelection();
+            Assert.Equal(new float[] { 87, 40, 0 }, new[] { list[0].X, list[1].X, list[2].X });
         }
     }
 }
