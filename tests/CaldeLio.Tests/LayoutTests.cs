@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
+using System.IO;
 using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
@@ -13,7 +13,8 @@ namespace CaldeLio.Tests
 {
     /// <summary>
     /// A scene page's object list: layout operations, smart copy, seats on a circle and in a grid,
-    /// renumber and find, copy/paste, delete, and their undo/redo, through DrawAreaDoc's handlers.
+    /// find by name, paste at another zoom, and their undo/redo, through DrawAreaDoc's handlers.
+    /// (Moving, deleting, copying to another page and sorting are in DrawPageTests.)
     /// </summary>
     public class LayoutTests : IDisposable
     {
@@ -25,8 +26,8 @@ namespace CaldeLio.Tests
             // Behind the licence: a valid licence hands over its role list.
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
             Common.CurrentOperationMode = "PROJECT";
-            Utility.CreateTmpDirectory();
             meet = new MeetNode { TitleName = "layout" + Guid.NewGuid().ToString("N") };
+            meet.Sqlite.Filename = Path.Combine(Path.GetTempPath(), meet.TitleName + ".db");
             meet.Sqlite.CreateNewDataBase();
             RootNodeSingle.GetInstance().ListNodeAdd(meet);
             RootNodeSingle.GetInstance().CurMeet = meet;
@@ -35,7 +36,10 @@ namespace CaldeLio.Tests
         public void Dispose()
         {
             RootNodeSingle.GetInstance().ListNodeRemove(meet.TitleName);
+            RootNodeSingle.GetInstance().CurMeet = null;
             pages.ForEach(p => p.Dispose());
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(meet.Sqlite.Filename);
         }
 
         DrawArea NewPage(int id = 1)
@@ -200,94 +204,35 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void RenumberThenFind_SelectsTheSeatByNumberOrByName()
+        public void FindByName_SelectsEverySeatWhoseNameHoldsTheWord_NothingFoundSaysSo()
         {
             var area = NewPage();
             var seats = Seats(area, 300, 100, 100, 100, 100, 200);
-            seats[2].dogName = "张三";
+            seats[0].dogName = "张三";
+            seats[2].dogName = "李三";
             var doc = area.drawAreaDoc;
-            doc.OnModifyID();
-            var sort = Application.OpenForms.OfType<SortIDWin>().Single();
-            ((NumericUpDown)sort.Controls.OfType<NumericUpDown>().Single()).Value = 11;
-            sort.AcceptButton.PerformClick();
-            Assert.Equal(new[] { 12, 11, 13 }, seats.Select(o => o.MicID));
-
-            doc.OnSearch("12", 0);
-            Assert.Equal(new DrawObject[] { seats[0] }, doc.GraphicsList.Selection);
-            doc.OnSearch("张", 1);
-            Assert.Equal(new DrawObject[] { seats[2] }, doc.GraphicsList.Selection);
+            doc.OnSearch("三", 1);
+            Assert.Equal(new[] { true, false, true }, seats.Select(o => o.Selected));
             AnswerNextModal();
             doc.OnSearch("99", 0);
             Assert.Empty(doc.GraphicsList.Selection);
         }
 
         [Fact]
-        public void CopyPasteToAnotherPage_PastesNewSelectedObjectsAtThePoint_UndoRemovesThem()
-        {
-            var from = NewPage(1);
-            Seats(from, 100, 100, 160, 120);
-            from.drawAreaDoc.OnCopyObject();
-            var to = NewPage(2);
-            to.drawAreaDoc.OnPasteObject(new PointF(300, 300));
-            var list = to.drawAreaDoc.GraphicsList;
-            Assert.Equal(2, list.Count);
-            Assert.Equal(new PointF(300, 300), list.Selection.Single(o => o.MicID == 1).GetPoint);
-            Assert.Equal(new PointF(360, 320), list.Selection.Single(o => o.MicID == 2).GetPoint);
-            Assert.All(list.Selection, o => Assert.Equal(2, o.pageid));
-            Assert.Equal(2, from.drawAreaDoc.GraphicsList.Count);
-            to.Undo();
-            Assert.Equal(0, list.Count);
-            to.Redo();
-            Assert.Equal(2, list.Count);
-        }
-
-        [Fact]
-        public void Paste_AfterZoomingIn_ScalesTheCopiesWithTheZoom()
+        public void Paste_AfterZoomingIn_ScalesTheCopiesWithTheZoom_UndoAndRedo()
         {
             var area = NewPage();
             SizeF size = Seats(area, 100, 100)[0].GetSize;
             area.drawAreaDoc.OnCopyObject();
             area.drawAreaDoc.Zoom = 200;
             area.drawAreaDoc.OnPasteObject(new PointF(50, 50));
-            var copy = area.drawAreaDoc.GraphicsList[0];
-            Assert.Equal(new RectangleF(50, 50, size.Width * 2, size.Height * 2), copy.Rectangle);
-        }
-
-        [Fact]
-        public void Delete_RemovesTheSelection_UndoPutsItBack_RedoRemovesItAgain()
-        {
-            var area = NewPage();
-            var seats = Seats(area, 100, 100, 200, 100);
-            seats[0].Selected = false;
             var list = area.drawAreaDoc.GraphicsList;
-            area.drawAreaDoc.OnDeleteObject();
-            Assert.Equal(new DrawObject[] { seats[0] }, Enumerable.Range(0, list.Count).Select(i => list[i]));
+            Assert.Equal(new RectangleF(50, 50, size.Width * 2, size.Height * 2), list[0].Rectangle);
+            Assert.Equal(new[] { list[0] }, list.Selection);
             area.Undo();
-            Assert.Equal(2, list.Count);
-            Assert.Equal(new PointF(200, 100), seats[1].GetPoint);
-            area.Redo();
             Assert.Equal(1, list.Count);
-        }
-
-        [Fact]
-        public void MoveWithThePointer_UndoAndRedo()
-        {
-            var area = NewPage();
-            var seat = Seats(area, 100, 100)[0];
-            Mouse(area, "Down", 110, 110);
-            Mouse(area, "Move", 160, 130);
-            Mouse(area, "Up", 160, 130);
-            Assert.Equal(new PointF(150, 120), seat.GetPoint);
-            area.Undo();
-            Assert.Equal(new PointF(100, 100), seat.GetPoint);
             area.Redo();
-            Assert.Equal(new PointF(150, 120), seat.GetPoint);
-        }
-
-        static void Mouse(DrawArea area, string what, int x, int y)
-        {
-            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(area, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            Assert.Equal(2, list.Count);
         }
 
         [Fact]
