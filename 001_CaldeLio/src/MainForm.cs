@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Code;
@@ -35,6 +36,8 @@ namespace CaldeLio
         private ToolStripMenuItem menuLogin;
         //茶水申请窗口
         private ShortMsgForm shortMsgForm;
+        //第二屏上的投影窗口，未投影时为 null
+        private FrmProjection projection;
         //单元功能注册窗口（非模态，接收单元回复）
         private UnitRegistrationUpgrade unitRegistrationUpgrade;
 
@@ -43,7 +46,7 @@ namespace CaldeLio
             InitializeComponent();
             OnChangeMainTitleText();
             enablebtn(false);
-            ProjectControlButton(true, false);
+            SetProjectionButtons();
             //会议管理“保存模板”
             this.m_solutionExplorer.code_sl_toolStrip_saveDig_Click = SaveTemplate;
             this.m_solutionExplorer.Show(this.dockPanel, DockState.DockLeft);
@@ -298,8 +301,53 @@ namespace CaldeLio
         #endregion
 
         #region 会议运行（投影）
-        private void ProjectionOn_Click(object sender, EventArgs e) { }
-        private void ProjectionOff_Click(object sender, EventArgs e) { }
+        //投影当前页面
+        private void ProjectionOn_Click(object sender, EventArgs e)
+        {
+            BDigForm page = this.dockPanel.ActiveDocument as BDigForm;
+            if (page != null && this.RootNodeSingle.CurMeet != null)
+            {
+                foreach (BDigForm each in this.RootNodeSingle.CurMeet.ListNodes.OfType<BDigForm>())
+                {
+                    each.ProjectionState = each == page;
+                }
+            }
+            ProjectControlButton(true, false);
+        }
+
+        private void ProjectionOff_Click(object sender, EventArgs e)
+        {
+            ProjectControlButton(false, true);
+        }
+
+        //投影窗口显示会议的投影页面（ProjectionState）
+        private void ShowProjectedPage()
+        {
+            BDigForm page = this.RootNodeSingle.CurMeet?.ListNodes.OfType<BDigForm>().FirstOrDefault(p => p.ProjectionState);
+            if (page is PageDrawFrom)
+            {
+                DrawArea area = ((PageDrawFrom)page).drawArea;
+                this.projection.ProjectionSize = area.drawAreaDoc.drawing.Image.Size;
+                this.projection.SetGraphicslist(area);
+            }
+            else if (page is PdfFile.BrowseFile)
+            {
+                Bitmap bmp = ((PdfFile.BrowseFile)page).Viewer.BitMemory;
+                if (bmp == null) return;
+                this.projection.ProjectionSize = bmp.Size;
+                this.projection.SetPDFInfo(bmp, new RectangleF(0, 0, bmp.Width, bmp.Height));
+            }
+            this.projection.Invalidate();
+        }
+
+        private void SetProjectionButtons()
+        {
+            bool on = this.projection != null;
+            this.menuProjectionOn.Enabled = !on;
+            ((ToolStripButton)this.menuProjectionOn.Tag).Enabled = !on;
+            this.menuProjectionOff.Enabled = on;
+            ((ToolStripButton)this.menuProjectionOff.Tag).Enabled = on;
+        }
         #endregion
 
         #region 单元
@@ -461,13 +509,47 @@ namespace CaldeLio
             this.shortMsgForm = null;
         }
 
-        //投影开、关按钮是否可用
+        /// <summary>
+        /// 打开（Open）或关闭（Cancel）第二屏上的投影窗口，显示会议的投影页面；只有一个屏幕时不能投影
+        /// </summary>
         public override void ProjectControlButton(Boolean Open, Boolean Cancel)
         {
-            this.menuProjectionOn.Enabled = Open;
-            ((ToolStripButton)this.menuProjectionOn.Tag).Enabled = Open;
-            this.menuProjectionOff.Enabled = Cancel;
-            ((ToolStripButton)this.menuProjectionOff.Tag).Enabled = Cancel;
+            if (Open && this.projection == null)
+            {
+                if (Screen.AllScreens.Length <= 1)
+                {
+                    MessageBox.Show(LanguageHelper.get("draw_button_check_only_one_screen"), "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                this.projection = new FrmProjection();
+                this.projection.StartPosition = FormStartPosition.Manual;
+                this.projection.Bounds = Screen.AllScreens[1].Bounds;
+                this.projection.Show();
+            }
+            if (Open)
+            {
+                ShowProjectedPage();
+            }
+            if (Cancel && this.projection != null)
+            {
+                this.projection.Close();
+                this.projection = null;
+            }
+            SetProjectionButtons();
+        }
+
+        //页面重画、投影页面切换后刷新投影
+        public override void RefreshMain()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(RefreshMain));
+                return;
+            }
+            if (this.projection != null)
+            {
+                ShowProjectedPage();
+            }
         }
         #endregion
     }

@@ -65,7 +65,10 @@ namespace Code
         /// 当前登录的操作员（UserAuthentication 登录成功时设置）
         /// </summary>
         public static UserAuthorityStructureClass CurrentLoginName;
-        public static string CurrentMode;
+        /// <summary>
+        /// 表决分析的表决方式："投票"（三键）或 "2键投票"
+        /// </summary>
+        public static string CurrentMode = "投票";
         /// <summary>
         /// 当前操作模式："PROJECT"（工程）、"ADMIN"（管理）、"USER"（普通），由登录切换设置
         /// </summary>
@@ -92,7 +95,14 @@ namespace Code
             return (8 + name.Length / 2).ToString("X4") + "0600" + unit.MicID.ToString("X4")
                 + unit.MicAvatar.ToString("X2") + unit.MicNation.ToString("X2") + name + "FCFC";
         }
-        public static int GetCuurrentSecondaryLevelID() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// 主窗口当前页面的编号，没有页面时为 0
+        /// </summary>
+        public static int GetCuurrentSecondaryLevelID()
+        {
+            BDigForm page = RootNodeSingle.GetInstance().MainFrm?.ActiveMdiChild as BDigForm;
+            return page == null ? 0 : page.PageId;
+        }
         /// <summary>
         /// 单元 i 的姓名，没有该单元时为空
         /// </summary>
@@ -112,9 +122,12 @@ namespace Code
         /// 单元状态图标颜色（CustomStatusIcon 设置）
         /// </summary>
         public static List<MicroDefinitionStatus> MicroDefinitionStatusesData = new List<MicroDefinitionStatus>();
-        public static string OneSignIndicates;
-        public static string TwoSignIndicates;
-        public static string ThreeSignIndicates;
+        /// <summary>
+        /// 表决分析的三项名称（赞成、弃权、反对），空时用默认名称
+        /// </summary>
+        public static string OneSignIndicates = "";
+        public static string TwoSignIndicates = "";
+        public static string ThreeSignIndicates = "";
         /// <summary>
         /// 从当前会议的数据库读出单元 micId 的人员信息；没有该人员时为 null
         /// </summary>
@@ -198,6 +211,9 @@ namespace Code
                 }).ToList();
             }
         }
+        /// <summary>
+        /// 为 true 时表决分析只画标题
+        /// </summary>
         public static bool isExitedOrNot;
     }
 }

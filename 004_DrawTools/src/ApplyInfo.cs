@@ -1,27 +1,27 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
 using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
-    public class ApplyInfo
+    /// <summary>
+    /// 一条发言申请：申请的单元、是否在等待或正在发言，以及申请列表上同意/拒绝按钮的位置和状态。
+    /// 列表按单元号排序。
+    /// </summary>
+    public class ApplyInfo : IComparable<ApplyInfo>
     {
         public int ApplyId;
-        public string ApplyName;
+        public string ApplyName = "";
         public bool IsSpeaking;
         public bool IsWait;
-        public ApplyButtonMode YesButtonMode;
-        public ApplyButtonMode NoButtonMode;
+        public ApplyButtonMode YesButtonMode = ApplyButtonMode.Normal;
+        public ApplyButtonMode NoButtonMode = ApplyButtonMode.Normal;
         public Rectangle YesRect;
         public Rectangle NoRect;
+
+        public int CompareTo(ApplyInfo other)
+        {
+            return ApplyId.CompareTo(other.ApplyId);
+        }
     }
 }

@@ -1,22 +1,38 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
-
 namespace DrawTools
 {
+    /// <summary>
+    /// 声光报警器（故障蜂鸣）。start 开始鸣响，stop 停止；已在鸣响时再 start、已停止时再 stop 不动作。
+    /// </summary>
     public class BeepInfo
     {
-        public static BeepInfo getInstance() { throw new NotImplementedException(); }
-        public void start() { throw new NotImplementedException(); }
-        public void stop() { throw new NotImplementedException(); }
+        private static readonly BeepInfo instance = new BeepInfo();
+        private bool beeping;
+
+        public static BeepInfo getInstance()
+        {
+            return instance;
+        }
+
+        public void start()
+        {
+            lock (this)
+            {
+                if (beeping)
+                    return;
+                beeping = true;
+                Buzzer.Start();
+            }
+        }
+
+        public void stop()
+        {
+            lock (this)
+            {
+                if (!beeping)
+                    return;
+                beeping = false;
+                Buzzer.Stop();
+            }
+        }
     }
 }

@@ -216,13 +216,8 @@ namespace DrawTools
             int  heights= 22 * (int)title_size.Height;
             Rectangle.Height = heights;
 
-            // widths starts at 200*(int)ScaleVal, so this branch runs only when ScaleVal truncates
-            // to 0, that is when it is below 1.
-            if(widths == 0)
-            {
-                widths = applyListWid;
-                Rectangle.Width = widths*ScaleVal;
-            }
+            // 宽度随画出的背景（applyListWid），列表上的同意/拒绝按钮才点得到
+            Rectangle.Width = applyListWid * ScaleVal;
         }
 
         private void RenderButtonExBackground(ApplyButtonMode mode, Graphics g, Rectangle bounds, GraphicsPath path, Rectangle rect, Color color)

@@ -15,7 +15,7 @@ namespace DrawTools
     /// 背景色、是否画背景图、缩放和背景图在画布上的位置），页面上的图形由 DrawAreaDoc 保存到各自的表，
     /// 坐标是保存时的画布像素。
     /// </summary>
-    public class PageDrawFrom : BDigForm
+    public partial class PageDrawFrom : BDigForm
     {
         /// <summary>
         /// 复制整页时记下的背景图和缩放框，粘贴成新页面时使用。
@@ -71,14 +71,6 @@ namespace DrawTools
         public void OnExecutedMainFrmSacaleCombox(SacaleComboxEventArgrs e)
         {
             toolStripCbZoom.Text = e.SacaleText;
-        }
-
-        /// <summary>
-        /// 按钮要求切换投影页面（会议运行时由投影窗口处理）。
-        /// </summary>
-        public void m_MyEvent_switchProjectWindow(string name)
-        {
-            throw new NotImplementedException();
         }
 
         #region 保存与加载

@@ -51,7 +51,8 @@ namespace Code.DataInfo
         /// </summary>
         public MyEvent m_MyEvent = new MyEvent();
         /// <summary>
-        /// 会议按钮（"开始投票"、"结束签到"…）和主机（"HostStartVote"…）的表决、签到事件交给各页面
+        /// 会议按钮（"开始投票"、"结束签到"、"开始投影:页面编号"…）和主机（"HostStartVote"…）的表决、签到、
+        /// 投影事件交给各页面；开始时页面先换到该类型（OnChangetype）
         /// </summary>
         public void m_MyEvent_GetVoteEvent(string msg)
         {
@@ -60,7 +61,11 @@ namespace Code.DataInfo
                 switch (msg)
                 {
                     case "开始投票": case "开始选举": case "开始评级": case "HostStartVote":
+                        page.OnChangetype(msg == "开始选举" ? "选举" : msg == "开始评级" ? "评级" : "投票");
                         page.CheckVoteResult();
+                        break;
+                    case "开始签到": case "HostStartSign":
+                        page.OnChangetype("签到");
                         break;
                     case "结束投票": case "结束选举": case "结束评级": case "HostEndVote":
                         page.OnVoteStatis(msg);
@@ -70,6 +75,12 @@ namespace Code.DataInfo
                         break;
                     case "结束签到": case "HostEndSign":
                         page.OnEndSign();
+                        break;
+                    default:
+                        if (msg.StartsWith("开始投影:"))
+                            page.OpenProjectChangButtonState(int.Parse(msg.Substring(5)));
+                        else if (msg.StartsWith("结束投影:"))
+                            page.CloseProjectChangeButtonState(int.Parse(msg.Substring(5)));
                         break;
                 }
             }

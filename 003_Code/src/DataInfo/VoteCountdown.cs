@@ -1,22 +1,32 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
+using System.Threading;
 
 namespace Code.DataInfo
 {
+    /// <summary>
+    /// 表决倒计时：Start 之后经过设定的时长引发一次 EndVoteEvent（在计时线程上），Dispose 取消。
+    /// </summary>
     public class VoteCountdown : IDisposable
     {
-        public VoteCountdown(string discussionName, TimeSpan ts) { }
+        private readonly TimeSpan countdown;
+        private Timer timer;
+
+        public VoteCountdown(string discussionName, TimeSpan ts)
+        {
+            countdown = ts;
+        }
+
         public event EventHandler EndVoteEvent;
-        public void Start() { throw new NotImplementedException(); }
-        public void Dispose() { throw new NotImplementedException(); }
+
+        public void Start()
+        {
+            timer = new Timer(state => EndVoteEvent?.Invoke(this, EventArgs.Empty), null, countdown, Timeout.InfiniteTimeSpan);
+        }
+
+        public void Dispose()
+        {
+            timer?.Dispose();
+            timer = null;
+        }
     }
 }

@@ -329,6 +329,7 @@ namespace NetCommunicate
                 case ProtocolAssembly.CmdApplyWater:
                     string id = Word(hex, 0).ToString();
                     WaterMsgLisg.Add(id);
+                    ForEachPage(page => page.WaterdealWith(id));
                     MessageEvent?.Invoke(this, new TEventArgs(id));
                     BMainFrm mainFrm = RootNodeSingle.GetInstance().MainFrm;
                     if (mainFrm != null)
@@ -338,6 +339,7 @@ namespace NetCommunicate
                     break;
                 case ProtocolAssembly.CmdCancelWater:
                     WaterMsgLisg.Remove(Word(hex, 0).ToString());
+                    ForEachPage(page => page.ChangeWaterImage(Word(hex, 0).ToString()));
                     CancelWaterEvent?.Invoke(this, EventArgs.Empty);
                     break;
                 case ProtocolAssembly.CmdAudioVolume:

@@ -16,8 +16,8 @@ namespace NetCommunicate
     ///   0021 IIII KK  单元按表决键 KK(1..5)       → 页面 OnMickFunction(id, KK)
     ///   0022 5×NNNN   表决统计：键 1..5 的票数     → 页面 OnUpdeStatis
     ///   0025 NNNN TTTT 签到统计：已签到、应到      → 页面 OnUpdeStatis(已签到, 未签到, 0, 0, 0)
-    ///   0042 IIII     单元申请茶水                → WaterMsgLisg、MessageEvent、MainFrm.WaterEvent
-    ///   0043 IIII     单元取消茶水                → WaterMsgLisg、CancelWaterEvent
+    ///   0042 IIII     单元申请茶水                → WaterMsgLisg、页面 WaterdealWith(id)、MessageEvent、MainFrm.WaterEvent
+    ///   0043 IIII     单元取消茶水                → WaterMsgLisg、页面 ChangeWaterImage(id)、CancelWaterEvent
     ///   0050 16×VV    16 路音量（0..15）          → 页面 OnAudioVolume(ip, volumes)
     ///   h5ll SS ...   单元对 0500 指令的回复（单元号高 4 位、5、低 8 位，同 002E 的单元号排法）
     ///                 → UnitRegistrationUpgrade.RefreshUnitCodeList

@@ -1,0 +1,518 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Code;
+using Code.DataInfo;
+using DrawTools;
+using NetCommunicate;
+using Xunit;
+
+namespace CaldeLio.Tests
+{
+    /// <summary>
+    /// Running a meeting (issue 9): a scene page in the main window, its objects clicked in run mode,
+    /// against the host stand-in on 127.0.0.1:10166.
+    /// </summary>
+    public class RunningTests : IDisposable
+    {
+        readonly RootNodeSingle root = RootNodeSingle.GetInstance();
+        readonly MainForm main;
+        readonly MeetNode meet;
+        readonly PageDrawFrom page;
+        HostStandIn.Host host;
+
+        public RunningTests()
+        {
+            // Behind the licence: a valid licence hands over its role list.
+            Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
+            // a running meeting (not the layout editing of the project mode)
+            Common.CurrentOperationMode = "USER";
+            BackSendInfo.getInstance().ApplyInfoMap.Clear();
+            BackSendInfo.getInstance().OpenBeep = false;
+            main = new MainForm();
+            main.Show();
+            meet = new MeetNode { TitleName = "run" + Guid.NewGuid().ToString("N") };
+            meet.Sqlite.Filename = Path.Combine(Path.GetTempPath(), meet.TitleName + ".db");
+            meet.Sqlite.CreateNewDataBase();
+            root.ListNodeAdd(meet);
+            root.CurMeet = meet;
+            page = NewPage();
+        }
+
+        public void Dispose()
+        {
+            foreach (MyNetClient client in meet.ClientList)
+                client.SocketClose();
+            host?.Stop();
+            Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList().ForEach(f => f.Close());
+            root.ListNodeRemove(meet.TitleName);
+            root.CurMeet = null;
+            meet.ListNodes.OfType<Form>().ToList().ForEach(p => p.Dispose());
+            main.Dispose();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(meet.Sqlite.Filename);
+        }
+
+        PageDrawFrom NewPage()
+        {
+            var p = (PageDrawFrom)main.CreateNewDigFrm(meet, EPageType.SCENE_PAGE);
+            Application.DoEvents();
+            return p;
+        }
+
+        T Add<T>(T o) where T : DrawObject
+        {
+            page.drawArea.drawAreaDoc.GraphicsList.Add(o);
+            page.drawArea.Refresh();
+            return o;
+        }
+
+        DrawRectangle Seat(int id, int x, string name = "")
+        {
+            return Add(new DrawRectangle(x, 300, page.drawArea) { MicID = id, dogName = name });
+        }
+
+        DrawButton Button(string code, int y)
+        {
+            return Add(new DrawButton(400, y, page.drawArea) { code1 = code, Bdefault = true });
+        }
+
+        void Connect()
+        {
+            host = new HostStandIn.Host(Enumerable.Range(1, 8));
+            for (int i = 0; ; i++)
+            {
+                try { host.Start(HostStandIn.Host.DefaultPort); break; }
+                catch (SocketException) when (i < 50) { Thread.Sleep(200); }
+            }
+            DrawHost drawHost = new DrawHost(0, 0, 0, 0, page.drawArea) { ip = "127.0.0.1" };
+            drawHost.DigConnect(null);
+            Assert.True(WaitFor(() => drawHost.ConState == DrawHost.ConnectState.Connect && host.ClientCount == 1));
+        }
+
+        static bool WaitFor(Func<bool> done, int ms = 4000)
+        {
+            for (int t = 0; t < ms && !done(); t += 10)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>Frames of this command the host received.</summary>
+        List<string> Sent(string cmd)
+        {
+            lock (host.Received) return host.Received.Where(f => f.Substring(4, 4) == cmd).ToList();
+        }
+
+        static void Mouse(Control area, string what, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(area, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        void Press(DrawObject o)
+        {
+            Press((int)(o.X + o.GetSize.Width / 2), (int)(o.Y + o.GetSize.Height / 2));
+        }
+
+        void Press(int x, int y)
+        {
+            Mouse(page.drawArea, "Down", x, y);
+            Mouse(page.drawArea, "Up", x, y);
+        }
+
+        static void MenuItem(DrawObject o, int index)
+        {
+            o.InitContextMenu();
+            o.ContextMenu.Items[index].PerformClick();
+        }
+
+        /// <summary>
+        /// Answers the next count windows matching that the code under test shows itself (their
+        /// "Yes" or "OK" button, or the accept button, else closes them); the list gets the text
+        /// each one showed.
+        /// </summary>
+        static List<string> Answer(Func<Form, bool> match, int count = 1)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !answered.Contains(f) && match(f));
+                if (form == null) return;
+                answered.Add(form);
+                if (answered.Count == count) timer.Dispose();
+                FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                texts.Add(field != null ? (string)field.GetValue(form) : form.Text);
+                IButtonControl button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK") ?? form.AcceptButton;
+                if (button != null) button.PerformClick(); else form.Close();
+            };
+            timer.Start();
+            return texts;
+        }
+
+        static List<string> AnswerMessages(int count = 1)
+        {
+            return Answer(f => f.GetType().Name == "MessageBoxForm", count);
+        }
+
+        [Fact]
+        public void Seat_ClickAndMenuTurnTheMicOnAndOff_SeatAndSpeakerListFollowTheHost()
+        {
+            Connect();
+            DrawRectangle seat = Seat(3, 100, "Ann");
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .First(i => i.Text == LanguageHelper.get("main_form_tool_text_dynamic")).PerformClick();
+            Common.CurrentOperationMode = "PROJECT";
+            Press(200, 100);
+            Common.CurrentOperationMode = "USER";
+            DrawText speakers = (DrawText)page.drawArea.drawAreaDoc.GraphicsList[0];
+            speakers.GetType().GetField("mainType").SetValue(speakers, "发言人");
+
+            Press(seat);
+            Assert.Equal(5, Sent(ProtocolAssembly.CmdTurnID).Count(f => f == ProtocolAssembly.TurnID(3, true)));
+            Assert.True(WaitFor(() => seat.OpenMic));
+            page.drawArea.Refresh();
+            Assert.Contains(" Ann(", speakers.text);
+
+            MenuItem(seat, 0);
+            Assert.True(WaitFor(() => !seat.OpenMic));
+            Assert.Equal(5, Sent(ProtocolAssembly.CmdTurnID).Count(f => f == ProtocolAssembly.TurnID(3, false)));
+            page.drawArea.Refresh();
+            Assert.DoesNotContain("Ann", speakers.text);
+        }
+
+        [Fact]
+        public void SpeakingRequests_AppearInTheRequestList_AcceptOpensTheMic_RejectDropsIt()
+        {
+            Connect();
+            DrawRectangle ann = Seat(3, 100, "Ann"), bob = Seat(5, 200, "Bob");
+            DrawApplyList list = Add(new DrawApplyList(20, 60, page.drawArea));
+            host.RequestSpeak(3);
+            host.RequestSpeak(5);
+            var requests = BackSendInfo.getInstance().ApplyInfoMap;
+            Assert.True(WaitFor(() => requests.Count == 2));
+            Assert.Equal(new[] { "Ann", "Bob" }, requests.Values.OrderBy(a => a.ApplyId).Select(a => a.ApplyName));
+            Assert.True(ann.IsWatiOpenMic);
+            Assert.Contains(ProtocolAssembly.ShowGreenLight(3), Sent(ProtocolAssembly.CmdShowGreenLight));
+
+            page.drawArea.Refresh();
+            System.Drawing.Rectangle yes = requests[3].YesRect;
+            Press(yes.X + 5, yes.Y + 5);
+            Assert.Contains(ProtocolAssembly.WaitUnitOpenMic(3, true), Sent(ProtocolAssembly.CmdWaitUnitOpenMic));
+            Assert.True(WaitFor(() => ann.OpenMic && !requests.ContainsKey(3)));
+
+            page.drawArea.Refresh();
+            System.Drawing.Rectangle no = requests[5].NoRect;
+            Press(no.X + 5, no.Y + 5);
+            Assert.Contains(ProtocolAssembly.WaitUnitOpenMic(5, false), Sent(ProtocolAssembly.CmdWaitUnitOpenMic));
+            Assert.True(WaitFor(() => requests.IsEmpty && !bob.IsWatiOpenMic));
+            Assert.False(bob.OpenMic);
+        }
+
+        /// <summary>Starts, lets the delegates press keys, ends and quits a session with the button.</summary>
+        [Fact]
+        public void Vote_StartKeysEndQuit_CountsReachChartsCountersSeats_AndTheSessionIsRecorded()
+        {
+            Connect();
+            meet.IsSignVote = true;
+            DrawRectangle ann = Seat(1, 100, "Ann"), bob = Seat(2, 200, "Bob");
+            Seat(3, 300, "Cy");
+            DrawHistogram chart = Add(new DrawHistogram(20, 20, 150, 100, page.drawArea, "投票,3,50"));
+            DrawButton button = Button("投票", 150);
+            button.discussionName = "Budget";
+
+            Press(button);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdEnterVoting).Count == 1));
+            Assert.Equal(ProtocolAssembly.VoteMode, Sent(ProtocolAssembly.CmdVoteMode).Single());
+            Assert.Equal("投票", page.drawArea.CurVoteMode);
+            host.PressKey(1, 1);
+            host.PressKey(2, 3);
+            Assert.True(WaitFor(() => bob.ticket == "3"));
+
+            Press(button);
+            Assert.True(WaitFor(() => chart.one == 1 && chart.three == 1));
+            Assert.Single(Sent(ProtocolAssembly.CmdCheckVoting));
+            page.drawArea.Refresh();
+            Assert.Equal("赞成", ann.showText);
+
+            DataTable rows = meet.Sqlite.GetDataTable("select b.id,b.name,b.detail,a.mode from TB_RESULT_INFO b join TB_RESULT a on a.rowid=b.pid order by b.id");
+            Assert.Equal(new[] { "1 Ann 赞成 投票", "2 Bob 反对 投票", "3 Cy 未表决 投票" },
+                rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+            string time = meet.Comargs.SignVoteList.Single().Key;
+            Assert.Equal(time + ",Budget", meet.Sqlite.GetTableVote_Notes("").Rows.Cast<DataRow>().Single()["DATETIME"]);
+
+            Press(button);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdQuitVoting).Count == 1));
+            Assert.Equal("会议", page.drawArea.CurVoteMode);
+            Assert.True(button.IsStart);
+        }
+
+        [Fact]
+        public void Election_CountdownEndsTheSessionByItself()
+        {
+            Connect();
+            DrawButton button = Button("选举", 150);
+            button.countdownTS = TimeSpan.FromSeconds(1);
+            Press(button);
+            Assert.Equal(ProtocolAssembly.ElectionMode, Sent(ProtocolAssembly.CmdVoteMode).Single());
+            Assert.Empty(Sent(ProtocolAssembly.CmdCheckVoting));
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdCheckVoting).Count == 1, 5000));
+            Assert.True(button.IsQuit);
+            Assert.Equal("选举", meet.Comargs.SignVoteList.Single().Value.mode);
+        }
+
+        [Fact]
+        public void SessionButton_RefusedWhileAnotherSessionRuns()
+        {
+            Connect();
+            Press(Button("投票", 100));
+            List<string> message = AnswerMessages();
+            Press(Button("签到", 200));
+            Assert.Equal(new[] { LanguageHelper.get("draw_button_vote_or_sign_ing") }, message);
+            Assert.Empty(Sent(ProtocolAssembly.CmdEnterSign));
+        }
+
+        void SignIn(params int[] delegates)
+        {
+            DrawButton button = Button("签到", 100);
+            button.SignNum = "4";
+            int sessions = Sent(ProtocolAssembly.CmdEnterSign).Count;
+            Press(button);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdEnterSign).Count == sessions + 1));
+            foreach (int id in delegates)
+                host.SignIn(id);
+            Assert.True(WaitFor(() => delegates.All(id => SeatOf(id).IsSign)));
+            Press(button);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdEndSign).Count == sessions + 1));
+        }
+
+        DrawRectangle SeatOf(int id)
+        {
+            var list = page.drawArea.drawAreaDoc.GraphicsList;
+            return Enumerable.Range(0, list.Count).Select(i => list[i]).OfType<DrawRectangle>().First(s => s.MicID == id);
+        }
+
+        [Fact]
+        public void SignIn_StartEnd_SeatsChartAndCounterFollow_AndTheSessionIsRecorded()
+        {
+            Connect();
+            Seat(1, 100, "Ann");
+            Seat(2, 200, "Bob");
+            DrawHistogram chart = Add(new DrawHistogram(20, 20, 150, 100, page.drawArea, "签到,4,50"));
+            SignIn(2);
+            Assert.Equal(ProtocolAssembly.EnterSign("004"), Sent(ProtocolAssembly.CmdEnterSign).Single());
+            Assert.True(SeatOf(2).IsSign);
+            Assert.False(SeatOf(1).IsSign);
+            Assert.True(WaitFor(() => chart.one == 1 && chart.two == 3));
+            DataTable rows = meet.Sqlite.GetDataTable("select b.name,b.detail,a.mode from TB_RESULT_INFO b join TB_RESULT a on a.rowid=b.pid order by b.id");
+            Assert.Equal(new[] { "Ann 未签到 签到", "Bob 已签到 签到" }, rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+        }
+
+        [Fact]
+        public void ResultsList_ViewsDeletesOneAndClearsAll()
+        {
+            Connect();
+            Seat(1, 100, "Ann");
+            SignIn(1);
+            Thread.Sleep(1000);
+            SignIn();
+            SignListFrm list = new SignListFrm(main);
+            list.Show();
+            ListView rows = (ListView)list.Controls.Find("listView_SignVote", true)[0];
+            Assert.Equal(2, rows.Items.Count);
+
+            rows.Items[0].Selected = true;
+            rows.FocusedItem = rows.Items[0];
+            ListView detail = null;
+            Answer(f =>
+            {
+                if (!(f is SignDetailFrm)) return false;
+                detail = (ListView)f.Controls.Find("listViewSignDetail", true)[0];
+                return true;
+            });
+            ((Button)list.Controls.Find("buttonView", true)[0]).PerformClick();
+            Assert.Equal("Ann", detail.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
+
+            // asked to confirm, then told it is done
+            List<string> messages = AnswerMessages(2);
+            ((Button)list.Controls.Find("buttonDel", true)[0]).PerformClick();
+            Assert.Equal(LanguageHelper.get("sign_ist_frm_delete_success"), messages[1]);
+            Assert.Single(rows.Items.Cast<ListViewItem>());
+            Assert.Single(meet.Comargs.SignVoteList);
+            Assert.Equal(1L, meet.Sqlite.GetDataTable("select count(*) from TB_RESULT").Rows[0][0]);
+
+            AnswerMessages();
+            ((Button)list.Controls.Find("buttonClear", true)[0]).PerformClick();
+            Assert.Empty(rows.Items);
+            Assert.Empty(meet.Comargs.SignVoteList);
+            Assert.Equal(0L, meet.Sqlite.GetDataTable("select count(*) from TB_RESULT_INFO").Rows[0][0]);
+        }
+
+        [Fact]
+        public void TeaRequests_ReachTheMessageWindow_HandleOneHandleAllClearHandled_AndTheSeatMenu()
+        {
+            Connect();
+            DrawRectangle ann = Seat(3, 100, "Ann");
+            Seat(4, 200, "Bob");
+            Seat(5, 300, "Cy");
+            host.CallTea(3);
+            ShortMsgForm window = null;
+            Assert.True(WaitFor(() => (window = Application.OpenForms.OfType<ShortMsgForm>().FirstOrDefault()) != null));
+            Assert.True(ann.callwater);
+            ListBox messages = (ListBox)window.Controls.Find("MS_listBox", true)[0];
+            Assert.True(WaitFor(() => messages.Items.Count == 1));
+            Assert.StartsWith("ID:3 ", (string)messages.Items[0]);
+            Assert.Contains("Ann", (string)messages.Items[0]);
+
+            messages.SelectedIndex = 0;
+            ((Button)window.Controls.Find("btn_dealwith", true)[0]).PerformClick();
+            Assert.False(ann.callwater);
+            Assert.EndsWith("-√", (string)messages.Items[0]);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdApplyWaterDealWith).Contains(ProtocolAssembly.ApplyWaterDealWith(3))));
+            ((Button)window.Controls.Find("button2", true)[0]).PerformClick();
+            Assert.Empty(messages.Items);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdApplyWaterCancel).Contains(ProtocolAssembly.ApplyWaterCancel(3))));
+            Assert.Empty(meet.ClientList[0].WaterMsgLisg);
+
+            host.CallTea(4);
+            Assert.True(WaitFor(() => messages.Items.Count == 1));
+            ((Button)window.Controls.Find("button1", true)[0]).PerformClick();
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdApplyWaterDealWith).Contains(ProtocolAssembly.ApplyWaterDealWith(4))));
+            Assert.False(SeatOf(4).callwater);
+
+            host.CallTea(5);
+            DrawRectangle cy = SeatOf(5);
+            Assert.True(WaitFor(() => cy.callwater && meet.ClientList[0].WaterMsgLisg.Contains("5")));
+            cy.Selected = true;
+            MenuItem(cy, 11);
+            Assert.False(cy.callwater);
+            Assert.DoesNotContain("5", meet.ClientList[0].WaterMsgLisg);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdApplyWaterDealWith).Contains(ProtocolAssembly.ApplyWaterDealWith(5))));
+        }
+
+        [Fact]
+        public void FaultBuzzerButton_SoundsOnlyWhileSwitchedOnAndAUnitIsFaulty_VolumeMeterTakesTheLevels()
+        {
+            Connect();
+            DrawRectangle seat = Seat(2, 100);
+            DrawBeepBtn beep = Add(new DrawBeepBtn(20, 20, page.drawArea));
+            DrawVolume meter = Add(new DrawVolume(20, 400, "", "Arial", 10, System.Drawing.Color.Black, 0, false, "", page.drawArea, true));
+            lock (Buzzer.Switched) Buzzer.Switched.Clear();
+
+            Press(beep);
+            Assert.True(BackSendInfo.getInstance().OpenBeep);
+            host.SetFault(2, true);
+            Assert.True(WaitFor(() => beep.HasBreakdown && seat.isbreakdown == true));
+            Assert.True(Buzzer.Sounding);
+            Press(beep);
+            Assert.False(Buzzer.Sounding);
+            host.SetFault(2, false);
+            Assert.True(WaitFor(() => !beep.HasBreakdown && seat.isbreakdown == false));
+            Assert.Equal(new[] { "start", "stop" }, Buzzer.Switched);
+
+            host.SendLevels(Enumerable.Range(0, 16).ToArray());
+            Assert.True(WaitFor(() => meter.Text == string.Join("/", Enumerable.Range(0, 16))));
+        }
+
+        [Fact]
+        public void SeatPermissionsAndNameCards_SendTheirCommands()
+        {
+            Connect();
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "permission.ini"));
+            DrawRectangle seat = Seat(6, 100, "Ann");
+            seat.position = "Chair";
+            seat.Selected = true;
+            MenuItem(seat, 7);
+            Form rights = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "ObjectProperty");
+            ((CheckBox)rights.Controls.Find("checkBoxVote", true)[0]).Checked = true;
+            ((Button)rights.Controls.Find("buttonOK", true)[0]).PerformClick();
+            Assert.False(seat.canVote);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdMikeRight).Count == 3));
+            Assert.Equal(new[] { "3", "4", "7" }.Select(r => ProtocolAssembly.MikeRight("006", r)), Sent(ProtocolAssembly.CmdMikeRight));
+
+            List<string> report = AnswerMessages();
+            MenuItem(seat, 13);
+            Assert.Contains("1", report.Single());
+            string card = ProtocolAssembly.UpdateNameOffice("0006", ConverHex.ConverToGBK("Ann"), ConverHex.ConverToGBK("Chair"));
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdUpdateNameOffice).Contains(card)));
+        }
+
+        [Fact]
+        public void Projection_WithOneScreenIsRefused_FromTheToolbarAndFromAProjectionButton()
+        {
+            List<string> message = AnswerMessages();
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .First(i => i.Text == LanguageHelper.get("main_form_projection_on")).PerformClick();
+            Assert.Equal(new[] { LanguageHelper.get("draw_button_check_only_one_screen") }, message);
+            Assert.Empty(Application.OpenForms.OfType<FrmProjection>());
+
+            DrawButton button = Button("投影", 100);
+            button.ProjectID = page.PageId;
+            message = AnswerMessages();
+            Press(button);
+            Assert.Equal(new[] { LanguageHelper.get("draw_button_check_only_one_screen") }, message);
+            Assert.True(button.IsStart);
+            Assert.Empty(Application.OpenForms.OfType<FrmProjection>());
+        }
+
+        [Fact]
+        public void ProjectWindowSettings_SwitchTheProjectedPageWhenAVoteStartsAndEnds()
+        {
+            Connect();
+            PageDrawFrom results = NewPage();
+            SetProjectWindow settings = new SetProjectWindow(main);
+            settings.Show();
+            ListView events = (ListView)settings.Controls.Find("listViewEvent", true)[0];
+            events.Items[0].SubItems[1].Text = results.TitleName;
+            events.Items[1].SubItems[1].Text = page.TitleName;
+            ((Button)settings.Controls.Find("buttonOK", true)[0]).PerformClick();
+            Assert.Equal(results.PageId, meet.ProjectWindowPage.StartVotePageID);
+
+            DrawButton button = Button("投票", 100);
+            Press(button);
+            Assert.True(results.ProjectionState);
+            Assert.False(page.ProjectionState);
+            Press(button);
+            Assert.True(page.ProjectionState);
+            Assert.False(results.ProjectionState);
+        }
+
+        [Fact]
+        public void TitleBox_OpenAndCloseSendTheirFramesToTheBoxOverUdp()
+        {
+            using (UdpClient box = new UdpClient(new IPEndPoint(IPAddress.Loopback, 8889)))
+            {
+                box.Client.ReceiveTimeout = 3000;
+                Common.CurrentOperationMode = "PROJECT";
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                    .First(i => i.Text == LanguageHelper.get("main_form_tool_title")).PerformClick();
+                Answer(d =>
+                {
+                    if (!d.Modal) return false;
+                    d.Controls.OfType<TextBox>().ElementAt(0).Text = "Chair";
+                    d.Controls.OfType<TextBox>().ElementAt(1).Text = "127.0.0.1";
+                    return true;
+                });
+                Press(30, 30);
+                DrawObject title = page.drawArea.drawAreaDoc.GraphicsList[0];
+                Assert.Equal("Title", title.Type);
+                IPEndPoint from = null;
+                MenuItem(title, 0);
+                Assert.Equal("FEAC00000000FC", BitConverter.ToString(box.Receive(ref from)).Replace("-", ""));
+                MenuItem(title, 1);
+                Assert.Equal("FEAD00000000FC", BitConverter.ToString(box.Receive(ref from)).Replace("-", ""));
+            }
+        }
+    }
+}
