@@ -130,6 +130,19 @@ namespace CaldeLio.Tests
             Mouse(page.drawArea, "Up", x, y);
         }
 
+        /// <summary>Clicks the main menu item showing the text of this language key.</summary>
+        void Menu(string key)
+        {
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .First(i => i.Text == LanguageHelper.get(key)).PerformClick();
+        }
+
+        List<DrawObject> Objects()
+        {
+            var list = page.drawArea.drawAreaDoc.GraphicsList;
+            return Enumerable.Range(0, list.Count).Select(i => list[i]).ToList();
+        }
+
         static void MenuItem(DrawObject o, int index)
         {
             o.InitContextMenu();
@@ -171,12 +184,11 @@ namespace CaldeLio.Tests
         {
             Connect();
             DrawRectangle seat = Seat(3, 100, "Ann");
-            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
-                .First(i => i.Text == LanguageHelper.get("main_form_tool_text_dynamic")).PerformClick();
+            Menu("main_form_tool_text_dynamic");
             Common.CurrentOperationMode = "PROJECT";
             Press(200, 100);
             Common.CurrentOperationMode = "USER";
-            DrawText speakers = (DrawText)page.drawArea.drawAreaDoc.GraphicsList[0];
+            DrawText speakers = (DrawText)Objects()[0];
             speakers.GetType().GetField("mainType").SetValue(speakers, "发言人");
 
             Press(seat);
@@ -228,7 +240,21 @@ namespace CaldeLio.Tests
             meet.IsSignVote = true;
             DrawRectangle ann = Seat(1, 100, "Ann"), bob = Seat(2, 200, "Bob");
             Seat(3, 300, "Cy");
-            DrawHistogram chart = Add(new DrawHistogram(20, 20, 150, 100, page.drawArea, "投票,3,50"));
+            // the vote result template: a bar chart with its labels and counters
+            Common.CurrentOperationMode = "PROJECT";
+            Menu("main_form_tool_template");
+            Answer(d =>
+            {
+                if (!d.Modal) return false;
+                d.Controls.OfType<ComboBox>().ElementAt(0).SelectedIndex = 0;
+                d.Controls.OfType<ComboBox>().ElementAt(1).SelectedIndex = 0;
+                return true;
+            });
+            Press(20, 20);
+            Common.CurrentOperationMode = "USER";
+            var objects = Objects();
+            DrawHistogram chart = objects.OfType<DrawHistogram>().Single();
+            DrawText disagree = objects.OfType<DrawText>().Single(o => o.Type == "DynamicText" && (string)o.GetType().GetField("subType").GetValue(o) == "反对票数");
             DrawButton button = Button("投票", 150);
             button.discussionName = "Budget";
 
@@ -242,6 +268,7 @@ namespace CaldeLio.Tests
 
             Press(button);
             Assert.True(WaitFor(() => chart.one == 1 && chart.three == 1));
+            Assert.Equal("1", disagree.text);
             Assert.Single(Sent(ProtocolAssembly.CmdCheckVoting));
             page.drawArea.Refresh();
             Assert.Equal("赞成", ann.showText);
@@ -258,18 +285,20 @@ namespace CaldeLio.Tests
             Assert.True(button.IsStart);
         }
 
-        [Fact]
-        public void Election_CountdownEndsTheSessionByItself()
+        [Theory]
+        [InlineData("选举", "0005002002FCFC")]
+        [InlineData("评级", "0005002003FCFC")]
+        public void ElectionAndRating_CountdownEndsTheSessionByItself(string kind, string modeFrame)
         {
             Connect();
-            DrawButton button = Button("选举", 150);
+            DrawButton button = Button(kind, 150);
             button.countdownTS = TimeSpan.FromSeconds(1);
             Press(button);
-            Assert.Equal(ProtocolAssembly.ElectionMode, Sent(ProtocolAssembly.CmdVoteMode).Single());
+            Assert.Equal(modeFrame, Sent(ProtocolAssembly.CmdVoteMode).Single());
             Assert.Empty(Sent(ProtocolAssembly.CmdCheckVoting));
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdCheckVoting).Count == 1, 5000));
             Assert.True(button.IsQuit);
-            Assert.Equal("选举", meet.Comargs.SignVoteList.Single().Value.mode);
+            Assert.Equal(kind, meet.Comargs.SignVoteList.Single().Value.mode);
         }
 
         [Fact]
@@ -299,8 +328,7 @@ namespace CaldeLio.Tests
 
         DrawRectangle SeatOf(int id)
         {
-            var list = page.drawArea.drawAreaDoc.GraphicsList;
-            return Enumerable.Range(0, list.Count).Select(i => list[i]).OfType<DrawRectangle>().First(s => s.MicID == id);
+            return Objects().OfType<DrawRectangle>().First(s => s.MicID == id);
         }
 
         [Fact]
@@ -402,7 +430,7 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void FaultBuzzerButton_SoundsOnlyWhileSwitchedOnAndAUnitIsFaulty_VolumeMeterTakesTheLevels()
+        public void FaultBuzzerButton_SoundsOnlyWhileSwitchedOnAndAUnitIsFaulty_UnitStatusAndVolumeLevelsReachThePage()
         {
             Connect();
             DrawRectangle seat = Seat(2, 100);
@@ -420,18 +448,23 @@ namespace CaldeLio.Tests
             host.SetFault(2, false);
             Assert.True(WaitFor(() => !beep.HasBreakdown && seat.isbreakdown == false));
             Assert.Equal(new[] { "start", "stop" }, Buzzer.Switched);
+            host.SetOnline(2, true);
+            Assert.True(WaitFor(() => seat.isonline));
 
             host.SendLevels(Enumerable.Range(0, 16).ToArray());
             Assert.True(WaitFor(() => meter.Text == string.Join("/", Enumerable.Range(0, 16))));
         }
 
         [Fact]
-        public void SeatPermissionsAndNameCards_SendTheirCommands()
+        public void NameCardsOnConnectAndFromTheMenu_AndSeatPermissions_SendTheirCommands()
         {
-            Connect();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "permission.ini"));
             DrawRectangle seat = Seat(6, 100, "Ann");
             seat.position = "Chair";
+            Connect();
+            // the name cards go out when the host connects
+            string card = ProtocolAssembly.UpdateNameOffice("0006", ConverHex.ConverToGBK("Ann"), ConverHex.ConverToGBK("Chair"));
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdUpdateNameOffice).Contains(card)));
             seat.Selected = true;
             MenuItem(seat, 7);
             Form rights = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "ObjectProperty");
@@ -444,16 +477,14 @@ namespace CaldeLio.Tests
             List<string> report = AnswerMessages();
             MenuItem(seat, 13);
             Assert.Contains("1", report.Single());
-            string card = ProtocolAssembly.UpdateNameOffice("0006", ConverHex.ConverToGBK("Ann"), ConverHex.ConverToGBK("Chair"));
-            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdUpdateNameOffice).Contains(card)));
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdUpdateNameOffice).Count(f => f == card) == 2));
         }
 
         [Fact]
         public void Projection_WithOneScreenIsRefused_FromTheToolbarAndFromAProjectionButton()
         {
             List<string> message = AnswerMessages();
-            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
-                .First(i => i.Text == LanguageHelper.get("main_form_projection_on")).PerformClick();
+            Menu("main_form_projection_on");
             Assert.Equal(new[] { LanguageHelper.get("draw_button_check_only_one_screen") }, message);
             Assert.Empty(Application.OpenForms.OfType<FrmProjection>());
 
@@ -495,8 +526,7 @@ namespace CaldeLio.Tests
             {
                 box.Client.ReceiveTimeout = 3000;
                 Common.CurrentOperationMode = "PROJECT";
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
-                    .First(i => i.Text == LanguageHelper.get("main_form_tool_title")).PerformClick();
+                Menu("main_form_tool_title");
                 Answer(d =>
                 {
                     if (!d.Modal) return false;
@@ -505,7 +535,7 @@ namespace CaldeLio.Tests
                     return true;
                 });
                 Press(30, 30);
-                DrawObject title = page.drawArea.drawAreaDoc.GraphicsList[0];
+                DrawObject title = Objects()[0];
                 Assert.Equal("Title", title.Type);
                 IPEndPoint from = null;
                 MenuItem(title, 0);
