@@ -15,7 +15,7 @@ namespace CaldeLio
     /// <summary>
     /// 主界面：左侧停靠会议管理树，页面作为文档停靠在 DockPanel 中（MDI）
     /// </summary>
-    public class MainForm : Code.BMainFrm
+    public partial class MainForm : Code.BMainFrm
     {
         /// <summary>
         /// 命令行给出的 .dig 工程文件，启动后打开
@@ -47,9 +47,10 @@ namespace CaldeLio
             OnChangeMainTitleText();
             enablebtn(false);
             SetProjectionButtons();
-            //会议管理“保存模板”
-            this.m_solutionExplorer.code_sl_toolStrip_saveDig_Click = SaveTemplate;
+            //会议管理修改会议属性后保存工程
+            this.m_solutionExplorer.code_sl_toolStrip_saveDig_Click = SaveDig;
             this.m_solutionExplorer.Show(this.dockPanel, DockState.DockLeft);
+            MdiDocumentArea.Attach(this, this.dockPanel);
         }
 
         private void MainForm_Load(object sender, EventArgs e)
@@ -211,6 +212,7 @@ namespace CaldeLio
         #region 文件（会议工程的新建、打开、保存属于会议与页面部分）
         private void NewDig_Click(object sender, EventArgs e)
         {
+            CloseDig();
         }
 
         private void OpenDig_Click(object sender, EventArgs e)
@@ -225,13 +227,7 @@ namespace CaldeLio
 
         private void SaveDig_Click(object sender, EventArgs e)
         {
-        }
-
-        /// <summary>
-        /// 保存模板（会议管理修改会议信息后也调用）
-        /// </summary>
-        private void SaveTemplate()
-        {
+            SaveDig();
         }
         #endregion
 
@@ -414,12 +410,7 @@ namespace CaldeLio
                     break;
             }
             if (page == null) return null;
-            // 页面编号为会议中最大的页面编号加一
-            foreach (IBaseNode node in mNode.ListNodes)
-            {
-                BDigForm other = node as BDigForm;
-                if (other != null && other.PageId >= page.PageId) page.PageId = other.PageId + 1;
-            }
+            page.PageId = NewPageId(mNode);
             // 同名页面已存在时用新页面名
             if (!mNode.ListNodeAdd(page))
             {

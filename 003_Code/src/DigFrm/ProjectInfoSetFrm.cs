@@ -1,20 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-
 namespace Code.DigFrm
 {
-    public class ProjectInfoSetFrm : Form
+    /// <summary>
+    /// 工程信息设置。会议管理打开会议属性前把 vc.TAG 置为 "Unchecked"。
+    /// </summary>
+    public class ProjectInfoSetFrm : System.Windows.Forms.Form
     {
-        public static ProjectInfoSetVc vc;
+        public static ProjectInfoSetVc vc = new ProjectInfoSetVc();
     }
 
     public class ProjectInfoSetVc

@@ -1,0 +1,357 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Code;
+using Code.DataInfo;
+using Code.DigFrm;
+using NetCommunicate;
+using PdfFile;
+using Xunit;
+
+namespace CaldeLio.Tests
+{
+    /// <summary>
+    /// Meetings and pages from the main window's meeting explorer, and .dig project files (issue 5).
+    /// </summary>
+    public class MeetingsTests : IDisposable
+    {
+        private readonly RootNodeSingle root = RootNodeSingle.GetInstance();
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "meetings-" + Guid.NewGuid().ToString("N"));
+        private readonly string pdf;
+        private readonly MainForm main;
+
+        public MeetingsTests()
+        {
+            // Behind the licence, then what Program.Main does.
+            Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>());
+            Utility.CreateTmpDirectory();
+            if (Directory.Exists(Utility.TemplatePath)) Directory.Delete(Utility.TemplatePath, true);
+            root.ListNodes.Clear();
+            root.CurMeet = null;
+            root.IsLock = false;
+            MainForm.filePath = null;
+            Directory.CreateDirectory(dir);
+            // A two-page document, made as the document page tests make theirs.
+            pdf = (string)typeof(PdfFileTests).GetMethod("MakePdf", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { 2 });
+            main = new MainForm();
+        }
+
+        public void Dispose()
+        {
+            // Pages close as the program closes them (Mono's MDI client does not dispose them cleanly).
+            Handler(main, "NewDig_Click");
+            main.Dispose();
+            root.ListNodes.Clear();
+            root.CurMeet = null;
+            if (Directory.Exists(Utility.TemplatePath)) Directory.Delete(Utility.TemplatePath, true);
+            Directory.Delete(dir, true);
+        }
+
+        private SolutionExplorer Explorer { get { return main.SolutionExplorer; } }
+
+        /// <summary>
+        /// Shows the main window small enough for the test display (the document viewer copies
+        /// its area from the screen).
+        /// </summary>
+        private void ShowMain()
+        {
+            main.WindowState = FormWindowState.Normal;
+            main.Size = new System.Drawing.Size(600, 420);
+            main.Show();
+        }
+
+        /// <summary>
+        /// Runs a private event handler of the target (or of its base class).
+        /// </summary>
+        private static void Handler(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
+            type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Acts in the next modal window whose type name ends with the given name.
+        /// </summary>
+        private static void When(string formType, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.GetType().Name.EndsWith(formType));
+                if (form == null) return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        private static void Ok(Form dialog)
+        {
+            ((Button)dialog.AcceptButton).PerformClick();
+        }
+
+        /// <summary>
+        /// Answers the meeting dialog with a title (and a memo).
+        /// </summary>
+        private static void WhenMeetInfo(string title, string memo = null)
+        {
+            When("MeetInfoFrm", dialog =>
+            {
+                dialog.Controls["textBoxTitle"].Text = title;
+                if (memo != null) dialog.Controls["textBoxMemo"].Text = memo;
+                Ok(dialog);
+            });
+        }
+
+        /// <summary>
+        /// Answers a file dialog with a path.
+        /// </summary>
+        private static void WhenFileDialog(string path)
+        {
+            When("DialogForm", dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.AcceptButton.PerformClick();
+            });
+        }
+
+        private MeetNode NewMeeting(string title)
+        {
+            WhenMeetInfo(title);
+            Handler(Explorer, "toolStripButton1_Click");
+            return (MeetNode)root.ListNodeFindChirdByName(title);
+        }
+
+        private BrowseFile ImportDocument(MeetNode meet)
+        {
+            Explorer.MineSelectNode = meet;
+            WhenFileDialog(pdf);
+            Handler(Explorer, "ContextLoadPdf_Click");
+            return meet.ListNodes.OfType<BrowseFile>().Last();
+        }
+
+        /// <summary>
+        /// A page added to the meeting and shown as the program shows its pages.
+        /// </summary>
+        private BDigForm AddPage(MeetNode meet, string title)
+        {
+            BDigForm page = new BDigForm(main) { TitleName = title };
+            meet.ListNodeAdd(page);
+            main.OnShowBDigFrm(page);
+            Explorer.UpdateTreeNode();
+            return page;
+        }
+
+        [Fact]
+        public void NewMeeting_WithoutTemplates_AsksItsTitleAndCreatesItsDatabase()
+        {
+            ShowMain();
+            MeetNode meet = NewMeeting("Board");
+
+            Assert.Same(meet, root.CurMeet);
+            Assert.True(File.Exists(meet.Sqlite.Filename));
+            Assert.Empty(meet.Sqlite.GetTableTB_PAGE().Rows);
+            Assert.Equal(new[] { "root", "system", "user" }, root.UserList.Select(u => u.UserName));
+            Assert.True(Explorer.FindTreeNode(meet).NodeFont.Bold);
+        }
+
+        [Fact]
+        public void NewMeeting_TitleOfAnotherMeeting_IsRefused()
+        {
+            NewMeeting("Board");
+            bool told = false;
+            When("MeetInfoFrm", dialog =>
+            {
+                dialog.Controls["textBoxTitle"].Text = "Board";
+                When("MessageBoxForm", box => { told = true; box.Close(); });
+                Ok(dialog);
+                When("MeetInfoFrm", again => again.Close());
+            });
+            Handler(Explorer, "toolStripButton1_Click");
+
+            Assert.True(told);
+            Assert.Single(root.ListNodes);
+        }
+
+        [Fact]
+        public void NewMeeting_FromATemplate_OpensItsPagesUnderTheNewTitle()
+        {
+            ImportDocument(NewMeeting("Plan"));
+            Directory.CreateDirectory(Utility.TemplatePath);
+            main.SaveDig(Utility.TemplatePath + "Plan.dig");
+            Handler(main, "NewDig_Click");
+            Assert.Empty(root.ListNodes);
+
+            When("TemplateFrm", dialog =>
+            {
+                ((ListBox)dialog.Controls["listBoxTemplate"]).SelectedIndex = 1;
+                WhenMeetInfo("Board");
+                Ok(dialog);
+            });
+            Handler(Explorer, "toolStripButton1_Click");
+
+            MeetNode meet = (MeetNode)root.ListNodes.Single();
+            Assert.Equal("Board", meet.TitleName);
+            Assert.Equal(2, ((BrowseFile)meet.ListNodes.Single()).Viewer.Pages);
+            Assert.True(File.Exists(meet.Sqlite.Filename));
+            Assert.NotNull(Explorer.FindTreeNode(meet.ListNodes[0]));
+        }
+
+        [Fact]
+        public void SetCurrent_HidesTheOldMeetingsPages_ShowPageShowsOnlyPagesOfTheCurrent()
+        {
+            ShowMain();
+            BDigForm a = AddPage(NewMeeting("M1"), "A");
+            MeetNode m2 = NewMeeting("M2");
+            BDigForm b = AddPage(m2, "B");
+            Assert.Same(root.ListNodes[0], root.CurMeet);
+
+            Explorer.MineSelectNode = b;
+            bool warned = false;
+            When("MessageBoxForm", box => { warned = true; box.Close(); });
+            Handler(Explorer, "pageContextShow_Click");
+            Assert.True(warned);
+
+            Explorer.MineSelectNode = m2;
+            Handler(Explorer, "contextSetCurrent_Click");
+            Assert.Same(m2, root.CurMeet);
+            Assert.True(a.IsHidden);
+
+            Explorer.MineSelectNode = a.NodeParent;
+            Handler(Explorer, "contextSetCurrent_Click");
+            Explorer.MineSelectNode = a;
+            Handler(Explorer, "treeViewList_DoubleClick");
+            Application.DoEvents();
+            Assert.False(a.IsHidden);
+            Assert.Same(a, main.ActiveMdiChild);
+            // The page lies in the main window's document area, not under the docking panel.
+            Assert.True(main.Controls.OfType<MdiClient>().Single().Bounds.Contains(main.RectangleToClient(a.RectangleToScreen(a.ClientRectangle))));
+        }
+
+        [Fact]
+        public void DeleteMeeting_RefusedWhileConnected_ThenAsksAndClosesItsPages()
+        {
+            MeetNode meet = NewMeeting("Board");
+            BrowseFile page = ImportDocument(meet);
+            Explorer.MineSelectNode = meet;
+            meet.ClientList.Add(new MyNetClient(meet) { Client = new TcpClient() });
+            When("MessageBoxForm", box => box.Close());
+            Handler(Explorer, "ContextDeleteMeet_Click");
+            Assert.Contains(meet, root.ListNodes);
+
+            meet.ClientList.Clear();
+            When("MessageBoxForm", box => box.DialogResult = DialogResult.Yes);
+            Handler(Explorer, "ContextDeleteMeet_Click");
+            Assert.Empty(root.ListNodes);
+            Assert.True(page.IsDisposed);
+            Assert.Null(root.CurMeet);
+        }
+
+        [Fact]
+        public void MeetingProperties_RenameTheMeetingAndItsDatabase_AndSaveTheProject()
+        {
+            string path = Path.Combine(dir, "project.dig");
+            MeetNode meet = NewMeeting("Board");
+            ImportDocument(meet);
+            WhenFileDialog(path);
+            Handler(main, "SaveDig_Click");
+            string oldDb = meet.Sqlite.Filename;
+
+            Explorer.MineSelectNode = meet;
+            WhenMeetInfo("Council", "Budget");
+            Handler(Explorer, "ContextMeetInfo_Click");
+            Assert.Equal("Council", meet.TitleName);
+            Assert.False(File.Exists(oldDb));
+            Assert.Equal("Council", Explorer.FindTreeNode(meet).Text);
+
+            main.OpenDig(path);
+            MeetNode again = (MeetNode)root.ListNodes.Single();
+            Assert.Equal("Council", again.TitleName);
+            Assert.Equal("Budget", again.MeetMemo);
+            Assert.Single(again.ListNodes);
+        }
+
+        [Fact]
+        public void CloseAll_HidesEveryPage_ShowPageBringsOneBack()
+        {
+            ShowMain();
+            MeetNode meet = NewMeeting("Board");
+            BDigForm a = AddPage(meet, "A");
+            BDigForm b = AddPage(meet, "B");
+
+            Handler(a, "ToolStripCloseAll_Click");
+            Assert.True(a.IsHidden && b.IsHidden);
+            Assert.Equal(2, meet.ListNodes.Count);
+
+            Explorer.MineSelectNode = b;
+            Handler(Explorer, "pageContextShow_Click");
+            Assert.False(b.IsHidden);
+            Assert.True(a.IsHidden);
+        }
+
+        [Fact]
+        public void SavedProject_OpensAgainWithItsMeetingsAndPages()
+        {
+            string path = Path.Combine(dir, "project.dig");
+            MeetNode m1 = NewMeeting("M1");
+            BrowseFile page = ImportDocument(m1);
+            m1.MeetStartTime = new DateTime(2024, 5, 6, 9, 30, 0);
+            m1.MeetMemo = "Budget";
+            MeetNode m2 = NewMeeting("M2");
+            m2.IsLock = true;
+            main.SaveDig(path);
+
+            main.OpenDig(path);
+            Assert.Equal(new[] { "M1", "M2" }, root.ListNodes.Select(m => m.TitleName));
+            MeetNode again = (MeetNode)root.ListNodes[0];
+            Assert.Equal(new DateTime(2024, 5, 6, 9, 30, 0), again.MeetStartTime);
+            Assert.Equal("Budget", again.MeetMemo);
+            Assert.True(root.ListNodes[1].IsLock);
+            BrowseFile pageAgain = (BrowseFile)again.ListNodes.Single();
+            Assert.Equal(page.TitleName, pageAgain.TitleName);
+            Assert.Equal(page.PageId, pageAgain.PageId);
+            Assert.Equal(2, pageAgain.Viewer.Pages);
+            Assert.Same(again, root.CurMeet);
+            Assert.False(pageAgain.IsHidden);
+            Assert.Equal(new[] { "root", "system", "user" }, root.UserList.Select(u => u.UserName));
+        }
+
+        [Fact]
+        public void StartedWithADigPath_TheProgramOpensIt()
+        {
+            string path = Path.Combine(dir, "project.dig");
+            ImportDocument(NewMeeting("Board"));
+            main.SaveDig(path);
+            Handler(main, "NewDig_Click");
+
+            MainForm.filePath = path;
+            using (MainForm started = new MainForm())
+            {
+                started.Show();
+                Assert.Equal("Board", root.ListNodes.Single().TitleName);
+                Assert.Single(root.ListNodes[0].ListNodes);
+                Assert.Contains("project", started.Text);
+                Handler(started, "NewDig_Click");
+            }
+        }
+
+        [Fact]
+        public void ProjectFile_NamingAFileOutsideTheDatabaseFolder_IsRefused()
+        {
+            string path = Path.Combine(dir, "bad.dig");
+            File.WriteAllBytes(path, Encoding.UTF8.GetBytes("1\n0,..\\escaped.db,3\nabc"));
+            bool told = false;
+            When("MessageBoxForm", box => { told = true; box.Close(); });
+            main.OpenDig(path);
+
+            Assert.True(told);
+            Assert.Empty(root.ListNodes);
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "escaped.db")));
+        }
+    }
+}
