@@ -66,6 +66,16 @@ namespace Code
         }
 
         /// <summary>
+        /// The same when the main window is disposed with its pages: a page leaving the MDI client
+        /// turns invisible, and the window manager's handler looks for the client's form, already gone.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (MdiParent != null && Parent == null) return;
+            base.OnVisibleChanged(e);
+        }
+
+        /// <summary>
         /// When the docking library takes a page out of the MDI client, Mono changes its size while
         /// the MDI window manager, which has already lost the MdiParent, still handles SizeChanged
         /// and throws. That one size change is not passed on.

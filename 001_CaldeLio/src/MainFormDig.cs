@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
 using Code.Sqlite;
+using DrawTools;
 
 namespace CaldeLio
 {
@@ -295,12 +297,40 @@ namespace CaldeLio
         }
 
         /// <summary>
+        /// 粘贴复制的页面（会议管理的“粘贴”）：新建场景页面，放上复制时记下的背景图和缩放，
+        /// 再粘贴复制的全部元素
+        /// </summary>
+        public override BDigForm CreateNewDigFrm(MeetNode mNode, string newpagename)
+        {
+            PageDrawFrom page = new PageDrawFrom(this, mNode);
+            page.TitleName = newpagename;
+            page.PageId = NewPageId(mNode);
+            mNode.ListNodeAdd(page);
+            OnShowBDigFrm(page);
+            DrawAreaDoc doc = page.drawArea.drawAreaDoc;
+            if (PageDrawFrom.bmp_copy != null)
+            {
+                doc.Image = new Bitmap(PageDrawFrom.bmp_copy);
+            }
+            if (PageDrawFrom.toolStripCbZoom_copy != null && PageDrawFrom.toolStripCbZoom_copy.Text != string.Empty)
+            {
+                page.toolStripCbZoom.Text = PageDrawFrom.toolStripCbZoom_copy.Text;
+                doc.OncbZoomSelectedIndexChanged(page.toolStripCbZoom, page.toolStripCbZoom, EventArgs.Empty);
+            }
+            doc.OnPasteObject(true);
+            this.m_solutionExplorer.UpdateTreeNode();
+            return page;
+        }
+
+        /// <summary>
         /// 打开工程时按页面类型建立页面，内容由页面从数据库加载
         /// </summary>
         public override BDigForm LoadNewDigFrm(MeetNode mNode, EPageType pageType)
         {
             switch (pageType)
             {
+                case EPageType.SCENE_PAGE:
+                    return new PageDrawFrom(this, mNode);
                 case EPageType.WORDPDF_PAGE:
                     return new PdfFile.BrowseFile(this);
             }

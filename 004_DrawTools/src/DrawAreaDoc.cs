@@ -117,6 +117,7 @@ namespace DrawTools
             memoryBitmap = new Bitmap(PanelWidth,PanelHeight);//内存中数据
 
             Showinfo._showinf.CopyMeetPage += CopyMeetPage; //复制到整个当前会议
+            drawArea.Disposed += (s, e) => Showinfo._showinf.CopyMeetPage -= CopyMeetPage; //删除的页面不再响应复制
 
         }
         #endregion

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
 using Code.DigFrm;
+using DrawTools;
 using NetCommunicate;
 using PdfFile;
 using Xunit;
@@ -42,8 +43,6 @@ namespace CaldeLio.Tests
 
         public void Dispose()
         {
-            // Pages close as the program closes them (Mono's MDI client does not dispose them cleanly).
-            Handler(main, "NewDig_Click");
             main.Dispose();
             root.ListNodes.Clear();
             root.CurMeet = null;
@@ -133,6 +132,29 @@ namespace CaldeLio.Tests
             WhenFileDialog(pdf);
             Handler(Explorer, "ContextLoadPdf_Click");
             return meet.ListNodes.OfType<BrowseFile>().Last();
+        }
+
+        /// <summary>
+        /// The meeting's "new page" from the explorer, with a seat placed by the pencil tool.
+        /// </summary>
+        private PageDrawFrom NewScenePage(MeetNode meet, int x, int y)
+        {
+            Explorer.MineSelectNode = meet;
+            Handler(Explorer, "ContextNewPage_Click");
+            PageDrawFrom page = meet.ListNodes.OfType<PageDrawFrom>().Last();
+            Handler(main, "ToolPencil_Click");
+            foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(page.drawArea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            }
+            return page;
+        }
+
+        private static DrawRectangle[] Seats(PageDrawFrom page)
+        {
+            GraphicsList list = page.drawArea.drawAreaDoc.GraphicsList;
+            return Enumerable.Range(0, list.Count).Select(i => list[i]).OfType<DrawRectangle>().ToArray();
         }
 
         /// <summary>
@@ -295,11 +317,36 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
+        public void CopiedPage_PastesIntoAMeetingWithItsObjects_UnderAFreeName()
+        {
+            ShowMain();
+            MeetNode m1 = NewMeeting("M1");
+            PageDrawFrom page = NewScenePage(m1, 150, 100);
+            MeetNode m2 = NewMeeting("M2");
+            Explorer.MineSelectNode = page;
+            Handler(Explorer, "Copy_ToolStripMenuItem_Click");
+
+            Explorer.MineSelectNode = m2;
+            Handler(Explorer, "Past_ToolStripMenuItem_Click");
+            PageDrawFrom pasted = (PageDrawFrom)m2.ListNodes.Single();
+            Assert.Equal(page.TitleName, pasted.TitleName);
+            Assert.Equal(Seats(page).Single().MicID, Seats(pasted).Single().MicID);
+            Assert.Equal(Seats(page).Single().Rectangle, Seats(pasted).Single().Rectangle);
+
+            Explorer.MineSelectNode = m1;
+            Handler(Explorer, "Past_ToolStripMenuItem_Click");
+            Assert.Equal(LanguageHelper.get("solution_explorer_past_file") + page.TitleName, m1.ListNodes[1].TitleName);
+            Assert.NotEqual(page.PageId, ((BDigForm)m1.ListNodes[1]).PageId);
+        }
+
+        [Fact]
         public void SavedProject_OpensAgainWithItsMeetingsAndPages()
         {
             string path = Path.Combine(dir, "project.dig");
+            ShowMain();
             MeetNode m1 = NewMeeting("M1");
-            BrowseFile page = ImportDocument(m1);
+            PageDrawFrom scene = NewScenePage(m1, 120, 90);
+            NewScenePage(m1, 300, 90);
             m1.MeetStartTime = new DateTime(2024, 5, 6, 9, 30, 0);
             m1.MeetMemo = "Budget";
             MeetNode m2 = NewMeeting("M2");
@@ -312,12 +359,14 @@ namespace CaldeLio.Tests
             Assert.Equal(new DateTime(2024, 5, 6, 9, 30, 0), again.MeetStartTime);
             Assert.Equal("Budget", again.MeetMemo);
             Assert.True(root.ListNodes[1].IsLock);
-            BrowseFile pageAgain = (BrowseFile)again.ListNodes.Single();
-            Assert.Equal(page.TitleName, pageAgain.TitleName);
-            Assert.Equal(page.PageId, pageAgain.PageId);
-            Assert.Equal(2, pageAgain.Viewer.Pages);
+            PageDrawFrom sceneAgain = (PageDrawFrom)again.ListNodes[0];
+            Assert.Equal(scene.TitleName, sceneAgain.TitleName);
+            Assert.Equal(scene.PageId, sceneAgain.PageId);
+            // Each page keeps its own objects (page ids are distinct).
+            Assert.Equal(Seats(scene).Select(seat => seat.Rectangle), Seats(sceneAgain).Select(seat => seat.Rectangle));
+            Assert.Single(Seats((PageDrawFrom)again.ListNodes[1]));
             Assert.Same(again, root.CurMeet);
-            Assert.False(pageAgain.IsHidden);
+            Assert.False(sceneAgain.IsHidden);
             Assert.Equal(new[] { "root", "system", "user" }, root.UserList.Select(u => u.UserName));
         }
 
@@ -336,7 +385,6 @@ namespace CaldeLio.Tests
                 Assert.Equal("Board", root.ListNodes.Single().TitleName);
                 Assert.Single(root.ListNodes[0].ListNodes);
                 Assert.Contains("project", started.Text);
-                Handler(started, "NewDig_Click");
             }
         }
 
