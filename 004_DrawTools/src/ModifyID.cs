@@ -1,20 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
 using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
+using System;
+using System.Windows.Forms;
 
 namespace DrawTools
 {
-    public class ModifyID : Form
-    {
-        public ModifyID(DrawRectangle owner) { }
-    }
+	/// <summary>
+	/// 修改一个单位的编号（1 到 4095，主机协议里单位号为三位十六进制）
+	/// </summary>
+	public class ModifyID : NumberInputForm
+	{
+		public ModifyID(DrawRectangle owner)
+		{
+			this.Text = LanguageHelper.get("draw_rect_right_menu_id_edit");
+			NumericUpDown id = AddRow(LanguageHelper.get("modify_id_id"), 1, 4095, Math.Max(1, Math.Min(4095, owner.MicID)));
+			AddButtons(delegate
+			{
+				owner.MicID = (int)id.Value;
+				owner.ParentControl.Refresh();
+			});
+		}
+	}
 }

@@ -25,6 +25,16 @@ namespace DrawTools
 		}
 
 		/// <summary>
+		/// 加一行"标签 + 勾选框"
+		/// </summary>
+		protected CheckBox AddRow(string text, bool check)
+		{
+			CheckBox box = AddRow(text, new CheckBox());
+			box.Checked = check;
+			return box;
+		}
+
+		/// <summary>
 		/// 加一行"标签 + 输入控件"
 		/// </summary>
 		protected T AddRow<T>(string text, T input) where T : Control
@@ -60,6 +70,18 @@ namespace DrawTools
 		/// </summary>
 		protected void AddButtons(Action onOK)
 		{
+			AddButtons(delegate
+			{
+				onOK();
+				return true;
+			});
+		}
+
+		/// <summary>
+		/// 同上；onOK 返回 false 时（输入不合要求）窗口不关闭
+		/// </summary>
+		protected void AddButtons(Func<bool> onOK)
+		{
 			Button btnOK = new Button();
 			btnOK.Location = new Point(70, 30 + rows * 30);
 			btnOK.Size = new Size(80, 25);
@@ -67,7 +89,8 @@ namespace DrawTools
 			btnOK.Text = LanguageHelper.get("Global_Ok");
 			btnOK.Click += delegate
 			{
-				onOK();
+				if (!onOK())
+					return;
 				base.DialogResult = DialogResult.OK;
 				base.Close();
 			};
@@ -77,6 +100,11 @@ namespace DrawTools
 			btnCancel.Size = new Size(80, 25);
 			btnCancel.TabIndex = rows + 1;
 			btnCancel.Text = LanguageHelper.get("Global_Cancel");
+			// 非模态打开时（SortIDWin、ModifyID）按钮的 DialogResult 不会关窗
+			btnCancel.Click += delegate
+			{
+				base.Close();
+			};
 			base.Controls.Add(btnOK);
 			base.Controls.Add(btnCancel);
 			base.AcceptButton = btnOK;

@@ -1,22 +1,27 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
 using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
+using System;
+using System.Windows.Forms;
 
 namespace DrawTools
 {
-    public class SetSeat : Form
-    {
-        public SetSeat(string mode, int value) { }
-        public int Row;
-        public int Number;
-    }
+	/// <summary>
+	/// 座位的排号或座号（mode 为 "Row" 或 "Number"），从 1 到 999
+	/// </summary>
+	public class SetSeat : NumberInputForm
+	{
+		public int Row;
+
+		public int Number;
+
+		public SetSeat(string mode, int value)
+		{
+			bool isRow = mode == "Row";
+			this.Text = LanguageHelper.get(isRow ? "draw_rect_right_menu_set_row" : "draw_rect_right_menu_set_number");
+			NumericUpDown number = AddRow(LanguageHelper.get(isRow ? "set_seat_row" : "set_seat_number"), 1, 999, Math.Max(1, Math.Min(999, value)));
+			AddButtons(delegate
+			{
+				Row = Number = (int)number.Value;
+			});
+		}
+	}
 }

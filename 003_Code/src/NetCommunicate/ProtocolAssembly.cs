@@ -57,6 +57,7 @@ namespace NetCommunicate
         public const string CmdCancelWater = "0043";
         public const string CmdUpdateNameOffice = "0044";
         public const string CmdApplyICUpdate = "0045";
+        public const string CmdUnitMessage = "0046";
         public const string CmdAudioVolume = "0050";
         public const string CmdUnitDisplay = "0600";
         public const string CmdUnitFunction = "0500";
@@ -186,6 +187,15 @@ namespace NetCommunicate
         public static string UpdateNameOffice(string id, string name, string office)
         {
             return Frame(CmdUpdateNameOffice, id + name + office);
+        }
+
+        /// <summary>
+        /// 发给单元的短消息（座位菜单“发送消息”）：单元号四位十六进制，文字按 GBK 编码，不定长
+        /// </summary>
+        public static string UnitMessage(int id, string text)
+        {
+            byte[] bytes = System.Text.Encoding.GetEncoding("GBK").GetBytes(text);
+            return Frame(CmdUnitMessage, ConverHex.ConverToHex(4, id) + ConverHex.ByteToHexStr(bytes, 0, bytes.Length));
         }
 
         /// <summary>
