@@ -255,7 +255,9 @@ namespace CaldeLio.Tests
         [Fact]
         public void SeatMenu_UpdateNameCard_SendsTheNameAndPosition_BothEmptyRefused()
         {
-            RootNodeSingle.GetInstance().MainFrm = RootNodeSingle.GetInstance().MainFrm ?? new BMainFrm();
+            // The seat's menu refreshes the name from the active page of the main window.
+            BMainFrm main = RootNodeSingle.GetInstance().MainFrm;
+            RootNodeSingle.GetInstance().MainFrm = main ?? new BMainFrm();
             ConnectedHost();
             DrawRectangle seat = Seat(2, 100);
             seat.dogName = "张三";
@@ -274,6 +276,9 @@ namespace CaldeLio.Tests
             string expected = ProtocolAssembly.UpdateNameOffice("0002", ConverHex.ConverToGBK("张三"), new string('0', 32));
             Assert.True(WaitFor(() => Received().Contains(expected)));
             Assert.Equal("", seat.position);
+            if (main == null)
+                RootNodeSingle.GetInstance().MainFrm.Dispose();
+            RootNodeSingle.GetInstance().MainFrm = main;
         }
 
         // ---- the host ----
