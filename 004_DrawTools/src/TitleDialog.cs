@@ -76,6 +76,12 @@ namespace DrawTools
 
 			AddButtons(delegate
 			{
+				// 新标题的空文字由 ToolTitle 拒绝；改已有标题时在这里拒绝
+				if (title != null && text.Text.Trim().Length <= 0)
+				{
+					MessageBox.Show(LanguageHelper.get("tool_title_text_not_empty"));
+					return false;
+				}
 				this.TheText = text.Text;
 				this.BoxNum = (int)boxNum.Value;
 				this.composition = align.SelectedIndex;
@@ -99,6 +105,7 @@ namespace DrawTools
 					title.Width = BoxSize.Width * title.ScaleVal;
 					title.Height = BoxSize.Height * title.ScaleVal;
 				}
+				return true;
 			});
 		}
 

@@ -415,11 +415,34 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
+        public void TitleMenu_Settings_ChangeTheTitle_AnEmptyTextIsRefused_CancelKeepsIt()
+        {
+            // A title box as the page loader makes it.
+            DrawObject title = Add(Internal("DrawTitle", 100, 100, "Agenda", 1, new SizeF(60, 20), new SizeF(300, 60), "127.0.0.1",
+                new List<DrawStringParam> { new DrawStringParam("Agenda", new Font("Arial", 24), 2, 20) }, Area, 1));
+            FieldInfo text = title.GetType().GetField("text");
+            string refused = null;
+            Answer("TitleDialog", dlg =>
+            {
+                Input<TextBox>(dlg).Text = " ";
+                refused = OkRefused(dlg);
+                Input<TextBox>(dlg).Text = "Budget";
+                Ok(dlg);
+            });
+            Menu(title, LanguageHelper.get("draw_title_right_menu_set"));
+            Assert.Equal(LanguageHelper.get("tool_title_text_not_empty"), refused);
+            Assert.Equal("Budget", text.GetValue(title));
+            Answer("TitleDialog", dlg => { Input<TextBox>(dlg).Text = "Other"; Cancel(dlg); });
+            Menu(title, LanguageHelper.get("draw_title_right_menu_set"));
+            Assert.Equal("Budget", text.GetValue(title));
+        }
+
+        [Fact]
         public void SpeakGroupAndVotingAnalysis_DisplaySettings_ReachThePanels()
         {
             // Nothing in the program places these panels yet; they are made as their loader would.
-            DrawObject group = Add(Panel("DrawSpeakGroup", 100));
-            DrawObject analysis = Add(Panel("DrawVotingAnalysis", 400));
+            DrawObject group = Add(Internal("DrawSpeakGroup", 100, 100, Area, 200, 150, 1));
+            DrawObject analysis = Add(Internal("DrawVotingAnalysis", 400, 100, Area, 200, 150, 1));
             string show = LanguageSwitching.ObtainTranslation("显示设置");
             Answer<SpeakGroupSetting>(dlg => { Input<CheckBox>(dlg).Checked = true; Input<NumericUpDown>(dlg, 0).Value = 20; Ok(dlg); });
             Menu(group, show);
@@ -429,9 +452,10 @@ namespace CaldeLio.Tests
             Assert.Equal(new[] { 1, 9 }, new[] { "gs_Analysis_Mode", "gs_mDrawAutoFontsize" }.Select(p => Get(analysis, p)));
         }
 
-        DrawObject Panel(string type, int x)
+        /// <summary>An object of a type internal to DrawTools, made with these constructor arguments.</summary>
+        static DrawObject Internal(string type, params object[] args)
         {
-            return (DrawObject)Activator.CreateInstance(typeof(DrawArea).Assembly.GetType("DrawTools." + type), x, 100, Area, 200, 150, 1);
+            return (DrawObject)Activator.CreateInstance(typeof(DrawArea).Assembly.GetType("DrawTools." + type), args);
         }
 
         static int Get(DrawObject o, string property)
