@@ -21,7 +21,8 @@ namespace CaldeLio.Tests
     public class MeetingsTests : IDisposable
     {
         private readonly RootNodeSingle root = RootNodeSingle.GetInstance();
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "meetings-" + Guid.NewGuid().ToString("N"));
+        // Files of the test straight in the temp folder, which stays for the file dialog to open in.
+        private readonly string prefix = "meetings-" + Guid.NewGuid().ToString("N");
         private readonly string pdf;
         private readonly MainForm main;
 
@@ -30,14 +31,20 @@ namespace CaldeLio.Tests
             // Behind the licence, then what Program.Main does.
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>());
             Utility.CreateTmpDirectory();
-            if (Directory.Exists(Utility.TemplatePath)) Directory.Delete(Utility.TemplatePath, true);
+            // The file dialog opens in the folder it was last shown in (remembered for every program
+            // of this user) and, when that is gone, in the desktop folder, which must then exist.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+            Directory.CreateDirectory(Utility.TemplatePath);
+            Utility.clearTemplate();
             root.ListNodes.Clear();
             root.CurMeet = null;
             root.IsLock = false;
             MainForm.filePath = null;
-            Directory.CreateDirectory(dir);
-            // A two-page document, made as the document page tests make theirs.
-            pdf = (string)typeof(PdfFileTests).GetMethod("MakePdf", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { 2 });
+            // A two-page document (no cross-reference table: the reader rebuilds it).
+            pdf = TempFile("agenda.pdf");
+            File.WriteAllText(pdf, "%PDF-1.4\n1 0 obj<</Type/Catalog/Pages 2 0 R>>endobj\n2 0 obj<</Type/Pages/Count 2/Kids[3 0 R 4 0 R]>>endobj\n"
+                + "3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 300 400]>>endobj\n4 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 300 400]>>endobj\n"
+                + "trailer<</Root 1 0 R>>\n%%EOF\n");
             main = new MainForm();
         }
 
@@ -46,8 +53,13 @@ namespace CaldeLio.Tests
             main.Dispose();
             root.ListNodes.Clear();
             root.CurMeet = null;
-            if (Directory.Exists(Utility.TemplatePath)) Directory.Delete(Utility.TemplatePath, true);
-            Directory.Delete(dir, true);
+            Utility.clearTemplate();
+            foreach (string file in Directory.GetFiles(Path.GetTempPath(), prefix + "*")) File.Delete(file);
+        }
+
+        private string TempFile(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), prefix + "-" + name);
         }
 
         private SolutionExplorer Explorer { get { return main.SolutionExplorer; } }
@@ -108,7 +120,7 @@ namespace CaldeLio.Tests
         }
 
         /// <summary>
-        /// Answers a file dialog with a path.
+        /// Answers a file dialog with a path (or a name in the folder it offers).
         /// </summary>
         private static void WhenFileDialog(string path)
         {
@@ -204,8 +216,10 @@ namespace CaldeLio.Tests
         public void NewMeeting_FromATemplate_OpensItsPagesUnderTheNewTitle()
         {
             ImportDocument(NewMeeting("Plan"));
-            Directory.CreateDirectory(Utility.TemplatePath);
-            main.SaveDig(Utility.TemplatePath + "Plan.dig");
+            // "Save template" offers the templates folder.
+            WhenFileDialog("Plan.dig");
+            ((ToolStripMenuItem)typeof(MainForm).GetField("menuSaveTemplate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main)).PerformClick();
+            Assert.True(File.Exists(Utility.TemplatePath + "Plan.dig"));
             Handler(main, "NewDig_Click");
             Assert.Empty(root.ListNodes);
 
@@ -277,7 +291,7 @@ namespace CaldeLio.Tests
         [Fact]
         public void MeetingProperties_RenameTheMeetingAndItsDatabase_AndSaveTheProject()
         {
-            string path = Path.Combine(dir, "project.dig");
+            string path = TempFile("project.dig");
             MeetNode meet = NewMeeting("Board");
             ImportDocument(meet);
             WhenFileDialog(path);
@@ -342,7 +356,7 @@ namespace CaldeLio.Tests
         [Fact]
         public void SavedProject_OpensAgainWithItsMeetingsAndPages()
         {
-            string path = Path.Combine(dir, "project.dig");
+            string path = TempFile("project.dig");
             ShowMain();
             MeetNode m1 = NewMeeting("M1");
             PageDrawFrom scene = NewScenePage(m1, 120, 90);
@@ -373,7 +387,7 @@ namespace CaldeLio.Tests
         [Fact]
         public void StartedWithADigPath_TheProgramOpensIt()
         {
-            string path = Path.Combine(dir, "project.dig");
+            string path = TempFile("project.dig");
             ImportDocument(NewMeeting("Board"));
             main.SaveDig(path);
             Handler(main, "NewDig_Click");
@@ -391,7 +405,7 @@ namespace CaldeLio.Tests
         [Fact]
         public void ProjectFile_NamingAFileOutsideTheDatabaseFolder_IsRefused()
         {
-            string path = Path.Combine(dir, "bad.dig");
+            string path = TempFile("bad.dig");
             File.WriteAllBytes(path, Encoding.UTF8.GetBytes("1\n0,..\\escaped.db,3\nabc"));
             bool told = false;
             When("MessageBoxForm", box => { told = true; box.Close(); });
