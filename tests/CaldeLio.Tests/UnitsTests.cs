@@ -71,6 +71,8 @@ namespace CaldeLio.Tests
         /// </summary>
         private void Connect()
         {
+            // A connection of an earlier test still closing would take frames off the shared queue.
+            Assert.True(WaitFor(() => !Common.ConnectionStatus));
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -235,6 +237,7 @@ namespace CaldeLio.Tests
         [Fact]
         public void JobsWhileDisconnected_ShowTheNetworkMessage_AndSendNothing()
         {
+            Assert.True(WaitFor(() => !Common.ConnectionStatus));
             Open();
             Select(1);
             Assert.Equal(new[] { Disconnected }, Messages(() => Click(form, "btnApplied_Click")));
@@ -276,18 +279,18 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void TickedUnits_LoginCheckOnAndICCardOff_OneFrameAfterAnotherAsTheHostAcknowledges()
+        public void TickedUnits_ICCardOffAndOn_OneFrameAfterAnotherAsTheHostAcknowledges()
         {
             Connect();
             Open();
             Click(form, "btnAllSelected_Click");
             Assert.All(Grid.Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
             string done = LanguageSwitching.ObtainTranslation("操作执行完成!");
-            Assert.Equal(new[] { done }, Messages(() => Click(form, "EnterLogin_s_Click")));
             Assert.Equal(new[] { done }, Messages(() => Click(form, "closeic_s_Click")));
-            Assert.True(HostGot("0006002E0003FCFC", "0006002E001AFCFC", "0006002D0103FCFC", "0006002D011AFCFC"));
-            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(1, t.LoginSwitch));
             Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(0, t.ICSwitch));
+            Assert.Equal(new[] { done }, Messages(() => Click(form, "openic_s_Click")));
+            Assert.All(Common.TouchScreenManagementData, t => Assert.Equal(1, t.ICSwitch));
+            Assert.Equal(new[] { "0006002D0103FCFC", "0006002D011AFCFC", "0006002D0003FCFC", "0006002D001AFCFC" }, Received());
 
             Click(form, "btnAllSelected_Click");
             Assert.All(Grid.Items.Cast<ListViewItem>(), i => Assert.False(i.Checked));
