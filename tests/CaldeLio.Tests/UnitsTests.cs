@@ -196,6 +196,28 @@ namespace CaldeLio.Tests
             });
         }
 
+        /// <summary>
+        /// Runs action and answers the message boxes it shows, in turn, with these buttons (e.g.
+        /// "Yes", then "OK"); returns their texts.
+        /// </summary>
+        private static List<string> Reply(Action action, params string[] buttons)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Tag == null);
+                if (box == null || texts.Count == buttons.Length) return;
+                box.Tag = "answered";
+                texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                box.Controls.OfType<Button>().First(b => b.Text == buttons[texts.Count - 1]).PerformClick();
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return texts;
+        }
+
         private static string Disconnected { get { return LanguageSwitching.ObtainTranslation("当前网络处于断开，请连接网络再操作！"); } }
 
         // ---- jobs ----
@@ -436,6 +458,83 @@ namespace CaldeLio.Tests
             });
             Click(form, "CustomBack_Click");
             Assert.False(File.Exists(file));
+        }
+
+        private static string[] Row(ListView list, int row)
+        {
+            return list.Items[row].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray();
+        }
+
+        private void ResetGroups()
+        {
+            Common.GroupDataStructList.RemoveAll(g => g.group_id != 0);
+            Common.GroupDataStructList[0].group_memberlist.Clear();
+            Common.SpeakingIDRecordList.Clear();
+            Common.SpeakingIDRecordList.Add(new SpeakingIDRecord { MicID = 26 });
+        }
+
+        [Fact]
+        public void SpeakingGroups_AddEditAndEditMembers()
+        {
+            ResetGroups();
+            SpeakingGroup groups = new SpeakingGroup();
+            groups.Show();
+            ListView list = Get<ListView>(groups, "SpkingGroupData");
+            Assert.Equal(LanguageSwitching.ObtainTranslation("未分配"), Row(list, 0)[1]);
+
+            Answer<SpeakingGroupAdd>(dlg => Click(dlg, "Btn_OK_Click"));
+            Click(groups, "Group_Add_Click");
+            Assert.Equal(new[] { "1", LanguageSwitching.ObtainTranslation("新建发言组") + "1", LanguageSwitching.ObtainTranslation("不记录发言计时"), "0", "" }, Row(list, 1));
+
+            list.Items[1].Selected = true;
+            Answer<SpeakingGroupEdit>(dlg =>
+            {
+                Get<Control>(dlg, "GroupNameData").Text = "一组";
+                Get<ComboBox>(dlg, "GroupModeData").SelectedIndex = 1;
+                Click(dlg, "Btn_OK_Click");
+            });
+            Click(groups, "Group_Edit_Click");
+            Assert.Equal("一组", Row(list, 1)[1]);
+            Assert.Equal(LanguageSwitching.ObtainTranslation("记录发言计时"), Row(list, 1)[2]);
+
+            list.Items[1].Selected = true;
+            Answer<AllocationID>(dlg =>
+            {
+                CheckedListBox members = Get<CheckedListBox>(dlg, "listMembers");
+                Assert.Equal(new[] { "3 张三", "26 李四" }, members.Items.Cast<object>().Select(o => o.ToString()));
+                members.SetItemChecked(0, true);
+                members.SetItemChecked(1, true);
+                Click(dlg, "btnOK_Click");
+            });
+            Click(groups, "Group_EditList_Click");
+            Assert.Equal("3,26", Row(list, 1)[4]);
+            Assert.Equal(1, Common.SpeakingIDRecordList[0].GroupID);
+            Assert.Equal(1, Common.SpeakingIDRecordList[0].GroupMode);
+            groups.Dispose();
+        }
+
+        [Fact]
+        public void SpeakingGroups_Delete_MembersReturnToGroupZero_WhichCannotBeDeleted()
+        {
+            ResetGroups();
+            Common.GroupDataStructList[0].group_memberlist.Add(3);
+            Common.GroupDataStructList.Add(new GroupDataStruct { group_id = 1, group_name = "一组", group_color = "255,0,128,0", group_memberlist = new List<int> { 26 } });
+            Common.AnalyzeGroupDataStructList();
+            SpeakingGroup groups = new SpeakingGroup();
+            groups.Show();
+            ListView list = Get<ListView>(groups, "SpkingGroupData");
+
+            list.Items[1].Selected = true;
+            Reply(() => Click(groups, "Group_Delete_Click"), "Yes");
+            Assert.Equal(1, list.Items.Count);
+            Assert.Equal("3,26", Row(list, 0)[4]);
+            Assert.Equal(0, Common.SpeakingIDRecordList[0].GroupID);
+
+            list.Items[0].Selected = true;
+            List<string> texts = Reply(() => Click(groups, "Group_Delete_Click"), "Yes", "OK");
+            Assert.Equal(LanguageSwitching.ObtainTranslation("禁止删除该发言组!"), texts[1]);
+            Assert.Equal(1, list.Items.Count);
+            groups.Dispose();
         }
 
         private static TextBox Field(AddedAndEditUsers dlg, string caption)
