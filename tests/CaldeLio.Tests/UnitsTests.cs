@@ -67,9 +67,9 @@ namespace CaldeLio.Tests
         // ---- helpers ----
 
         /// <summary>
-        /// Starts the stand-in host (units 1..30) on a free port and connects the meeting to it.
+        /// Starts the stand-in host (these units, or 1..30) on a free port and connects the meeting to it.
         /// </summary>
-        private void Connect()
+        private void Connect(params int[] units)
         {
             // A connection of an earlier test still closing would take frames off the shared queue.
             Assert.True(WaitFor(() => !Common.ConnectionStatus));
@@ -77,7 +77,7 @@ namespace CaldeLio.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            host = new Host(Enumerable.Range(1, 30));
+            host = new Host(units.Length > 0 ? units : Enumerable.Range(1, 30));
             host.Start(port);
             MyNetClient client = meet.GetClientByIdx(meet.CreateNetClient());
             client.Ip = "127.0.0.1";
@@ -535,6 +535,64 @@ namespace CaldeLio.Tests
             Assert.Equal(LanguageSwitching.ObtainTranslation("禁止删除该发言组!"), texts[1]);
             Assert.Equal(1, list.Items.Count);
             groups.Dispose();
+        }
+
+        [Fact]
+        public void Registration_ExportSerialsToAnIniFile_ImportCodesFromOne_SendThem()
+        {
+            Connect(3, 26);
+            UnitRegistrationUpgrade reg = new UnitRegistrationUpgrade();
+            reg.Show();
+            Click(reg, "Btn_GetCode_Click");
+            Assert.True(WaitFor(() => reg.UnitRegistrationList.Count == 2));
+
+            Answer<Form>(f => f.GetType().Name == "DialogForm", dlg =>
+            {
+                ((FolderBrowserDialog)dlg.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg)).SelectedPath = dir;
+                dlg.DialogResult = DialogResult.OK;
+            });
+            Click(reg, "Btn_ExCode_Click");
+            string ini = Path.Combine(dir, "Unit serial number.ini");
+            string[] lines = File.ReadAllLines(ini);
+            Assert.Equal(new[] { "[NumberSize]", "SIZE=2", "[DATA_0]" }, lines.Take(3));
+            Assert.Equal("SER=" + reg.UnitRegistrationList[1].mSER, lines[6]);
+            Assert.Equal("RC=", lines[7]);
+
+            // The codes come back in the same file; unit 3's is a whole 20-byte frame, unit 26's is short.
+            string code3 = "001205000003" + "05" + new string('0', 22) + "FCFC";
+            File.WriteAllText(ini, string.Join("\r\n", lines).Replace("RC=\r\n[DATA_1]", "RC=" + code3 + "\r\n[DATA_1]") + "00070500001A05FCFC\r\n");
+            ChooseFile(ini);
+            Click(reg, "Btn_ImportCode_Click");
+            ListView list = Get<ListView>(reg, "UnitCodeList");
+            Assert.Equal(code3, list.Items[0].SubItems[2].Text);
+
+            Click(reg, "Btn_SetCode_Click");
+            Assert.True(WaitFor(() => list.Items[1].BackColor.R == 237));
+            Assert.Equal(Color.FromArgb(255, 34, 177, 76), list.Items[0].BackColor);
+            Assert.Contains(code3, Received());
+            reg.Dispose();
+        }
+
+        [Fact]
+        public void OperatorLogin_RightNameAndPassword_EnterThatUsersMode_WrongOneRefused()
+        {
+            ELoginType saved = root.LoginType;
+            root.SetUserlist(OperUserInfo.createDefaultUser());
+            UserAuthentication login = new UserAuthentication();
+            login.SetUserName("system");
+            Get<TextBox>(login, "textBoxPasswd").Text = "root";
+            Assert.Equal(new[] { LanguageHelper.get("user_login_frm_mb_login_failure") }, Reply(() => Click(login, "buttonLogin_Click"), "OK"));
+            Assert.Equal(DialogResult.None, login.DialogResult);
+            Assert.Equal(saved, root.LoginType);
+
+            Get<TextBox>(login, "textBoxPasswd").Text = "system";
+            Click(login, "buttonLogin_Click");
+            Assert.Equal(DialogResult.OK, login.DialogResult);
+            Assert.Equal(ELoginType.ADMIN_USER_LOGIN, root.LoginType);
+            Assert.Equal("ADMIN", Common.CurrentOperationMode);
+            Assert.Equal("system", Common.CurrentLoginName.UserName);
+            login.Dispose();
+            root.LoginType = saved;
         }
 
         private static TextBox Field(AddedAndEditUsers dlg, string caption)
