@@ -146,6 +146,7 @@ namespace CaldeLio
             ToolStripMenuItem menuUnit = AddMenu("main_form_menu_unit");
             AddItem(menuUnit, "main_form_unit_management", null, UnitManagement_Click);
             AddItem(menuUnit, "main_form_unit_registration", null, UnitRegistration_Click);
+            AddItem(menuUnit, "main_form_person_info", null, PersonInfo_Click);
             // 用户登录：工具栏图标显示当前登录类型
             ToolStripMenuItem menuUser = AddMenu("main_form_menu_user");
             this.menuLogin = AddItem(menuUser, "main_form_user_login", Resources.adminUser, (s, e) => new UserAuthentication().ShowDialog(this));
@@ -360,6 +361,17 @@ namespace CaldeLio
             UnitManagement unitManagement = new UnitManagement();
             unitManagement.mRootNodeSingle = this.RootNodeSingle;
             unitManagement.ShowDialog(this);
+        }
+
+        //人员信息（当前会议的参会人员）
+        private void PersonInfo_Click(object sender, EventArgs e)
+        {
+            if (this.RootNodeSingle.CurMeet == null)
+            {
+                MessageBox.Show(LanguageHelper.get("root_node_single_not_found_db"));
+                return;
+            }
+            new PersonInfoWin().ShowDialog(this);
         }
 
         private void UnitRegistration_Click(object sender, EventArgs e)

@@ -31,6 +31,7 @@ namespace CaldeLio.Tests
         private readonly DigSqlite db;
         private Host host;
         private UnitManagement form;
+        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
 
         public UnitsTests()
         {
@@ -55,6 +56,10 @@ namespace CaldeLio.Tests
 
         public void Dispose()
         {
+            // An answer whose window never came must not answer another test's window.
+            foreach (System.Windows.Forms.Timer timer in answers)
+                timer.Dispose();
+            answers.Clear();
             form?.Dispose();
             foreach (MyNetClient client in meet.ClientList)
                 client.SocketClose();
@@ -172,6 +177,7 @@ namespace CaldeLio.Tests
         private static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            answers.Add(timer);
             timer.Tick += (s, e) =>
             {
                 T modal = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && which(f));
@@ -595,13 +601,61 @@ namespace CaldeLio.Tests
             root.LoginType = saved;
         }
 
-        private static TextBox Field(AddedAndEditUsers dlg, string caption)
+        [Fact]
+        public void AttendeeEditor_AddEditAndDelete_WithItsCustomDropDownLists()
         {
-            Label label = dlg.Controls.OfType<Label>().First(l => l.Text == LanguageSwitching.ObtainTranslation(caption));
-            return (TextBox)dlg.Controls[dlg.Controls.IndexOf(label) + 1];
+            // The editor and SetComboBoxWin read StartupPath\Config.xml; under the test runner that is the
+            // SDK's test host folder, so the Config.xml built beside the tests is put there meanwhile.
+            string config = Path.Combine(Application.StartupPath, "Config.xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml"), config, true);
+            try
+            {
+                CaldeLio.PersonInfoWin win = new CaldeLio.PersonInfoWin();
+                win.Show();
+                ListView list = Get<ListView>(win, "listPersons");
+                list.Items[1].Selected = true;
+                Assert.Equal("李四", Field(win, "姓名：").Text);
+                Assert.Equal(new object[] { "男", "女" }, ((ComboBox)Field(win, "性别：")).Items.Cast<object>());
+                Edit(win, "职务：", "副主席");
+                Click(win, "btnSave_Click");
+
+                Click(win, "btnNew_Click");
+                Edit(win, "编号：", "7");
+                Edit(win, "姓名：", "王五");
+                Click(win, "btnSave_Click");
+
+                list.Items[0].Selected = true;
+                Click(win, "btnDelete_Click");
+                System.Data.DataRow[] rows = db.GetTableTB_PERSON_INFO("").Rows.Cast<System.Data.DataRow>().OrderBy(r => r["ID"]).ToArray();
+                Assert.Equal(new[] { "王五", "李四" }, rows.Select(r => r["name"].ToString()));
+                Assert.Equal("副主席", rows[1]["job"]);
+
+                Answer<SetComboBoxWin>(dlg =>
+                {
+                    ListBox lists = Get<ListBox>(dlg, "listBox");
+                    lists.SelectedIndex = 6;
+                    dlg.GetType().GetMethod("listBox_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { lists, null });
+                    Get<TextBox>(dlg, "textBox").Text = "主席\r\n委员";
+                    dlg.GetType().GetMethod("textBox_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, null });
+                    dlg.Close();
+                });
+                Click(win, "btnCustomList_Click");
+                Assert.Equal(new object[] { "主席", "委员" }, ((ComboBox)Field(win, "职务：")).Items.Cast<object>());
+                win.Dispose();
+            }
+            finally
+            {
+                File.Delete(config);
+            }
         }
 
-        private static void Edit(AddedAndEditUsers dlg, string caption, string text)
+        private static Control Field(Form dlg, string caption)
+        {
+            Label label = dlg.Controls.OfType<Label>().First(l => l.Text == LanguageSwitching.ObtainTranslation(caption));
+            return dlg.Controls[dlg.Controls.IndexOf(label) + 1];
+        }
+
+        private static void Edit(Form dlg, string caption, string text)
         {
             Field(dlg, caption).Text = text;
         }
