@@ -388,16 +388,24 @@ namespace DrawTools
                     o.GetSize = new SizeF(clone.Width * scale, clone.Height * scale);
                     o.ScaleVal = (float)zoom / 100f;
                 }
-                o.ParentControl = drawArea;
-                if (drawArea.Owner != null)
-                {
-                    o.pageid = drawArea.Owner.PageId;
-                    o.pagename = drawArea.Owner.TitleName;
-                }
-                o.Selected = true;
-                Add(o);
+                AddSelected(o, drawArea);
             }
             return true;
+        }
+
+        /// <summary>
+        /// 把新图形作为选中图形加到最上层，归属 drawArea 的页面
+        /// </summary>
+        private void AddSelected(DrawObject o, DrawArea drawArea)
+        {
+            o.ParentControl = drawArea;
+            if (drawArea.Owner != null)
+            {
+                o.pageid = drawArea.Owner.PageId;
+                o.pagename = drawArea.Owner.TitleName;
+            }
+            o.Selected = true;
+            Add(o);
         }
         #endregion
 
@@ -447,13 +455,7 @@ namespace DrawTools
             seat.GetSize = new SizeF(seat.Width * z, seat.Height * z);
             seat.ScaleVal = z;
             seat.MicID = micId;
-            if (drawArea.Owner != null)
-            {
-                seat.pageid = drawArea.Owner.PageId;
-                seat.pagename = drawArea.Owner.TitleName;
-            }
-            seat.Selected = true;
-            Add(seat);
+            AddSelected(seat, drawArea);
             return seat;
         }
 
