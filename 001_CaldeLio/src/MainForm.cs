@@ -77,6 +77,9 @@ namespace CaldeLio
             AddItem(menuFile, "main_form_open", Resources.MenuFileOpenIcon, OpenDig_Click);
             AddItem(menuFile, "main_form_save", Resources.MenuFileSaveIcon, SaveDig_Click);
             this.menuSaveTemplate = AddItem(menuFile, "main_form_save_template", Resources.MenuFileNewIcon0, (s, e) => SaveTemplate());
+            //当前页面的代表信息：从 Excel 导入、导出到 Excel
+            AddItem(menuFile, "main_form_import_excel", null, (s, e) => ActiveDoc?.OnImportExcel());
+            AddItem(menuFile, "main_form_export_excel", null, (s, e) => ActiveDoc?.OnExportExcel());
             menuFile.DropDownItems.Add(new ToolStripSeparator());
             AddItem(menuFile, "main_form_exit", null, (s, e) => Close());
             this.toolStrip.Items.Add(new ToolStripSeparator());

@@ -15,6 +15,7 @@ using Code.Sqlite;
 using HostStandIn;
 using NetCommunicate;
 using Xunit;
+using static CaldeLio.Tests.Ui;
 
 namespace CaldeLio.Tests
 {
@@ -31,7 +32,6 @@ namespace CaldeLio.Tests
         private readonly DigSqlite db;
         private Host host;
         private UnitManagement form;
-        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
 
         public UnitsTests()
         {
@@ -56,10 +56,7 @@ namespace CaldeLio.Tests
 
         public void Dispose()
         {
-            // An answer whose window never came must not answer another test's window.
-            foreach (System.Windows.Forms.Timer timer in answers)
-                timer.Dispose();
-            answers.Clear();
+            Ui.ForgetAnswers();
             form?.Dispose();
             foreach (MyNetClient client in meet.ClientList)
                 client.SocketClose();
@@ -91,16 +88,6 @@ namespace CaldeLio.Tests
             Assert.True(WaitFor(() => Common.ConnectionStatus));
         }
 
-        private static bool WaitFor(Func<bool> done, int ms = 5000)
-        {
-            for (int t = 0; t < ms && !done(); t += 20)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return done();
-        }
-
         private List<string> Received()
         {
             lock (host.Received)
@@ -119,109 +106,12 @@ namespace CaldeLio.Tests
             return form;
         }
 
-        private T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
-        private void Click(object owner, string handler)
-        {
-            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(owner, new object[] { owner, EventArgs.Empty });
-        }
-
         private ListView Grid { get { return Get<ListView>(form, "listView_UserData"); } }
 
         private void Select(int row)
         {
             Grid.Items[row].Selected = true;
             Application.DoEvents();
-        }
-
-        /// <summary>
-        /// Runs action and waits for the message box it shows (also one its worker task shows on
-        /// its own thread); closes it and returns its text.
-        /// </summary>
-        private static List<string> Messages(Action action)
-        {
-            List<string> texts = new List<string>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
-            timer.Tick += (s, e) => CloseMessageBoxes(texts);
-            timer.Start();
-            action();
-            WaitFor(() => { CloseMessageBoxes(texts); return texts.Count > 0; });
-            timer.Dispose();
-            return texts;
-        }
-
-        private static void CloseMessageBoxes(List<string> texts)
-        {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                if (box.IsDisposed || box.Tag != null) continue;
-                box.Tag = "closed";
-                lock (texts)
-                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-                box.BeginInvoke(new Action(box.Close));
-            }
-        }
-
-        /// <summary>
-        /// Answers the next modal window of type T that the code under test opens itself.
-        /// </summary>
-        private static void Answer<T>(Action<T> answer) where T : Form
-        {
-            Answer(f => true, answer);
-        }
-
-        private static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            answers.Add(timer);
-            timer.Tick += (s, e) =>
-            {
-                T modal = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && which(f));
-                if (modal == null) return;
-                timer.Dispose();
-                answer(modal);
-            };
-            timer.Start();
-        }
-
-        /// <summary>
-        /// Answers the next file dialog (Mono's own window) with this file, as a user types it
-        /// and presses Open (or Save).
-        /// </summary>
-        private static void ChooseFile(string path)
-        {
-            Answer<Form>(dlg => dlg.GetType().Name == "DialogForm", dlg =>
-            {
-                Label label = dlg.Controls.OfType<Label>().First(l => l.Text == "File name:");
-                dlg.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
-                dlg.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-            });
-        }
-
-        /// <summary>
-        /// Runs action and answers the message boxes it shows, in turn, with these buttons (e.g.
-        /// "Yes", then "OK"); returns their texts.
-        /// </summary>
-        private static List<string> Reply(Action action, params string[] buttons)
-        {
-            List<string> texts = new List<string>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Tag == null);
-                if (box == null || texts.Count == buttons.Length) return;
-                box.Tag = "answered";
-                texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-                box.Controls.OfType<Button>().First(b => b.Text == buttons[texts.Count - 1]).PerformClick();
-            };
-            timer.Start();
-            action();
-            timer.Dispose();
-            return texts;
         }
 
         private static string Disconnected { get { return LanguageSwitching.ObtainTranslation("当前网络处于断开，请连接网络再操作！"); } }
@@ -649,6 +539,36 @@ namespace CaldeLio.Tests
             }
         }
 
+        [Fact]
+        public void StatusIconColours_ForTheChosenUnits_ShownAgainWhenReopened()
+        {
+            Common.SelectTheMicrophoneID.Clear();
+            Common.SelectTheMicrophoneID.Add(26);
+            DrawTools.DrawRectangle seat = new DrawTools.DrawRectangle { MicID = 26 };
+            DrawTools.CustomStatusIcon icons = new DrawTools.CustomStatusIcon(seat, root);
+            Assert.Equal("DeepSkyBlue", Get<ComboBox>(icons, "ColorList_1").Text);
+            Get<ComboBox>(icons, "ColorList_1").Text = "HotPink";
+            Click(icons, "button1_Click");
+            Assert.Equal("HotPink", new DrawTools.CustomStatusIcon(seat, root).Controls.Find("ColorList_1", true)[0].Text);
+            Assert.Equal(new[] { "HotPink", "Lime" }, Common.MicroDefinitionStatusesData.Where(m => m.MicID == 26).Select(m => m.MicStatusSetting));
+        }
+
+        [Fact]
+        public void SpeakingListDisplaySettings_KeptForTheNextOpening()
+        {
+            DrawTools.DisplaySetting settings = new DrawTools.DisplaySetting();
+            settings.InitParameters(20, 14);
+            Get<CheckBox>(settings, "CheckShowID").Checked = false;
+            Get<ComboBox>(settings, "ShowColums").SelectedIndex = 2;
+            Click(settings, "BtnClose_Click");
+            Assert.Equal(20, settings.t_fontsize);
+            DrawTools.DisplaySetting again = new DrawTools.DisplaySetting();
+            Assert.False(Get<CheckBox>(again, "CheckShowID").Checked);
+            Assert.Equal("3", Get<ComboBox>(again, "ShowColums").Text);
+            Common.SpeakingListSettingsData.IsShowID = true;
+            Common.SpeakingListColumns = 1;
+        }
+
         private static Control Field(Form dlg, string caption)
         {
             Label label = dlg.Controls.OfType<Label>().First(l => l.Text == LanguageSwitching.ObtainTranslation(caption));
@@ -658,6 +578,132 @@ namespace CaldeLio.Tests
         private static void Edit(Form dlg, string caption, string text)
         {
             Field(dlg, caption).Text = text;
+        }
+    }
+
+    /// <summary>
+    /// Driving windows in the tests: waiting, private fields and handlers, and answering the
+    /// modal windows (dialogs, message boxes, Mono's file dialogs) the code under test opens itself.
+    /// </summary>
+    internal static class Ui
+    {
+        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
+
+        /// <summary>
+        /// An answer whose window never came must not answer another test's window.
+        /// </summary>
+        public static void ForgetAnswers()
+        {
+            foreach (System.Windows.Forms.Timer timer in answers)
+                timer.Dispose();
+            answers.Clear();
+        }
+
+        public static bool WaitFor(Func<bool> done, int ms = 5000)
+        {
+            for (int t = 0; t < ms && !done(); t += 20)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs action and waits for the message box it shows (also one its worker task shows on
+        /// its own thread); closes it and returns its text.
+        /// </summary>
+        public static List<string> Messages(Action action)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
+            timer.Tick += (s, e) => CloseMessageBoxes(texts);
+            timer.Start();
+            action();
+            WaitFor(() => { CloseMessageBoxes(texts); return texts.Count > 0; });
+            timer.Dispose();
+            return texts;
+        }
+
+        private static void CloseMessageBoxes(List<string> texts)
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                if (box.IsDisposed || box.Tag != null) continue;
+                box.Tag = "closed";
+                lock (texts)
+                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                box.BeginInvoke(new Action(box.Close));
+            }
+        }
+
+        /// <summary>
+        /// Answers the next modal window of type T that the code under test opens itself.
+        /// </summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Answer(f => true, answer);
+        }
+
+        public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            answers.Add(timer);
+            timer.Tick += (s, e) =>
+            {
+                T modal = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && which(f));
+                if (modal == null) return;
+                timer.Dispose();
+                answer(modal);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog (Mono's own window) with this file, as a user types it
+        /// and presses Open (or Save).
+        /// </summary>
+        public static void ChooseFile(string path)
+        {
+            Answer<Form>(dlg => dlg.GetType().Name == "DialogForm", dlg =>
+            {
+                Label label = dlg.Controls.OfType<Label>().First(l => l.Text == "File name:");
+                dlg.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
+                dlg.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Runs action and answers the message boxes it shows, in turn, with these buttons (e.g.
+        /// "Yes", then "OK"); returns their texts.
+        /// </summary>
+        public static List<string> Reply(Action action, params string[] buttons)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Tag == null);
+                if (box == null || texts.Count == buttons.Length) return;
+                box.Tag = "answered";
+                texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                box.Controls.OfType<Button>().First(b => b.Text == buttons[texts.Count - 1]).PerformClick();
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return texts;
         }
     }
 }

@@ -174,15 +174,15 @@ namespace Code.DigFrm
             for (int i = 0; i < fields.Count; i++)
             {
                 Field f = fields[i];
-                int x = 12 + (i % 2) * 300;
+                int x = 12 + (i % 2) * 310;
                 int y = 15 + (i / 2) * 30;
                 Label label = new Label();
                 label.Text = LanguageSwitching.ObtainTranslation(f.Caption);
                 label.Location = new Point(x, y + 3);
-                label.Size = new Size(100, 20);
+                label.Size = new Size(135, 20);
                 label.TextAlign = ContentAlignment.MiddleRight;
-                f.Box.Location = new Point(x + 105, y);
-                f.Box.Size = new Size(170, 21);
+                f.Box.Location = new Point(x + 140, y);
+                f.Box.Size = new Size(160, 21);
                 this.Controls.Add(label);
                 this.Controls.Add(f.Box);
             }
@@ -192,19 +192,19 @@ namespace Code.DigFrm
             about.Size = new Size(470, 60);
             int bottom = about.Bottom + 15;
             // btnOK
-            this.btnOK.Location = new Point(390, bottom);
+            this.btnOK.Location = new Point(422, bottom);
             this.btnOK.Size = new Size(90, 30);
             this.btnOK.Text = LanguageSwitching.ObtainTranslation("确定");
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // btnCancel
             this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(490, bottom);
+            this.btnCancel.Location = new Point(522, bottom);
             this.btnCancel.Size = new Size(90, 30);
             this.btnCancel.Text = LanguageSwitching.ObtainTranslation("取消");
             // AddedAndEditUsers
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new Size(600, bottom + 45);
+            this.ClientSize = new Size(632, bottom + 45);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.Font = new Font("Arial", 9F);

@@ -1,17 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
-using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-
 namespace Excel
 {
+    /// <summary>
+    /// Excel 文件版本：Excel8 为 .xls（Excel 97-2003），Excel12 为 .xlsx（Excel 2007 起）
+    /// </summary>
     public static class ExcelVersion
     {
         public const string Excel8 = "Excel8";
