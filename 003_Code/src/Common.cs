@@ -136,7 +136,7 @@ namespace Code
             Sqlite.DigSqlite db = RootNodeSingle.GetInstance().CurMeet.Sqlite;
             DataRow row = db.GetTableTB_PERSON_INFO("").Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToInt32(r["ID"]) == micId);
             if (row == null) return null;
-            UserInformationdetails info = new UserInformationdetails
+            return new UserInformationdetails
             {
                 mID = micId, mType = row["type"].ToString(), mName = row["name"].ToString(), mSex = row["sex"].ToString(),
                 mVote_weight = row["vote_weight"] is DBNull ? 1 : Convert.ToInt32(row["vote_weight"]),
@@ -148,7 +148,6 @@ namespace Code
                 mZuncheng = row["zuncheng"].ToString(), mIntroduction = row["introduction"].ToString(), mIccardid = row["iccardid"].ToString(),
                 mIc_sign_time = row["ic_sign_time"].ToString(), mIc_Sign = row["ic_sign"].ToString()
             };
-            return info;
         };
         /// <summary>
         /// CustomStatusIcon 设置颜色的单元

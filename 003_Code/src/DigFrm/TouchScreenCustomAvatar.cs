@@ -134,7 +134,7 @@ namespace Code.DigFrm
             // labelTips
             this.labelTips.AutoSize = true;
             this.labelTips.Location = new Point(12, 12);
-            this.labelTips.Text = LanguageSwitching.ObtainTranslation("Tips：") + LanguageSwitching.ObtainTranslation("单击右键进行照片管理");
+            this.labelTips.Text = LanguageSwitching.ObtainTranslation("Tips：") + " " + LanguageSwitching.ObtainTranslation("单击右键进行照片管理");
             // contextMenu
             this.itemChange.Text = LanguageSwitching.ObtainTranslation("更换图片");
             this.itemChange.Click += new EventHandler(this.itemChange_Click);
