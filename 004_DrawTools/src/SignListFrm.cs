@@ -465,7 +465,7 @@ namespace DrawTools
                 {
                     DataTable dt = new DataTable();
 
-                    dt.Columns.Add("ID", typeof(int));
+                    dt.Columns.Add("ID");
                     dt.Columns.Add("Name");
                     dt.Columns.Add("Detail");
                     dt.Columns.Add("mode");
@@ -617,7 +617,7 @@ namespace DrawTools
                 {
                     DataTable dt = new DataTable();
 
-                    dt.Columns.Add("ID", typeof(int));
+                    dt.Columns.Add("ID");
                     dt.Columns.Add("Name");
                     dt.Columns.Add("Detail");
                     dt.Columns.Add("mode");

@@ -151,7 +151,7 @@ namespace CaldeLio.Tests
         public void RecordsList_ExportsOneSessionAndAllSessions()
         {
             AddRecord(1, "2024-05-01 10:00:00", "投票", "投票-议题一", "1", "张三", "赞成", "2", "李四", "反对");
-            AddRecord(2, "2024-05-01 11:00:00", "投票", "投票-议题二", "1", "张三", "弃权", "2", "李四", "赞成");
+            AddRecord(2, "2024-05-01 11:00:00", "投票", "投票-议题二", "1", "不记名", "弃权", "2", "不记名", "赞成");
             SignListFrm records = new SignListFrm(main);
             records.Show();
             ListView list = Get<ListView>(records, "listView_SignVote");
@@ -179,8 +179,10 @@ namespace CaldeLio.Tests
             using (FileStream stream = File.OpenRead(all))
             {
                 ISheet detail = new XSSFWorkbook(stream).GetSheet(LanguageHelper.get("sign_detail_frm_text"));
-                Assert.Equal("投票-议题二(2024-05-01 11:00:00)", Cells(detail, 0)[0]);
-                Assert.Equal(new[] { "张三", "李四", "张三", "李四" }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[1]));
+                string anonymous = LanguageHelper.get("sign_detail_frm_not_mark_name");
+                Assert.Equal("投票-议题二(2024-05-01 11:00:00) " + anonymous, Cells(detail, 0)[0]);
+                Assert.Equal(new[] { "1", "2", "*", "*" }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[0]));
+                Assert.Equal(new[] { "张三", "李四", anonymous, anonymous }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[1]));
             }
             records.Dispose();
         }

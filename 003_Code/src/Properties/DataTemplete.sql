@@ -82,10 +82,11 @@ CREATE TABLE TB_UNIT_BUTTON (PAGE_ID INT, X INT, Y INT, WIDTH INT, HEIGHT INT, T
 CREATE TABLE EXCEL_SETUP (ID TEXT, NAME TEXT, POS TEXT, ABOUT TEXT, ONE TEXT, TWO TEXT,
   THREE TEXT, FOUR TEXT, FIVE TEXT);
 
--- votes: notes ("time,discussion"), results (TB_RESULT_INFO.pid = TB_RESULT.rowid)
+-- votes: notes ("time,discussion"), results (TB_RESULT_INFO.pid = TB_RESULT.rowid; its id is text:
+-- the results export writes "*" as the id of an anonymous vote)
 CREATE TABLE VOTE_NOTES (DATETIME TEXT, VOTE_MODE TEXT);
 CREATE TABLE TB_RESULT (time TEXT, mode TEXT);
-CREATE TABLE TB_RESULT_INFO (id INT, name TEXT, detail TEXT, pid INT);
+CREATE TABLE TB_RESULT_INFO (id TEXT, name TEXT, detail TEXT, pid INT);
 
 -- pages bound to the start/end/quit of vote, election, rating and sign-in ("null" = none)
 CREATE TABLE TB_PROJECT_PAGE (START_VOTE_PAGE TEXT, START_VOTE_PAGE_ID INT,
