@@ -47,15 +47,7 @@ namespace CaldeLio.Tests
         /// </summary>
         private static void Answer(Action<Form> answer)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (modal == null) return;
-                timer.Dispose();
-                answer(modal);
-            };
-            timer.Start();
+            Modal.Answer(f => f.Modal, answer);
         }
 
         private BDigForm DockPage(DockPanel panel, string title)

@@ -100,15 +100,7 @@ namespace CaldeLio.Tests
         /// <summary>The same by type name (for types internal to DrawTools, and Mono's message box).</summary>
         static void Answer(string type, Action<Form> answer)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == type);
-                if (form == null) return;
-                timer.Dispose();
-                answer(form);
-            };
-            timer.Start();
+            Modal.Answer(f => f.GetType().Name == type, answer);
         }
 
         static void Ok(Form dlg) { ((Button)dlg.AcceptButton).PerformClick(); }

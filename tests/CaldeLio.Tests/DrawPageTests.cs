@@ -27,10 +27,6 @@ namespace CaldeLio.Tests
             // Behind the licence: a valid licence hands over its role list.
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
             Common.CurrentOperationMode = "PROJECT";
-            // The title tool's cursor is read from beside the program.
-            string cursor = Path.Combine(Application.StartupPath, "CloneStampToolCursor.cur");
-            if (!File.Exists(cursor))
-                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(DrawPageTests).Assembly.Location), "CloneStampToolCursor.cur"), cursor);
             main = new MainForm();
             main.Show();
             meet = new MeetNode { TitleName = "draw" + Guid.NewGuid().ToString("N") };
@@ -100,15 +96,7 @@ namespace CaldeLio.Tests
         /// <summary>Answers the next modal window that the code under test opens itself.</summary>
         static void Answer(Action<Form> answer)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (modal == null) return;
-                timer.Dispose();
-                answer(modal);
-            };
-            timer.Start();
+            Modal.Answer(f => f.Modal, answer);
         }
 
         static void Ok(Form dialog)

@@ -42,7 +42,6 @@ namespace CaldeLio.Tests
 
         public void Dispose()
         {
-            ForgetAnswers();
             RootNodeSingle.GetInstance().ListNodeRemove(meet.TitleName);
             RootNodeSingle.GetInstance().CurMeet = null;
             meet.ListNodes.OfType<Form>().ToList().ForEach(p => p.Dispose());

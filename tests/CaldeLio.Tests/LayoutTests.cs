@@ -70,15 +70,10 @@ namespace CaldeLio.Tests
         /// <summary>Presses OK (the accept button) on the next modal window the code opens.</summary>
         static void AnswerNextModal()
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Modal.Answer(f => f.Modal, modal =>
             {
-                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (modal == null) return;
-                timer.Dispose();
                 if (modal.AcceptButton != null) modal.AcceptButton.PerformClick(); else modal.Close();
-            };
-            timer.Start();
+            });
         }
 
         [Fact]

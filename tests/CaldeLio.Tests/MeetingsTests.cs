@@ -31,9 +31,6 @@ namespace CaldeLio.Tests
             // Behind the licence, then what Program.Main does.
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>());
             Utility.CreateTmpDirectory();
-            // The file dialog opens in the folder it was last shown in (remembered for every program
-            // of this user) and, when that is gone, in the desktop folder, which must then exist.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Directory.CreateDirectory(Utility.TemplatePath);
             Utility.clearTemplate();
             root.ListNodes.Clear();
@@ -90,15 +87,7 @@ namespace CaldeLio.Tests
         /// </summary>
         private static void When(string formType, Action<Form> act)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.GetType().Name.EndsWith(formType));
-                if (form == null) return;
-                timer.Dispose();
-                act(form);
-            };
-            timer.Start();
+            Modal.Answer(f => f.Modal && f.GetType().Name.EndsWith(formType), act);
         }
 
         private static void Ok(Form dialog)

@@ -118,18 +118,9 @@ namespace CaldeLio.Tests
         }
 
         /// <summary>Does what the user would do in the modal window of the given type once it opens.</summary>
-        static Timer WhenOpens(string formType, Action<Form> act)
+        static IDisposable WhenOpens(string formType, Action<Form> act)
         {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.EndsWith(formType));
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-            return timer;
+            return Modal.Answer(f => f.GetType().FullName.EndsWith(formType), act);
         }
 
         [Fact]

@@ -157,20 +157,13 @@ namespace CaldeLio.Tests
         static List<string> Answer(Func<Form, bool> match, int count = 1)
         {
             List<string> texts = new List<string>();
-            HashSet<Form> answered = new HashSet<Form>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Modal.Answer(match, form =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !answered.Contains(f) && match(f));
-                if (form == null) return;
-                answered.Add(form);
-                if (answered.Count == count) timer.Dispose();
                 FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 texts.Add(field != null ? (string)field.GetValue(form) : form.Text);
                 IButtonControl button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK") ?? form.AcceptButton;
                 if (button != null) button.PerformClick(); else form.Close();
-            };
-            timer.Start();
+            }, count);
             return texts;
         }
 

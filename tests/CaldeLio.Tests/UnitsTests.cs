@@ -56,7 +56,6 @@ namespace CaldeLio.Tests
 
         public void Dispose()
         {
-            Ui.ForgetAnswers();
             form?.Dispose();
             foreach (MyNetClient client in meet.ClientList)
                 client.SocketClose();
@@ -587,18 +586,6 @@ namespace CaldeLio.Tests
     /// </summary>
     internal static class Ui
     {
-        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
-
-        /// <summary>
-        /// An answer whose window never came must not answer another test's window.
-        /// </summary>
-        public static void ForgetAnswers()
-        {
-            foreach (System.Windows.Forms.Timer timer in answers)
-                timer.Dispose();
-            answers.Clear();
-        }
-
         public static bool WaitFor(Func<bool> done, int ms = 5000)
         {
             for (int t = 0; t < ms && !done(); t += 20)
@@ -658,16 +645,7 @@ namespace CaldeLio.Tests
 
         public static void Answer<T>(Func<T, bool> which, Action<T> answer) where T : Form
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            answers.Add(timer);
-            timer.Tick += (s, e) =>
-            {
-                T modal = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && which(f));
-                if (modal == null) return;
-                timer.Dispose();
-                answer(modal);
-            };
-            timer.Start();
+            Modal.Answer(f => f is T && f.Modal && which((T)f), f => answer((T)f));
         }
 
         /// <summary>
