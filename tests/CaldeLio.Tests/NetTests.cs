@@ -43,18 +43,6 @@ namespace CaldeLio.Tests
         private readonly Page page = new Page();
         private HostStandIn.Host host;
 
-        static NetTests()
-        {
-            // DrawHost loads StartupPath\Picture\Host.emf; under the test runner StartupPath is the
-            // SDK's test host folder, so the blank picture built beside the tests is put there.
-            string target = Path.Combine(Application.StartupPath, "Picture", "Host.emf");
-            if (!File.Exists(target))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Picture", "Host.emf"), target);
-            }
-        }
-
         public NetTests()
         {
             Role.SelfRole.getInstance().RoleString = "2/3/4/5/6/7/8/9";
@@ -234,6 +222,8 @@ namespace CaldeLio.Tests
                 form.Controls.Find("EnterLogin_s", true).OfType<Button>().Single().PerformClick();
                 Assert.Equal(LanguageSwitching.ObtainTranslation("操作执行完成!"), CloseMessageBox());
             }
+            // The last frame is only queued when the form reports completion: the send loop sends it next.
+            Assert.True(WaitFor(() => Received().Count == 2));
             Assert.Equal(new[] { "0006002E0003FCFC", "0006002E001AFCFC" }, Received());
             Assert.All(Common.TouchScreenManagementData, unit => Assert.Equal(1, unit.LoginSwitch));
         }
