@@ -432,8 +432,10 @@ namespace PdfFile
             Bitmap bitmap = new Bitmap(this.panel1.Width, this.panel1.Height);         
 
             Graphics graphics2 = Graphics.FromImage(bitmap);
-            //截屏
-            graphics2.CopyFromScreen(CutPoint.X, CutPoint.Y, 0, 0, MySize);
+            //截屏：只复制屏幕上的部分（Mono 复制屏幕外的区域时抛出异常）
+            Rectangle OnScreen = Rectangle.Intersect(new Rectangle(CutPoint, MySize), SystemInformation.VirtualScreen);
+            if (!OnScreen.IsEmpty)
+                graphics2.CopyFromScreen(OnScreen.X, OnScreen.Y, OnScreen.X - CutPoint.X, OnScreen.Y - CutPoint.Y, OnScreen.Size);
             bitMemory = bitmap;
 
             m_RootNodeSingle.CurMeet.m_MyEvent.OnReFresh(true);

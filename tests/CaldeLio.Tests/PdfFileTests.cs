@@ -167,6 +167,8 @@ namespace CaldeLio.Tests
         {
             var page = ShowPage();
             var v = page.Viewer;
+            // The viewer copies its area from the screen while it paints: half the window past the screen's edge.
+            host.Location = new Point(SystemInformation.VirtualScreen.Right - 400, 100);
             Click(page, "browse_file_next_page");
             Assert.Equal(1, v.CurrentPageNumber);
             Click(page, "browse_file_previous_page");
@@ -244,6 +246,18 @@ namespace CaldeLio.Tests
             Assert.Equal(2, again.Viewer.Pages);
             ShowPage(again);
             Assert.True(DarkPixelsOnFirstPage(again.Viewer) > 50);
+        }
+
+        [Fact]
+        public void ClosingAPage_AfterTheCollectorMovedObjects_DoesNotCrash()
+        {
+            // PDFium keeps what it is handed while the document is open: nothing of it may be a movable managed object.
+            var page = ShowPage();
+            GC.Collect();
+            var filler = new string[60000];
+            for (int i = 0; i < filler.Length; i++)
+                filler[i] = new string('x', 60);
+            page.Dispose();
         }
 
         [Fact]
