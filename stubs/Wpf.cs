@@ -6,9 +6,23 @@ namespace System.Windows
 {
     internal static class MessageBox
     {
+        /// <summary>
+        /// A worker task's box is shown on the thread of the program's windows, and the task waits
+        /// until it is closed, as with WPF: Mono's window system hangs when a box that a worker
+        /// thread shows is closed while the window thread handles its own events.
+        /// </summary>
         public static void Show(string text, string caption)
         {
-            System.Windows.Forms.MessageBox.Show(text, caption);
+            System.Windows.Forms.Form window = null;
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                if (form.IsHandleCreated)
+                    window = form;
+            }
+            if (window != null && window.InvokeRequired)
+                window.Invoke(new Action(() => System.Windows.Forms.MessageBox.Show(text, caption)));
+            else
+                System.Windows.Forms.MessageBox.Show(text, caption);
         }
     }
 

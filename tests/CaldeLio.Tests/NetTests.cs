@@ -196,14 +196,19 @@ namespace CaldeLio.Tests
         }
 
         /// <summary>
-        /// Waits for the message box a worker task shows, closes it and returns its text.
+        /// Does action and waits for the message box that its worker task shows; closes it and returns its text.
         /// </summary>
-        private static string CloseMessageBox()
+        private static string MessageAfter(Action action)
         {
-            Form box = null;
-            Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 8000));
-            box.BeginInvoke(new Action(box.Close));
-            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            string text = null;
+            Modal.Answer(f => f.GetType().Name == "MessageBoxForm", box =>
+            {
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                box.Close();
+            });
+            action();
+            Assert.True(WaitFor(() => text != null, 8000));
+            return text;
         }
 
         [Fact]
@@ -219,8 +224,8 @@ namespace CaldeLio.Tests
                 form.Show();
                 foreach (ListViewItem row in ((ListView)form.Controls.Find("listView_UserData", true)[0]).Items)
                     row.Checked = true;
-                form.Controls.Find("EnterLogin_s", true).OfType<Button>().Single().PerformClick();
-                Assert.Equal(LanguageSwitching.ObtainTranslation("操作执行完成!"), CloseMessageBox());
+                Assert.Equal(LanguageSwitching.ObtainTranslation("操作执行完成!"),
+                    MessageAfter(form.Controls.Find("EnterLogin_s", true).OfType<Button>().Single().PerformClick));
             }
             // The last frame is only queued when the form reports completion: the send loop sends it next.
             Assert.True(WaitFor(() => Received().Count == 2));
