@@ -1,18 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 按钮图片设置：只有 DrawButton.itemSetImage_Click 打开它，而没有菜单项连到那个处理函数，所以只有它读的成员
+    /// </summary>
     public class ButtonImageSetup : Form
     {
         public ButtonImageSetup(DrawButton owner) { }

@@ -1,18 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 网络设置：只有 DrawHost.itemMac_Click 打开它；主机菜单的“网络设置”连到 itemIP_Click（HostSetupDialog）
+    /// </summary>
     public class NetWorkSet : Form
     {
     }

@@ -1,18 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Data;
-using Code;
-using Code.DataInfo;
-using Code.Sqlite;
-using NetCommunicate;
-using KaiwaProjects;
 
 namespace DrawTools
 {
+    /// <summary>
+    /// 动态文本类型：只有 DrawTextDynamic.itemType_Click 打开它，菜单已改连 NewitemType_Click（NewTextDialog）
+    /// </summary>
     internal class SetDynamicTextDlg : Form
     {
         public SetDynamicTextDlg(DrawTextDynamic owner) { }
