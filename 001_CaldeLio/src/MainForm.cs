@@ -243,7 +243,7 @@ namespace CaldeLio
         {
             get
             {
-                PageDrawFrom page = this.dockPanel.ActiveDocument as PageDrawFrom;
+                PageDrawFrom page = this.ActiveMdiChild as PageDrawFrom;
                 return page == null ? null : page.drawArea.drawAreaDoc;
             }
         }
@@ -304,12 +304,13 @@ namespace CaldeLio
         //投影当前页面
         private void ProjectionOn_Click(object sender, EventArgs e)
         {
-            BDigForm page = this.dockPanel.ActiveDocument as BDigForm;
+            BDigForm page = this.ActiveMdiChild as BDigForm;
             if (page != null && this.RootNodeSingle.CurMeet != null)
             {
                 foreach (BDigForm each in this.RootNodeSingle.CurMeet.ListNodes.OfType<BDigForm>())
                 {
                     each.ProjectionState = each == page;
+                    if (each is PageDrawFrom) ((PageDrawFrom)each).drawArea.drawAreaDoc.IsProjective = each == page;
                 }
             }
             ProjectControlButton(true, false);

@@ -499,6 +499,7 @@ namespace DrawTools
             foreach (BDigForm page in Model_mynode.ListNodes.OfType<BDigForm>())
             {
                 page.ProjectionState = page == target;
+                if (page is PageDrawFrom) ((PageDrawFrom)page).drawArea.drawAreaDoc.IsProjective = page == target;
             }
         }
         #endregion

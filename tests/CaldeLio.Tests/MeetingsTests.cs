@@ -143,13 +143,21 @@ namespace CaldeLio.Tests
             Explorer.MineSelectNode = meet;
             Handler(Explorer, "ContextNewPage_Click");
             PageDrawFrom page = meet.ListNodes.OfType<PageDrawFrom>().Last();
+            PlaceSeat(page, x, y);
+            return page;
+        }
+
+        /// <summary>
+        /// Tools > Pencil from the main window, then a click in the page's canvas.
+        /// </summary>
+        private void PlaceSeat(PageDrawFrom page, int x, int y)
+        {
             Handler(main, "ToolPencil_Click");
             foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
             {
                 typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(page.drawArea, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
             }
-            return page;
         }
 
         private static DrawRectangle[] Seats(PageDrawFrom page)
@@ -256,6 +264,26 @@ namespace CaldeLio.Tests
             Assert.Same(a, main.ActiveMdiChild);
             // The page lies in the main window's document area, not under the docking panel.
             Assert.True(main.Controls.OfType<MdiClient>().Single().Bounds.Contains(main.RectangleToClient(a.RectangleToScreen(a.ClientRectangle))));
+        }
+
+        [Fact]
+        public void ToolsAndProjection_ActOnThePageShown()
+        {
+            ShowMain();
+            MeetNode meet = NewMeeting("Board");
+            PageDrawFrom first = NewScenePage(meet, 120, 90);
+            PageDrawFrom second = NewScenePage(meet, 300, 90);
+            Explorer.MineSelectNode = first;
+            Handler(Explorer, "pageContextShow_Click");
+            PlaceSeat(first, 300, 200);
+            Assert.Equal(2, Seats(first).Length);
+            Assert.Single(Seats(second));
+
+            // One screen here: the projected page is chosen, then projecting is refused.
+            When("MessageBoxForm", box => box.Close());
+            Handler(main, "ProjectionOn_Click");
+            Assert.True(first.ProjectionState && first.drawArea.drawAreaDoc.IsProjective);
+            Assert.False(second.ProjectionState || second.drawArea.drawAreaDoc.IsProjective);
         }
 
         [Fact]

@@ -505,11 +505,11 @@ namespace CaldeLio.Tests
 
             DrawButton button = Button("投票", 100);
             Press(button);
-            Assert.True(results.ProjectionState);
-            Assert.False(page.ProjectionState);
+            Assert.True(results.ProjectionState && results.drawArea.drawAreaDoc.IsProjective);
+            Assert.False(page.ProjectionState || page.drawArea.drawAreaDoc.IsProjective);
             Press(button);
-            Assert.True(page.ProjectionState);
-            Assert.False(results.ProjectionState);
+            Assert.True(page.ProjectionState && page.drawArea.drawAreaDoc.IsProjective);
+            Assert.False(results.ProjectionState || results.drawArea.drawAreaDoc.IsProjective);
         }
 
         [Fact]
