@@ -59,11 +59,11 @@ namespace CaldeLio
         /// </summary>
         public override void OpenDig(string templateFilePath)
         {
-            CloseDig();
-            Utility.CleanPathDataBase();
+            // The whole file is read first: one that is not a project leaves the open project as it was.
+            Dictionary<FileHeader, byte[]> files;
             try
             {
-                UnpackDig(templateFilePath);
+                files = UnpackDig(templateFilePath);
             }
             catch (Exception ex)
             {
@@ -71,6 +71,9 @@ namespace CaldeLio
                 MessageBox.Show(LanguageHelper.get("main_form_open_dig_fail"));
                 return;
             }
+            CloseDig();
+            Utility.CleanPathDataBase();
+            foreach (KeyValuePair<FileHeader, byte[]> file in files) File.WriteAllBytes(file.Key.FileFullName, file.Value);
 
             DigSqlite rootDb = new DigSqlite();
             rootDb.Filename = Utility.PathDataBase + RootDbName;
@@ -126,8 +129,9 @@ namespace CaldeLio
             OnChangeMainTitleText();
         }
 
-        private static void UnpackDig(string path)
+        private static Dictionary<FileHeader, byte[]> UnpackDig(string path)
         {
+            Dictionary<FileHeader, byte[]> files = new Dictionary<FileHeader, byte[]>();
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 int count = Convert.ToInt32(FileHeader.ReadLine(fs));
@@ -152,9 +156,10 @@ namespace CaldeLio
                         if (n <= 0) throw new EndOfStreamException(path);
                         read += n;
                     }
-                    File.WriteAllBytes(header.FileFullName, data);
+                    files.Add(header, data);
                 }
             }
+            return files;
         }
 
         /// <summary>

@@ -420,16 +420,21 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void ProjectFile_NamingAFileOutsideTheDatabaseFolder_IsRefused()
+        public void ProjectFile_NamingAFileOutsideTheDatabaseFolder_IsRefused_AndTheOpenProjectStays()
         {
+            MeetNode meet = NewMeeting("Board");
+            BrowseFile page = ImportDocument(meet);
             string path = TempFile("bad.dig");
             File.WriteAllBytes(path, Encoding.UTF8.GetBytes("1\n0,..\\escaped.db,3\nabc"));
             bool told = false;
             When("MessageBoxForm", box => { told = true; box.Close(); });
-            main.OpenDig(path);
+            WhenFileDialog(path);
+            Handler(main, "OpenDig_Click");
 
             Assert.True(told);
-            Assert.Empty(root.ListNodes);
+            Assert.Same(meet, root.ListNodes.Single());
+            Assert.False(page.IsDisposed);
+            Assert.True(File.Exists(meet.Sqlite.Filename));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "escaped.db")));
         }
     }
