@@ -30,8 +30,6 @@ namespace CaldeLio.Tests
             Role.SelfRole.getInstance().RoleString = string.Join("/", Enum.GetValues(typeof(Role.MenuRole)).Cast<int>()) + "/";
             Common.CurrentOperationMode = "PROJECT";
             Utility.CreateTmpDirectory();
-            // NetTests puts the host picture where DrawHost looks for it.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetTests).TypeHandle);
             meet = new MeetNode { TitleName = "dlg" + Guid.NewGuid().ToString("N") };
             meet.Sqlite.CreateNewDataBase();
             RootNodeSingle.GetInstance().ListNodeAdd(meet);

@@ -116,6 +116,7 @@ namespace CaldeLio.Tests
                 Application.DoEvents();
             }
         }
+
         [Fact]
         public void Register_EmptyAndWrongCodesAreRefusedWithAMessage_AndTheWindowStays()
         {
@@ -129,6 +130,7 @@ namespace CaldeLio.Tests
                 TextBox code = win.Controls.OfType<TextBox>().Single(t => !t.ReadOnly);
                 foreach (string entered in new[] { "", "1234-ABCD-5678-EF90" })
                 {
+                    code.Text = entered;
                     Assert.NotNull(Opened(f => f.GetType().Name == "MessageBoxForm", ((Button)win.AcceptButton).PerformClick));
                     Assert.Equal(DialogResult.None, win.DialogResult);
                     Assert.True(win.Visible);
