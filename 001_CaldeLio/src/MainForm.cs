@@ -51,6 +51,9 @@ namespace CaldeLio
             this.m_solutionExplorer.code_sl_toolStrip_saveDig_Click = SaveDig;
             this.m_solutionExplorer.Show(this.dockPanel, DockState.DockLeft);
             MdiDocumentArea.Attach(this, this.dockPanel);
+            //页面图像大小等显示在状态栏
+            Showinfo._showinf.SetMainStatusBarLabel += SetStatusBarLabel;
+            this.Disposed += (s, e) => Showinfo._showinf.SetMainStatusBarLabel -= SetStatusBarLabel;
         }
 
         private void MainForm_Load(object sender, EventArgs e)
@@ -466,6 +469,18 @@ namespace CaldeLio
                 return;
             }
             this.statusLabelMsg.Text = emsg;
+        }
+
+        //状态栏每个名称一个标签
+        private void SetStatusBarLabel(string name, string text)
+        {
+            ToolStripItem label = this.statusStrip.Items[name];
+            if (label == null)
+            {
+                label = new ToolStripStatusLabel { Name = name };
+                this.statusStrip.Items.Add(label);
+            }
+            label.Text = name + ": " + text;
         }
 
         //关闭在线单元窗口

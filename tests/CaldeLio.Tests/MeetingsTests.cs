@@ -273,6 +273,7 @@ namespace CaldeLio.Tests
             MeetNode meet = NewMeeting("Board");
             PageDrawFrom first = NewScenePage(meet, 120, 90);
             PageDrawFrom second = NewScenePage(meet, 300, 90);
+            Assert.Equal("Size: " + second.drawArea.drawAreaDoc.Image.Size, main.Controls.OfType<StatusStrip>().Single().Items["Size"].Text);
             Explorer.MineSelectNode = first;
             Handler(Explorer, "pageContextShow_Click");
             PlaceSeat(first, 300, 200);
