@@ -458,6 +458,11 @@ namespace CaldeLio
             else if (this.RootNodeSingle.LoginType == ELoginType.COMMAND_USER_LOGIN) image = Resources.commonUser;
             this.menuLogin.Image = image;
             ((ToolStripButton)this.menuLogin.Tag).Image = image;
+            //已打开的页面随登录类型改变右键菜单
+            foreach (BDigForm page in this.RootNodeSingle.ListNodes.SelectMany(m => m.ListNodes).OfType<BDigForm>())
+            {
+                page.LoginType = this.RootNodeSingle.LoginType;
+            }
         }
 
         //系统消息显示在状态栏

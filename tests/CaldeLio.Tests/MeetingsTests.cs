@@ -288,6 +288,19 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
+        public void Login_ReachesThePagesAlreadyOpen()
+        {
+            ShowMain();
+            PageDrawFrom page = NewScenePage(NewMeeting("Login"), 120, 90);
+            ELoginType saved = root.LoginType;
+            string mode = Common.CurrentOperationMode;
+            Common.SwitchOrdinary(true);
+            Assert.Equal(ELoginType.COMMAND_USER_LOGIN, page.LoginType);
+            root.LoginType = saved;
+            Common.CurrentOperationMode = mode;
+        }
+
+        [Fact]
         public void DeleteMeeting_RefusedWhileConnected_ThenAsksAndClosesItsPages()
         {
             MeetNode meet = NewMeeting("Board");
