@@ -289,7 +289,7 @@ namespace DrawTools
             {
                 GSQLiteCommand sqlitecmd2 = new GSQLiteCommand();
                 sqlitecmd2.GCommandText = @"INSERT INTO TITLE_FONT_INFO(TEXT,FONT_STYLE, FONT_NAME, FONT_SIZE,FONT_WIDTH, FONT_HEIGHT, TAB_INDEX, ID) 
-                     VALUES (@fontText, @fontStype, @fontName, @fontSize, @fontWidth, @fontHeight, @tabIndex, @id);";
+                     VALUES (@fontText, @fontStype, @fontName, @fontSize, @fontWidth, @fontHeight, @tabindex, @id);";
                 drawString = drawStringList[i];
                 sqlitecmd2.ParametersAddWithValue("@fontText", drawString.text);
                 sqlitecmd2.ParametersAddWithValue("@fontStype", (int)drawString.font.Style);

@@ -153,6 +153,11 @@ namespace CaldeLio.Tests
         private void PlaceSeat(PageDrawFrom page, int x, int y)
         {
             Handler(main, "ToolPencil_Click");
+            ClickAt(page, x, y);
+        }
+
+        private static void ClickAt(PageDrawFrom page, int x, int y)
+        {
             foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
             {
                 typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
@@ -391,6 +396,14 @@ namespace CaldeLio.Tests
             ShowMain();
             MeetNode m1 = NewMeeting("M1");
             PageDrawFrom scene = NewScenePage(m1, 120, 90);
+            // a title (Tools > title) and a text on the page
+            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .First(i => i.Text == LanguageHelper.get("main_form_tool_title")).PerformClick();
+            When("TitleDialog", dialog => { dialog.Controls.OfType<TextBox>().First().Text = "Agenda"; Ok(dialog); });
+            ClickAt(scene, 200, 200);
+            Handler(main, "ToolText_Click");
+            When("TextDialog", dialog => { dialog.Controls.Find("txtTheText", true)[0].Text = "Welcome"; ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick(); });
+            ClickAt(scene, 60, 300);
             NewScenePage(m1, 300, 90);
             m1.MeetStartTime = new DateTime(2024, 5, 6, 9, 30, 0);
             m1.MeetMemo = "Budget";
@@ -409,6 +422,10 @@ namespace CaldeLio.Tests
             Assert.Equal(scene.PageId, sceneAgain.PageId);
             // Each page keeps its own objects (page ids are distinct).
             Assert.Equal(Seats(scene).Select(seat => seat.Rectangle), Seats(sceneAgain).Select(seat => seat.Rectangle));
+            GraphicsList objects = sceneAgain.drawArea.drawAreaDoc.GraphicsList;
+            DrawObject title = Enumerable.Range(0, objects.Count).Select(i => objects[i]).Single(o => o.GetType().Name == "DrawTitle");
+            Assert.Equal("Agenda", title.GetType().GetField("text").GetValue(title));
+            Assert.Contains("Welcome", Enumerable.Range(0, objects.Count).Select(i => objects[i]).OfType<DrawText>().Select(text => text.text));
             Assert.Single(Seats((PageDrawFrom)again.ListNodes[1]));
             Assert.Same(again, root.CurMeet);
             Assert.False(sceneAgain.IsHidden);
