@@ -396,6 +396,8 @@ namespace CaldeLio.Tests
             ShowMain();
             MeetNode m1 = NewMeeting("M1");
             PageDrawFrom scene = NewScenePage(m1, 120, 90);
+            Seats(scene)[0].row = 3;
+            Seats(scene)[0].number = 12;
             // a title (Tools > title) and a text on the page
             main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
                 .First(i => i.Text == LanguageHelper.get("main_form_tool_title")).PerformClick();
@@ -422,6 +424,7 @@ namespace CaldeLio.Tests
             Assert.Equal(scene.PageId, sceneAgain.PageId);
             // Each page keeps its own objects (page ids are distinct).
             Assert.Equal(Seats(scene).Select(seat => seat.Rectangle), Seats(sceneAgain).Select(seat => seat.Rectangle));
+            Assert.Equal(Seats(scene).Select(seat => seat.SeatID), Seats(sceneAgain).Select(seat => seat.SeatID));
             GraphicsList objects = sceneAgain.drawArea.drawAreaDoc.GraphicsList;
             DrawObject title = Enumerable.Range(0, objects.Count).Select(i => objects[i]).Single(o => o.GetType().Name == "DrawTitle");
             Assert.Equal("Agenda", title.GetType().GetField("text").GetValue(title));
