@@ -465,9 +465,9 @@ namespace DrawTools
                 {
                     DataTable dt = new DataTable();
 
-                    dt.Columns.Add("ID");
-                    dt.Columns.Add("Name");
-                    dt.Columns.Add("Detail");
+                    dt.Columns.Add("id");
+                    dt.Columns.Add("name");
+                    dt.Columns.Add("detail");
                     dt.Columns.Add("mode");
 
                     string mode = "";
@@ -617,9 +617,9 @@ namespace DrawTools
                 {
                     DataTable dt = new DataTable();
 
-                    dt.Columns.Add("ID");
-                    dt.Columns.Add("Name");
-                    dt.Columns.Add("Detail");
+                    dt.Columns.Add("id");
+                    dt.Columns.Add("name");
+                    dt.Columns.Add("detail");
                     dt.Columns.Add("mode");
 
                     string mode = "";

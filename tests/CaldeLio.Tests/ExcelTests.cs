@@ -165,7 +165,7 @@ namespace CaldeLio.Tests
                 ISheet detail = book.GetSheet(LanguageHelper.get("sign_detail_frm_text"));
                 Assert.Equal("投票-议题一(2024-05-01 10:00:00)", Cells(detail, 0)[0]);
                 Assert.Equal(new[] { "ID", LanguageHelper.get("sign_detail_frm_name"), LanguageHelper.get("sign_detail_frm_status"), LanguageHelper.get("sign_detail_frm_mode") }, Cells(detail, 1));
-                Assert.Equal(new[] { "1", "张三" }, Cells(detail, 2).Take(2));
+                Assert.Equal(new[] { "1", "张三", LanguageHelper.get("draw_histogram_agree"), LanguageHelper.get("button_set_cb_vote") }, Cells(detail, 2));
                 Assert.Equal(4, detail.LastRowNum + 1);
                 ISheet count = book.GetSheet(LanguageHelper.get("sign_count_frm_text"));
                 Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("赞成"), "1", "50.0%" }, Cells(count, 1));
@@ -182,6 +182,7 @@ namespace CaldeLio.Tests
                 Assert.Equal("投票-议题二(2024-05-01 11:00:00) " + anonymous, Cells(detail, 0)[0]);
                 Assert.Equal(new[] { "1", "2", "*", "*" }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[0]));
                 Assert.Equal(new[] { "张三", "李四", anonymous, anonymous }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[1]));
+                Assert.All(Enumerable.Range(1, 5), r => Assert.Equal(4, Cells(detail, r).Length));
             }
             records.Dispose();
         }
