@@ -86,6 +86,8 @@ namespace CaldeLio
                 meet.MeetStartTime = Convert.ToDateTime(row["MEET_START_TIME"]);
                 meet.MeetEndTime = Convert.ToDateTime(row["MEET_END_TIME"]);
                 this.RootNodeSingle.ListNodeAdd(meet);
+                // a host object joins the current meeting's network clients as it loads
+                this.RootNodeSingle.CurMeet = meet;
                 foreach (DataRow pageRow in meet.Sqlite.GetTableTB_PAGE().Rows)
                 {
                     BDigForm page = LoadNewDigFrm(meet, (EPageType)Convert.ToInt32(pageRow["TYPE"]));
@@ -112,6 +114,8 @@ namespace CaldeLio
             string templateFolder = Path.GetFullPath(Utility.TemplatePath);
             this.digPath = Path.GetFullPath(templateFilePath).StartsWith(templateFolder) ? null : templateFilePath;
             this.RootNodeSingle.ProjectName = Path.GetFileNameWithoutExtension(templateFilePath);
+            // UpdateTreeNode makes the first meeting current
+            this.RootNodeSingle.CurMeet = null;
             this.m_solutionExplorer.UpdateTreeNode();
             //页面都放到停靠面板中，非当前会议的页面隐藏（设为当前会议后从会议管理显示）
             foreach (IBaseNode meet in this.RootNodeSingle.ListNodes)
