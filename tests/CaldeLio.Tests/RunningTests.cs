@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Code;
 using Code.DataInfo;
+using Code.DigFrm;
 using DrawTools;
 using NetCommunicate;
 using Xunit;
@@ -38,12 +39,27 @@ namespace CaldeLio.Tests
             BackSendInfo.getInstance().OpenBeep = false;
             main = new MainForm();
             main.Show();
-            meet = new MeetNode { TitleName = "run" + Guid.NewGuid().ToString("N") };
-            meet.Sqlite.Filename = Path.Combine(Path.GetTempPath(), meet.TitleName + ".db");
-            meet.Sqlite.CreateNewDataBase();
-            root.ListNodeAdd(meet);
-            root.CurMeet = meet;
-            page = NewPage();
+            // the meeting made from the shipped template with the new-meeting button: its page holds the
+            // host, the session buttons, the request list, the speaking control and a picture
+            Directory.CreateDirectory(Utility.TemplatePath);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "Meeting.dig"), Utility.TemplatePath + "Meeting.dig", true);
+            Answer(d =>
+            {
+                if (!(d is TemplateFrm)) return false;
+                ((ListBox)d.Controls["listBoxTemplate"]).SelectedItem = "Meeting";
+                return true;
+            });
+            Answer(d =>
+            {
+                if (!(d is MeetInfoFrm)) return false;
+                d.Controls["textBoxTitle"].Text = "Run";
+                return true;
+            });
+            typeof(SolutionExplorer).GetMethod("toolStripButton1_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(main.SolutionExplorer, new object[] { null, EventArgs.Empty });
+            meet = root.CurMeet;
+            page = (PageDrawFrom)meet.ListNodes.Single();
+            Application.DoEvents();
         }
 
         public void Dispose()
@@ -92,7 +108,8 @@ namespace CaldeLio.Tests
                 try { host.Start(HostStandIn.Host.DefaultPort); break; }
                 catch (SocketException) when (i < 50) { Thread.Sleep(200); }
             }
-            DrawHost drawHost = new DrawHost(0, 0, 0, 0, page.drawArea) { ip = "127.0.0.1" };
+            DrawHost drawHost = Objects().OfType<DrawHost>().Single();
+            drawHost.ip = "127.0.0.1";
             drawHost.DigConnect(null);
             Assert.True(WaitFor(() => drawHost.ConState == DrawHost.ConnectState.Connect && host.ClientCount == 1));
         }
@@ -202,7 +219,6 @@ namespace CaldeLio.Tests
         {
             Connect();
             DrawRectangle ann = Seat(3, 100, "Ann"), bob = Seat(5, 200, "Bob");
-            DrawApplyList list = Add(new DrawApplyList(20, 60, page.drawArea));
             host.RequestSpeak(3);
             host.RequestSpeak(5);
             var requests = BackSendInfo.getInstance().ApplyInfoMap;
@@ -248,8 +264,7 @@ namespace CaldeLio.Tests
             var objects = Objects();
             DrawHistogram chart = objects.OfType<DrawHistogram>().Single();
             DrawText disagree = objects.OfType<DrawText>().Single(o => o.Type == "DynamicText" && (string)o.GetType().GetField("subType").GetValue(o) == "反对票数");
-            DrawButton button = Button("投票", 150);
-            button.discussionName = "Budget";
+            DrawButton button = objects.OfType<DrawButton>().Single(b => b.code1 == "投票");
 
             Press(button);
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdEnterVoting).Count == 1));
@@ -270,7 +285,7 @@ namespace CaldeLio.Tests
             Assert.Equal(new[] { "1 Ann 赞成 投票", "2 Bob 反对 投票", "3 Cy 未表决 投票" },
                 rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
             string time = meet.Comargs.SignVoteList.Single().Key;
-            Assert.Equal(time + ",Budget", meet.Sqlite.GetTableVote_Notes("").Rows.Cast<DataRow>().Single()["DATETIME"]);
+            Assert.Equal(time + ",Vote-Page0", meet.Sqlite.GetTableVote_Notes("").Rows.Cast<DataRow>().Single()["DATETIME"]);
 
             Press(button);
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdQuitVoting).Count == 1));
