@@ -473,20 +473,25 @@ namespace PdfFile
                 }
                 foreach (Draw d in drawList.drawlist)
                 {
-                    long Sx = CurrentPositionX - OldX;
+                    // The scroll change since this rectangle's last paint (its own OldX/OldY, scaled
+                    // with the page, as curves do).
+                    long Sx = CurrentPositionX - (long)d.OldX * this.PageWidth / oldPageWith;
+                    long Sy = CurrentPositionY - (long)d.OldY * this.PageHeight / oldPageHeight;
                     if (d is MyRectangle)
                     {
-                        // Rectangle positions follow the ratio of new to old page size. With
-                        // oldPageWith 2100, PageWidth 2520 and X 100, the new X is 100 * 2520 /
-                        // 2100 = 120. Sizes follow ZoomNum instead.
+                        // Rectangle positions follow the ratio of new to old page size and the
+                        // scroll change on both axes. With oldPageWith 2100, PageWidth 2520, X 100
+                        // and no scroll change, the new X is 100 * 2520 / 2100 = 120. Sizes follow
+                        // ZoomNum instead.
                         po.X = d.RectanglePoint.X * this.PageWidth / oldPageWith + (int)(Sx * -1);
-                        po.Y = d.RectanglePoint.Y * this.PageHeight / oldPageHeight;
+                        po.Y = d.RectanglePoint.Y * this.PageHeight / oldPageHeight + (int)(Sy * -1);
                         si.Width = d.RectangleSize.Width + (int)(d.RectangleSize.Width * ZoomNum);
                         si.Height = d.RectangleSize.Height + (int)(d.RectangleSize.Height * ZoomNum);
 
                         d.RectanglePoint = po;
                         d.RectangleSize = si;
-                        OldX = CurrentPositionX;
+                        d.OldX = (int)CurrentPositionX;
+                        d.OldY = (int)CurrentPositionY;
                     }
                 }            
             

@@ -224,6 +224,13 @@ namespace CaldeLio.Tests
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, new object[] { new KeyEventArgs(Keys.Delete) });
             Assert.Equal(3, v.DrawList.Count);
             Assert.DoesNotContain(v.DrawList.drawlist, d => d.GetPointList.Count == 2 && !(d is Polygon));
+
+            // Next page: every annotation moves up with the first page, the rectangle too.
+            Click(page, "browse_file_next_page");
+            int dy = polygon.GetPointList[0].Y - 300;
+            Assert.InRange(dy, -v.PageHeight - 12, -v.PageHeight + 12);
+            Assert.Equal(new Point(310, 60 + dy), v.DrawList[1].GetPointList[1]);
+            Assert.Equal(new Point(150, 120 + dy), rect.RectanglePoint);
         }
 
         [Fact]
