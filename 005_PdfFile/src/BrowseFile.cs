@@ -181,12 +181,12 @@ namespace PdfFile
         #endregion
 
         /// <summary>
-        /// 第一次显示时页面适应宽度
+        /// 第一次显示时页面适应宽度：停靠面板在 Show 的最后才给页面停靠后的大小，所以 Show 之后再适应
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            imageCombineViewer1.FitWidth();
+            BeginInvoke(new MethodInvoker(imageCombineViewer1.FitWidth));
         }
 
         protected override void Dispose(bool disposing)

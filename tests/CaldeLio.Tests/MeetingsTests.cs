@@ -447,8 +447,11 @@ namespace CaldeLio.Tests
             using (MainForm started = new MainForm())
             {
                 started.Show();
+                Application.DoEvents();
                 Assert.Equal("Board", root.ListNodes.Single().TitleName);
-                Assert.Single(root.ListNodes[0].ListNodes);
+                // The reopened document page fits the width of its docked pane.
+                ImageCombineViewer viewer = ((BrowseFile)root.ListNodes[0].ListNodes.Single()).Viewer;
+                Assert.InRange(viewer.PageWidth, viewer.Width - 30, viewer.Width - 10);
                 Assert.Contains("project", started.Text);
             }
         }
