@@ -310,11 +310,7 @@ namespace CaldeLio
             BDigForm page = this.ActiveMdiChild as BDigForm;
             if (page != null && this.RootNodeSingle.CurMeet != null)
             {
-                foreach (BDigForm each in this.RootNodeSingle.CurMeet.ListNodes.OfType<BDigForm>())
-                {
-                    each.ProjectionState = each == page;
-                    if (each is PageDrawFrom) ((PageDrawFrom)each).drawArea.drawAreaDoc.IsProjective = each == page;
-                }
+                PageDrawFrom.MarkProjected(this.RootNodeSingle.CurMeet, page);
             }
             ProjectControlButton(true, false);
         }

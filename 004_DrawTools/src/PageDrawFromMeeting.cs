@@ -454,7 +454,7 @@ namespace DrawTools
             BDigForm page = Model_mynode.ListNodes.OfType<BDigForm>().FirstOrDefault(p => p.PageId == id);
             if (page == null)
                 return;
-            MarkProjected(page);
+            MarkProjected(Model_mynode, page);
             RootNodeSingle.GetInstance().MainFrm?.RefreshMain();
         }
 
@@ -466,7 +466,7 @@ namespace DrawTools
             SetProjectButtons(id, false);
             if (PageId != id)
                 return;
-            MarkProjected(this);
+            MarkProjected(Model_mynode, this);
             RootNodeSingle.GetInstance().MainFrm?.ProjectControlButton(true, false);
         }
 
@@ -494,9 +494,9 @@ namespace DrawTools
         /// <summary>
         /// target 成为会议的投影页面（ProjectionState），其余页面不再是
         /// </summary>
-        private void MarkProjected(BDigForm target)
+        public static void MarkProjected(MeetNode meet, BDigForm target)
         {
-            foreach (BDigForm page in Model_mynode.ListNodes.OfType<BDigForm>())
+            foreach (BDigForm page in meet.ListNodes.OfType<BDigForm>())
             {
                 page.ProjectionState = page == target;
                 if (page is PageDrawFrom) ((PageDrawFrom)page).drawArea.drawAreaDoc.IsProjective = page == target;
