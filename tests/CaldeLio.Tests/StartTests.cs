@@ -143,7 +143,7 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void Start_WithoutLicence_ShowsRegistration_CancelEnds_SecondCopyIsRefused()
+        public void Start_WithoutLicence_ShowsRegistration_RefusedCodeThenCancelEnds_SecondCopyIsRefused()
         {
             // A copy of the program's folder: the start rewrites its scratch folders and DLLs.
             string dir = Path.Combine(Path.GetTempPath(), "caldelio-start-" + Guid.NewGuid().ToString("N"));
@@ -165,6 +165,13 @@ namespace CaldeLio.Tests
                 Assert.True(second.WaitForExit(15000));
                 Assert.Equal(0, second.ExitCode);
                 Assert.False(first.HasExited);
+                // An empty code is refused; the finalizer of that message box must not end the program.
+                System.Drawing.Rectangle register;
+                using (RegisterWindow win = new RegisterWindow()) register = ((Button)win.AcceptButton).Bounds;
+                X11.Click(registration, register.X + 5, register.Y + 5);
+                IntPtr refused = X11.WaitForWindow(LanguageHelper.get("register_window_title"), registration);
+                Assert.NotEqual(IntPtr.Zero, refused);
+                X11.Close(refused);
                 X11.Close(registration);
                 Assert.True(first.WaitForExit(15000));
                 Assert.Equal(0, first.ExitCode);
@@ -195,6 +202,19 @@ namespace CaldeLio.Tests
         private static class X11
         {
             [StructLayout(LayoutKind.Sequential, Size = 192)]
+            private struct XButtonEvent
+            {
+                public int type;
+                public IntPtr serial;
+                public int send_event;
+                public IntPtr display;
+                public IntPtr window, root, subwindow, time;
+                public int x, y, x_root, y_root;
+                public uint state, button;
+                public int same_screen;
+            }
+
+            [StructLayout(LayoutKind.Sequential, Size = 192)]
             private struct XClientMessageEvent
             {
                 public int type;
@@ -215,19 +235,21 @@ namespace CaldeLio.Tests
             [DllImport("libX11")] private static extern int XFree(IntPtr data);
             [DllImport("libX11")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
             [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr w, bool propagate, IntPtr mask, ref XClientMessageEvent e);
+            [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr w, bool propagate, IntPtr mask, ref XButtonEvent e);
+            [DllImport("libX11")] private static extern bool XTranslateCoordinates(IntPtr display, IntPtr src, IntPtr dest, int x, int y, out int destX, out int destY, out IntPtr child);
 
-            public static IntPtr WaitForWindow(string title)
+            public static IntPtr WaitForWindow(string title, IntPtr other = default(IntPtr))
             {
                 for (int i = 0; i < 300; i++)
                 {
-                    IntPtr found = Find(title);
+                    IntPtr found = Find(title, other);
                     if (found != IntPtr.Zero) return found;
                     Thread.Sleep(100);
                 }
                 return IntPtr.Zero;
             }
 
-            private static IntPtr Find(string title)
+            private static IntPtr Find(string title, IntPtr other)
             {
                 IntPtr display = XOpenDisplay(null);
                 try
@@ -242,7 +264,7 @@ namespace CaldeLio.Tests
                         if (XFetchName(display, w, out name) == 0 || name == IntPtr.Zero) continue;
                         string text = Marshal.PtrToStringAnsi(name);
                         XFree(name);
-                        if (text == title) return w;
+                        if (text == title && w != other) return w;
                     }
                     if (children != IntPtr.Zero) XFree(children);
                     return IntPtr.Zero;
@@ -251,6 +273,27 @@ namespace CaldeLio.Tests
                 {
                     XCloseDisplay(display);
                 }
+            }
+
+            /// <summary>
+            /// Clicks the left button at a point of the window, in the control's own X window there.
+            /// </summary>
+            public static void Click(IntPtr window, int x, int y)
+            {
+                IntPtr display = XOpenDisplay(null);
+                IntPtr child;
+                while (XTranslateCoordinates(display, window, window, x, y, out _, out _, out child) && child != IntPtr.Zero)
+                {
+                    XTranslateCoordinates(display, window, child, x, y, out x, out y, out _);
+                    window = child;
+                }
+                foreach (int type in new[] { 4, 5 }) // ButtonPress, ButtonRelease (event masks 1 << 2, 1 << 3)
+                {
+                    XButtonEvent e = new XButtonEvent { type = type, window = window, root = XDefaultRootWindow(display), x = x, y = y, button = 1, same_screen = 1 };
+                    if (type == 5) e.state = 0x100; // Button1Mask: the button was down
+                    XSendEvent(display, window, false, (IntPtr)(1 << (type - 2)), ref e);
+                }
+                XCloseDisplay(display);
             }
 
             public static void Close(IntPtr window)

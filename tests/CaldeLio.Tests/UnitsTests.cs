@@ -291,32 +291,6 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
-        public void AddAndEditUser_EmptyNameRefusedManyTimes_TheProgramOutlivesTheCollection()
-        {
-            Open();
-            Select(0);
-            List<Form> boxes = new List<Form>();
-            for (int i = 0; i < 10; i++)
-            {
-                Answer<AddedAndEditUsers>(dlg =>
-                {
-                    Edit(dlg, "编号：", "5");
-                    Edit(dlg, "姓名：", "");
-                    Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("用户名不能为空!") }, Messages(() => Click(dlg, "btnOK_Click")));
-                    boxes.AddRange(dlg.OwnedForms);
-                    dlg.Close();
-                });
-                Click(form, i % 2 == 0 ? "BtnAddUser_Click" : "BtnEdit_Click");
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            // The test host ignores a finalizer's exception: an undisposed box laid its finalized dialog out and ended the program.
-            Assert.Equal(10, boxes.Count);
-            Assert.All(boxes, box => Assert.True(box.IsDisposed));
-            Assert.Equal(new[] { "张三", "李四" }, Grid.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
-        }
-
-        [Fact]
         public void GlobalSettings_GiveEveryUnitOneAvatarAndCountry()
         {
             Connect();

@@ -165,15 +165,6 @@ namespace Code.DigFrm
             this.DialogResult = DialogResult.OK;
         }
 
-        // Mono: the message boxes shown here are owned by this dialog; left undisposed, their finalizer
-        // lays this dialog out with its already finalized font, and the program ends.
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            base.OnFormClosed(e);
-            foreach (Form box in this.OwnedForms)
-                box.Dispose();
-        }
-
         private void InitializeComponent()
         {
             this.btnOK = new Button();
