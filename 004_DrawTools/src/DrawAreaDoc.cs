@@ -1707,6 +1707,7 @@ namespace DrawTools
                 {
                     host.IsSignVote = false;
                 }
+                meet.IsSignVote = host.IsSignVote;
 
 
                 this.GraphicsList.Add(host);

@@ -25,8 +25,8 @@ namespace CaldeLio.Tests
     {
         readonly RootNodeSingle root = RootNodeSingle.GetInstance();
         readonly MainForm main;
-        readonly MeetNode meet;
-        readonly PageDrawFrom page;
+        MeetNode meet;
+        PageDrawFrom page;
         HostStandIn.Host host;
 
         public RunningTests()
@@ -81,6 +81,17 @@ namespace CaldeLio.Tests
             var p = (PageDrawFrom)main.CreateNewDigFrm(meet, EPageType.SCENE_PAGE);
             Application.DoEvents();
             return p;
+        }
+
+        /// <summary>File > Save, then File > Open of that file: the meeting and its page as loaded again.</summary>
+        void Reopen()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "running-" + Guid.NewGuid().ToString("N") + ".dig");
+            main.SaveDig(path);
+            main.OpenDig(path);
+            File.Delete(path);
+            meet = root.CurMeet;
+            page = (PageDrawFrom)meet.ListNodes.Single();
         }
 
         T Add<T>(T o) where T : DrawObject
@@ -243,10 +254,12 @@ namespace CaldeLio.Tests
 
         /// <summary>Starts, lets the delegates press keys, ends and quits a session with the button.</summary>
         [Fact]
-        public void Vote_StartKeysEndQuit_CountsReachChartsCountersSeats_AndTheSessionIsRecorded()
+        public void Vote_StartKeysEndQuit_CountsReachChartsCountersSeats_AndTheSessionIsRecordedNamedAfterReopening()
         {
+            // named vote, as the host's basic settings store it with the page
+            Objects().OfType<DrawHost>().Single().IsSignVote = true;
+            Reopen();
             Connect();
-            meet.IsSignVote = true;
             DrawRectangle ann = Seat(1, 100, "Ann"), bob = Seat(2, 200, "Bob");
             Seat(3, 300, "Cy");
             // the vote result template: a bar chart with its labels and counters
