@@ -1,6 +1,7 @@
 using Code;
 using Code.DigFrm;
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Security.Principal;
 using System.Threading;
@@ -34,9 +35,16 @@ namespace CaldeLio
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo();
                 startInfo.FileName = Application.ExecutablePath;
-                startInfo.Arguments = string.Join(" ", arg);
+                startInfo.Arguments = string.Join(" ", Array.ConvertAll(arg, a => a.Replace(' ', '^')));
                 startInfo.Verb = "runas"; // 以管理员身份重启动
-                Process.Start(startInfo);
+                try
+                {
+                    Process.Start(startInfo);
+                }
+                catch (Win32Exception)
+                {
+                    // The elevation prompt was declined or could not start; this instance just ends.
+                }
                 Application.Exit();
             }
             else
