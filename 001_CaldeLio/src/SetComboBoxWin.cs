@@ -23,7 +23,7 @@ namespace CaldeLio
         /// </summary>
         private PersonInfoWin parentWin = null;
         /// <summary>
-        /// Set by any key press in the text box and cleared after each save.
+        /// Set by any key press or user edit in the text box and cleared after each save.
         /// </summary>
         private bool isTextChanged = false;
         /// <summary>
@@ -209,9 +209,15 @@ namespace CaldeLio
 
         private void textBox_KeyDown(object sender, KeyEventArgs e)
         {
-            // Any key, arrows included, marks the text as changed; a change made without a key
-            // press is not noticed.
+            // Any key, arrows included, marks the text as changed; user edits made without a key
+            // press are caught in textBox_TextChanged.
             isTextChanged = true;
+        }
+
+        private void textBox_TextChanged(object sender, EventArgs e)
+        {
+            if (textBox.Modified)
+                isTextChanged = true;
         }
 
         /// <summary>
@@ -351,6 +357,7 @@ namespace CaldeLio
             this.textBox.Size = new System.Drawing.Size(177, 280);
             this.textBox.TabIndex = 1;
             this.textBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox_KeyDown);
+            this.textBox.TextChanged += new System.EventHandler(this.textBox_TextChanged);
             // 
             // splitContainer1
             // 
