@@ -218,7 +218,8 @@ namespace Code
 			{
 				((CSupportedAirProtocol)this.airInterfaceProtList[i]).m_en = true;
 			}
-			InvenThread = new Thread(new ThreadStart(this.DoInventory));
+			Thread prevThread = InvenThread;
+			InvenThread = new Thread(() => { if (prevThread != null) prevThread.Join(); this.DoInventory(); });
 			InvenThread.Start();
 			inventoryState = 1;
 		}
@@ -352,6 +353,7 @@ namespace Code
                     break;
                 }
 
+                int invenRet = iret;
                 // Accumulates across passes. For example, 3 reports then 2 give nTagCount 5.
                 nTagCount += RFIDLIB.rfidlib_reader.RDR_GetTagDataReportCount(hreader);
                 UIntPtr nTagReport;
@@ -426,7 +428,7 @@ namespace Code
 
                 // Only INVENTORY_STATE_END asks for another pass. Later passes use AI_TYPE_MORE,
                 // so the reader continues the same round rather than starting a new one.
-                if (iret != INVENTORY_STATE_END)
+                if (invenRet != INVENTORY_STATE_END)
                     break;
 
                 AIType = AI_TYPE_MORE;
