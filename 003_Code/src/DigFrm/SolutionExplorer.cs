@@ -461,9 +461,9 @@ namespace Code.DigFrm
         {
             if (mFrm.CurNode != null)
             {
-                // Only pages of the current meeting are updated, not necessarily the meeting just
-                // edited. Index 0 receives the title, 1 the time range, and 2 the memo.
-                foreach (IBaseNode digItem in m_RootNodeSingle.CurMeet.ListNodes)
+                // Only pages of the meeting just edited are updated. Index 0 receives the title,
+                // 1 the time range, and 2 the memo.
+                foreach (IBaseNode digItem in mFrm.CurNode.ListNodes)
                 {
                     if (digItem is BDigForm)
                     {
