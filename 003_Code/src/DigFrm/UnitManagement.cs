@@ -1406,23 +1406,11 @@ namespace Code.DigFrm
                     mOne.MicNation = int.Parse(NationalList.Items[NationalList.SelectedIndex].ToString()) - 98;
                     mOne.MicBackground = 0;
 
-                    // The replacement carries only ID, name, gender, area, avatar, nation and
-                    // background. Every other field, such as password and the login and IC
-                    // switches, starts from what a new TouchScreenManagement holds, and the entry
-                    // moves to the end of the list.
-                    TouchScreenManagement mTwo = new TouchScreenManagement();
-                    mTwo.MicID = mOne.MicID;
-                    mTwo.MicName = mOne.MicName;
-                    mTwo.Gender = mOne.Gender;
-                    mTwo.Area = mOne.Area;
-                    mTwo.MicAvatar = mOne.MicAvatar;
-                    mTwo.MicNation = mOne.MicNation;
-                    mTwo.MicBackground = mOne.MicBackground;
-
+                    // The entry keeps all its fields and moves to the end of the list.
                     // Changing the list while enumerating it works here only because the break
                     // below leaves the loop before the enumerator moves again.
                     Common.TouchScreenManagementData.Remove(mOne);
-                    Common.TouchScreenManagementData.Add(mTwo);
+                    Common.TouchScreenManagementData.Add(mOne);
                     break;
                 }
             }
@@ -1444,19 +1432,9 @@ namespace Code.DigFrm
                     mOne.MicNation = int.Parse(NationalList.Items[NationalList.SelectedIndex].ToString()) - 98;
                     mOne.MicBackground = 0;
 
-                    // Same field-by-field copy as the avatar handler; fields outside these seven
-                    // are not carried over.
-                    TouchScreenManagement mTwo = new TouchScreenManagement();
-                    mTwo.MicID = mOne.MicID;
-                    mTwo.MicName = mOne.MicName;
-                    mTwo.Gender = mOne.Gender;
-                    mTwo.Area = mOne.Area;
-                    mTwo.MicAvatar = mOne.MicAvatar;
-                    mTwo.MicNation = mOne.MicNation;
-                    mTwo.MicBackground = mOne.MicBackground;
-
+                    // As in the avatar handler, the entry keeps all its fields and moves to the end.
                     Common.TouchScreenManagementData.Remove(mOne);
-                    Common.TouchScreenManagementData.Add(mTwo);
+                    Common.TouchScreenManagementData.Add(mOne);
                     break;
                 }
             }
