@@ -134,7 +134,12 @@ namespace Code
 					if(sps != null && sps.Length == 3)
 					{
 						string fullName = Application.StartupPath + @"\database\" + sps[1];
+						bool uncPath = fullName.StartsWith(@"\\");
 						fullName = fullName.Replace(@"\\", @"\");
+						if(uncPath)
+						{
+							fullName = @"\" + fullName;
+						}
 						// The fields are left unchanged when the name resolves outside the
 						// database folder.
 						if(!IsInDatabaseFolder(fullName))
