@@ -13,8 +13,8 @@ namespace Code
         {
             try
             {
-                // No separator is added between the startup path and the project name.
-                StreamWriter sw = File.AppendText(Application.StartupPath + RootNodeSingle.GetInstance().ProjectName + ".txt");
+                // The file is placed inside the startup folder.
+                StreamWriter sw = File.AppendText(Path.Combine(Application.StartupPath, RootNodeSingle.GetInstance().ProjectName + ".txt"));
                 sw.WriteLine(str);
                 sw.Close();
             }
@@ -25,8 +25,8 @@ namespace Code
             //删除Tempfile目录下所有txt文件
             try
             {
-                // This folder differs from the one WriteTempfile uses, so only txt files under
-                // Tempfile are removed.
+                // The file written by WriteTempfile is removed, then txt files under Tempfile.
+                File.Delete(Path.Combine(Application.StartupPath, RootNodeSingle.GetInstance().ProjectName + ".txt"));
                 DirectoryInfo folder = new DirectoryInfo(Application.StartupPath + "\\Tempfile\\");
                 foreach (FileInfo file in folder.GetFiles("*.txt"))
                 {
@@ -41,9 +41,9 @@ namespace Code
             //否则返回null
             string[] str = null;
             // Returns null when the file is missing; read errors are not caught.
-            if (File.Exists(Application.StartupPath + RootNodeSingle.GetInstance().ProjectName + ".txt"))
+            if (File.Exists(Path.Combine(Application.StartupPath, RootNodeSingle.GetInstance().ProjectName + ".txt")))
             {
-                str = File.ReadAllLines(Application.StartupPath + RootNodeSingle.GetInstance().ProjectName + ".txt");
+                str = File.ReadAllLines(Path.Combine(Application.StartupPath, RootNodeSingle.GetInstance().ProjectName + ".txt"));
             }
             return str;
         }
