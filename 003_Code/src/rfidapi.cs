@@ -31,7 +31,7 @@ namespace Code
     };
 
     /// <summary>
-    /// Reserved must stay inline at 16 shorts so the count fields after it keep their native
+    /// Reserved must stay inline at 17 shorts so the count fields after it keep their native
     /// offsets.
     /// </summary>
     public struct HIDP_CAPS
@@ -41,7 +41,7 @@ namespace Code
         public Int16 InputReportByteLength;
         public Int16 OutputReportByteLength;
         public Int16 FeatureReportByteLength;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
         public Int16[] Reserved;
         public Int16 NumberLinkCollectionNodes;
         public Int16 NumberInputButtonCaps;
