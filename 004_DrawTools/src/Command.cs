@@ -396,7 +396,7 @@ namespace DrawTools
             this.curPicPoint = pt;
             this.curPicSize = se;
             /*更新移动前矢量图形保存信息*/
-            this.FillList(list, ref this.BeforePoint);
+            this.RefillList(list, ref this.BeforePoint);
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace DrawTools
             this.curPicPoint2 = pt;
             this.curPicSize2 = se;
             /*更新移动后矢量图形保存信息*/
-            this.FillList(list, ref this.AfterPoint);
+            this.RefillList(list, ref this.AfterPoint);
         }
 
         /// <summary>
@@ -494,6 +494,28 @@ namespace DrawTools
             {
                 listToFill.Add(new ObjPoint(d.ID, d.GetPoint, d.GetSize));
             }
+        }
+
+        /// <summary>
+        /// Refreshes the saved geometry of the shapes already in the snapshot, matched by ID.
+        /// </summary>
+        /// <param name="graphicsList">矢量图形集合</param>
+        /// <param name="listToFill">矢量图形信息的保存表</param>
+        private void RefillList(GraphicsList graphicsList, ref List<ObjPoint> listToFill)
+        {
+            List<ObjPoint> refreshed = new List<ObjPoint>();
+            foreach (ObjPoint p in listToFill)
+            {
+                for (int i = 0; i < graphicsList.Count; i++)
+                {
+                    if (graphicsList[i].ID == p.id)
+                    {
+                        refreshed.Add(new ObjPoint(p.id, graphicsList[i].GetPoint, graphicsList[i].GetSize));
+                        break;
+                    }
+                }
+            }
+            listToFill = refreshed;
         }
     }
 
