@@ -122,9 +122,9 @@ namespace DrawTools
             {
                 newObj.list.Add(list[i]);
             }
-            // The clone shares this lst_data list instead of copying it. The list entries are also
-            // added by reference.
-            newObj.lst_data = this.lst_data;
+            // The clone gets its own copy of lst_data. The bar entries of list are added by
+            // reference.
+            newObj.lst_data = new List<string>(this.lst_data);
             newObj.one = this.one;
             newObj.two = this.two;
             newObj.three = this.three;
@@ -375,15 +375,18 @@ namespace DrawTools
             }
             if (histogramSetupForm.ShowDialog() == DialogResult.OK)
             {                
-                // The dialog's values go to every selected item. The cast throws if the selection
-                // holds any other kind of object. Only this object's counts are reset to zero.
-                foreach (DrawHistogram item in this.ParentControl.drawAreaDoc.GraphicsList.Selection)
+                // The dialog's values go to every selected histogram. Other kinds of object in the
+                // selection are skipped. Only this object's counts are reset to zero.
+                foreach (object selected in this.ParentControl.drawAreaDoc.GraphicsList.Selection)
                 {
+                    DrawHistogram item = selected as DrawHistogram;
+                    if (item == null)
+                        continue;
                     item.MaxNum = histogramSetupForm.totalPeople;
                     item.passPercent = histogramSetupForm.passPercent;
                     item.list.Clear();
-                    // All selected items get the same list instance from the dialog.
-                    item.list = histogramSetupForm.list;
+                    // Each selected item gets its own copy of the dialog's list.
+                    item.list = new List<HistogramParam>(histogramSetupForm.list);
                     item.controlType = histogramSetupForm.strType;
 
                     item.lst_data.Clear();
