@@ -478,7 +478,7 @@ namespace DrawTools
             if (_originalImage != null)
             {
                 Image image = null;
-                image = new Bitmap(_originalImage.Clone() as Image, (int)width, (int)height);
+                image = new Bitmap(_originalImage, (int)width, (int)height);
                 if (image == null) return;
                 photo = image.Clone() as Bitmap;
                 image.Dispose();
