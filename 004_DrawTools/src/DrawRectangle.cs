@@ -389,8 +389,11 @@ namespace DrawTools
 
 		private void itemReduceID_Click(object sender, EventArgs e)
 		{
-			foreach (DrawRectangle drawRectangle in ParentControl.drawAreaDoc.GraphicsList.Selection)
+			foreach (DrawObject drawObject in ParentControl.drawAreaDoc.GraphicsList.Selection)
 			{
+				DrawRectangle drawRectangle = drawObject as DrawRectangle;
+				if (drawRectangle == null)
+					continue;
 				--drawRectangle.MicID;
 				// IDs are clamped at 0 and never go negative.
 				if (drawRectangle.MicID < 0)
@@ -430,8 +433,11 @@ namespace DrawTools
 		private void itemDeal_Click(object sender, EventArgs e)
 		{
 			string str = null;
-			foreach (DrawRectangle drawRectangle in ParentControl.drawAreaDoc.GraphicsList.Selection)
+			foreach (DrawObject drawObject in ParentControl.drawAreaDoc.GraphicsList.Selection)
 			{
+				DrawRectangle drawRectangle = drawObject as DrawRectangle;
+				if (drawRectangle == null)
+					continue;
 				// IDs are joined with ';' and the trailing separator is cut off below, for example
 				// "3;7;" becomes "3;7".
 				str = str + drawRectangle.MicID.ToString() + ";";
@@ -550,7 +556,8 @@ namespace DrawTools
 			if (setSeat.ShowDialog() == DialogResult.OK)
 			{
 				foreach (DrawObject drawObject in ParentControl.drawAreaDoc.GraphicsList.Selection)
-					((DrawRectangle)drawObject).row = setSeat.Row;
+					if (drawObject is DrawRectangle)
+						((DrawRectangle)drawObject).row = setSeat.Row;
 			}
 			ParentControl.Refresh();
 		}
@@ -561,7 +568,8 @@ namespace DrawTools
 			if (setSeat.ShowDialog() == DialogResult.OK)
 			{
 				foreach (DrawObject drawObject in ParentControl.drawAreaDoc.GraphicsList.Selection)
-					((DrawRectangle)drawObject).number = setSeat.Number;
+					if (drawObject is DrawRectangle)
+						((DrawRectangle)drawObject).number = setSeat.Number;
 			}
 			ParentControl.Refresh();
 		}
