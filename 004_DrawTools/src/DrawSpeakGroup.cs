@@ -346,13 +346,17 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// Only the rectangle and the base fields are copied. The private group ID, font sizes and
-        /// duration flag start at their defaults in the clone.
+        /// The rectangle, the base fields, the group ID, font sizes and duration flag are copied
+        /// to the clone.
         /// </summary>
         public override DrawObject Clone()
         {//添加鼠标右键画框需要添加
             DrawSpeakGroup clone = new DrawSpeakGroup();
             clone.Rectangle = this.Rectangle;
+            clone.mGroupID = this.mGroupID;
+            clone.Title_Fontsize = this.Title_Fontsize;
+            clone.mDrawAutoFontsize = this.mDrawAutoFontsize;
+            clone.mDisplayTotalDuration = this.mDisplayTotalDuration;
             FillDrawObjectFields(clone);
             return clone;
         }
