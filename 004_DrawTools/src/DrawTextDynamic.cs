@@ -187,8 +187,8 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// isVertical, nStyle and showType are not copied here, so a clone starts with their
-        /// defaults.
+        /// isVertical, nStyle and showType are copied here, so a clone renders and saves like
+        /// the original.
         /// </summary>
         public override DrawObject Clone()
         {
@@ -203,6 +203,9 @@ namespace DrawTools
             clone.subType = this.subType;
             clone.totalPeople = this.totalPeople;
             clone.infoid = this.infoid;
+            clone.isVertical = this.isVertical;
+            clone.nStyle = this.nStyle;
+            clone.showType = this.showType;
             clone.prejectivepot = prejectivepot;
             FillDrawObjectFields(clone);
             return clone;
