@@ -148,6 +148,8 @@ namespace DrawTools
             clone.Rectangle = this.Rectangle;
             clone.text = text;
             clone.ip = ip;
+            clone.boxNum = boxNum;
+            clone.composition = composition;
             clone.drawStringSize = drawStringSize;
             // The clone shares the same list instance, so changes to one box's text list show in
             // the other.
