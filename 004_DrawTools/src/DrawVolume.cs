@@ -175,6 +175,8 @@ namespace DrawTools
             newDV.Color = Color;
             newDV.nStyle = nStyle;
             newDV.isVertical = isVertical;
+            newDV.ip = ip;
+            newDV.isMaster = isMaster;
             newDV.prejectivepot = prejectivepot;
             FillDrawObjectFields(newDV);
             return newDV;
