@@ -197,13 +197,16 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// The copy starts from the default constructor, so only the rectangle and what
-        /// FillDrawObjectFields copies carry over.
+        /// The copy starts from the default constructor, so only the rectangle, the analysis mode,
+        /// the font sizes and what FillDrawObjectFields copies carry over.
         /// </summary>
         public override DrawObject Clone()
         {
             DrawVotingAnalysis newRect = new DrawVotingAnalysis();
             newRect.Rectangle = Rectangle;
+            newRect.mAnalysis_Mode = mAnalysis_Mode;
+            newRect.Title_Fontsize = Title_Fontsize;
+            newRect.mDrawAutoFontsize = mDrawAutoFontsize;
             FillDrawObjectFields(newRect);
             return newRect;
         }
