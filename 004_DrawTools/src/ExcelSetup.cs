@@ -122,27 +122,46 @@ namespace DrawTools
             {
                 OfficeFileManage.excelColumnNames[3] = this.textBoxAbout.Text;
             }
-            // An unticked custom box leaves its slot holding its earlier value, and the next load
-            // shows that value ticked again.
+            // An unticked custom box clears its slot, so that column is no longer imported.
             if (this.checkBox1.Checked)
             {
                 OfficeFileManage.excelColumnNames[4] = this.textBox1.Text;
+            }
+            else
+            {
+                OfficeFileManage.excelColumnNames[4] = string.Empty;
             }
             if (this.checkBox2.Checked)
             {
                 OfficeFileManage.excelColumnNames[5] = this.textBox2.Text;
             }
+            else
+            {
+                OfficeFileManage.excelColumnNames[5] = string.Empty;
+            }
             if (this.checkBox3.Checked)
             {
                 OfficeFileManage.excelColumnNames[6] = this.textBox3.Text;
+            }
+            else
+            {
+                OfficeFileManage.excelColumnNames[6] = string.Empty;
             }
             if (this.checkBox4.Checked)
             {
                 OfficeFileManage.excelColumnNames[7] = this.textBox4.Text;
             }
+            else
+            {
+                OfficeFileManage.excelColumnNames[7] = string.Empty;
+            }
             if (this.checkBox5.Checked)
             {
                 OfficeFileManage.excelColumnNames[8] = this.textBox5.Text;
+            }
+            else
+            {
+                OfficeFileManage.excelColumnNames[8] = string.Empty;
             }
         }
 
