@@ -78,6 +78,7 @@ namespace DrawTools
 							{
 								e.Graphics.DrawImage(bitmap1,0,0);
 							}
+							bmp_tm.Dispose();
 						}
 						else
 						{
