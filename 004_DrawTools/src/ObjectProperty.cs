@@ -132,9 +132,9 @@ namespace DrawTools
             // Each right uses a pair of codes: the even index withholds it and the next odd index
             // grants it. Talk is 0/1, vote 2/3, sign-in 4/5, launch vote 6/7, launch sign-in 8/9.
             string[] str = new string[] { "2", "3", "4", "5", "6", "7", "8", "9", "A", "B" };
-            // The flags change on every selected unit, but the commands below carry only this
-            // unit's MicCode.
-            foreach (DrawRectangle d in unit.ParentControl.drawAreaDoc.GraphicsList.Selection)
+            // The flags change on every selected unit, and the commands below are sent with each
+            // selected unit's MicCode.
+            foreach (DrawRectangle d in unit.ParentControl.drawAreaDoc.GraphicsList.Selection.OfType<DrawRectangle>())
             {              
                 if (d.Selected == true)
                 {
@@ -147,58 +147,64 @@ namespace DrawTools
             }
             unit.ParentControl.Refresh();
             string strTalk = null, strVote = null, strCheck = null,strLSign=null,strLVote=null;
-            if (checkBoxTalk.Checked == false)
-            {             
-                strTalk = ProtocolAssembly.MikeRight(MicCode, str[1]);
-            }
-            else
-            {               
-                strTalk = ProtocolAssembly.MikeRight(MicCode, str[0]);                
-            }
-            m_RootNode.CurMeet?.SendAll(strTalk); 
-            if (checkBoxVote.Checked == false)
+            foreach (DrawRectangle d in unit.ParentControl.drawAreaDoc.GraphicsList.Selection.OfType<DrawRectangle>())
             {
-                strVote = ProtocolAssembly.MikeRight(MicCode, str[3]);
-            }
-            else
-            {
-                strVote = ProtocolAssembly.MikeRight(MicCode, str[2]);
-            }
-            m_RootNode.CurMeet?.SendAll(strVote); 
-            if (checkBoxCheck.Checked == false)
-            {
-                strCheck = ProtocolAssembly.MikeRight(MicCode, str[5]);
-            }
-            else
-            {
-                m_RootNode.CurMeet.IsForbidenIDSign = true;
-                strCheck = ProtocolAssembly.MikeRight(MicCode, str[4]);
-            }
-
-            m_RootNode.CurMeet?.SendAll(strCheck);
-
-            // Launch commands are sent only for a chair unit.
-            if (unit.Ischairman == true)
-            {
-                if (checkBLaunchSign.Checked == false)
+                if (d.Selected != true)
+                    continue;
+                MicCode = ConverHex.ConverToHex(3, d.MicID);
+                if (checkBoxTalk.Checked == false)
+                {             
+                    strTalk = ProtocolAssembly.MikeRight(MicCode, str[1]);
+                }
+                else
+                {               
+                    strTalk = ProtocolAssembly.MikeRight(MicCode, str[0]);                
+                }
+                m_RootNode.CurMeet?.SendAll(strTalk); 
+                if (checkBoxVote.Checked == false)
                 {
-                    strLSign = ProtocolAssembly.MikeRight(MicCode, str[9]);
+                    strVote = ProtocolAssembly.MikeRight(MicCode, str[3]);
                 }
                 else
                 {
-                    strLSign = ProtocolAssembly.MikeRight(MicCode, str[8]);
+                    strVote = ProtocolAssembly.MikeRight(MicCode, str[2]);
                 }
-                m_RootNode.CurMeet?.SendAll(strLSign);
-                if (checkBLaunchVote.Checked == false)
+                m_RootNode.CurMeet?.SendAll(strVote); 
+                if (checkBoxCheck.Checked == false)
                 {
-                    strLVote = ProtocolAssembly.MikeRight(MicCode, str[7]);
+                    strCheck = ProtocolAssembly.MikeRight(MicCode, str[5]);
                 }
                 else
                 {
-                    strLVote = ProtocolAssembly.MikeRight(MicCode, str[6]);
+                    m_RootNode.CurMeet.IsForbidenIDSign = true;
+                    strCheck = ProtocolAssembly.MikeRight(MicCode, str[4]);
                 }
-                m_RootNode.CurMeet?.SendAll(strLVote);
 
+                m_RootNode.CurMeet?.SendAll(strCheck);
+
+                // Launch commands are sent only for a chair unit.
+                if (d.Ischairman == true)
+                {
+                    if (checkBLaunchSign.Checked == false)
+                    {
+                        strLSign = ProtocolAssembly.MikeRight(MicCode, str[9]);
+                    }
+                    else
+                    {
+                        strLSign = ProtocolAssembly.MikeRight(MicCode, str[8]);
+                    }
+                    m_RootNode.CurMeet?.SendAll(strLSign);
+                    if (checkBLaunchVote.Checked == false)
+                    {
+                        strLVote = ProtocolAssembly.MikeRight(MicCode, str[7]);
+                    }
+                    else
+                    {
+                        strLVote = ProtocolAssembly.MikeRight(MicCode, str[6]);
+                    }
+                    m_RootNode.CurMeet?.SendAll(strLVote);
+
+                }
             }
 
         }
