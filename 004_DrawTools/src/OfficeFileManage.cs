@@ -84,8 +84,8 @@ namespace DrawTools
                 string strExcel = string.Format("select {0} from [{1}$]", tableColumns, sheetName);
 
 
-                OleDbConnection conn = new OleDbConnection(strConn);
-
+                using (OleDbConnection conn = new OleDbConnection(strConn))
+                {
                 conn.Open();
                 DataSet ds = new DataSet();
                 OleDbDataAdapter odda = new OleDbDataAdapter(strExcel, conn);
@@ -156,6 +156,7 @@ namespace DrawTools
                 ds.Dispose();
 
                 return true;
+                }
             }
             catch (Exception ex)
             {
@@ -224,7 +225,8 @@ namespace DrawTools
                 tableColumns = tableColumns.Remove(tableColumns.Length - 1);
                 //加载数据
                 strExcel = string.Format("select {0} from [{1}$]", tableColumns, SheetNam);
-                OleDbConnection conn = new OleDbConnection(strConn);
+                using (OleDbConnection conn = new OleDbConnection(strConn))
+                {
                 // A freshly constructed connection starts out closed, so this branch is never
                 // taken here.
                 if (conn.State == ConnectionState.Open)
@@ -240,6 +242,7 @@ namespace DrawTools
 
                 // Callers get null on any failure, so they must check the result before using it.
                 return ds.Tables[0];
+                }
             }
             catch (Exception ex)
             {
