@@ -75,9 +75,9 @@ namespace DrawTools
                 {
                     MS_listBox.Items.Clear();
                 }));
-                // The clear above is marshalled to the UI thread, but this list is read on the
-                // raising thread, so it must not change while it is enumerated.
-                foreach (string item in n_Client.WaterMsgLisg)
+                // The clear above is marshalled to the UI thread, but these lists are read on the
+                // raising thread, so they must not change while they are enumerated.
+                foreach (string item in m_RootNodeSingle.CurMeet.ClientList.Where(c => c.Client != null).SelectMany(c => c.WaterMsgLisg))
                 {
                     string id = MatchSeat(item);
                     string name = MatchName(item);
@@ -190,6 +190,9 @@ namespace DrawTools
                                     break;
                                 }
                             }
+                        }
+                        if (n_Client.Client != null && i == id.Length - 1)
+                        {
                             foreach (string item in n_Client.WaterMsgLisg)
                             {
                                 string seat = MatchSeat(item);
@@ -250,11 +253,10 @@ namespace DrawTools
                     foreach (IBaseNode node in m_RootNodeSingle.CurMeet.ListNodes)
                     {
                         ((BDigForm)node).ChangeWaterImage(item);
-                        // One packet is sent for every node, so with several nodes a client gets
-                        // the same notice several times; int.Parse throws if the stored request is
-                        // not a plain integer.
-                        n_Client.SendData(ProtocolAssembly.ApplyWaterDealWith(int.Parse(item)));
                     }
+                    // One packet is sent per stored request; int.Parse throws if the stored request
+                    // is not a plain integer.
+                    n_Client.SendData(ProtocolAssembly.ApplyWaterDealWith(int.Parse(item)));
                 }
             }
             for (int i = 0; i < MS_listBox.Items.Count; i++)
