@@ -481,13 +481,14 @@ namespace DrawTools
                         DataTable innerDt = GetSelectDT(time);
                         if (innerDt != null)//获取数据库结果
                         {
-                            // Each record's rows are merged into one table, which is then scanned
-                            // and relabelled in place.
+                            // Each record's rows are merged into one table, and only the newly
+                            // merged rows are then scanned and relabelled in place.
+                            int mergeStart = dt.Rows.Count;
                             dt.Merge(innerDt);
                             if (dt.Rows.Count > 0)
                             {
                                 var removeOb = new List<DataRow>();
-                                foreach (DataRow row in dt.Rows)
+                                foreach (DataRow row in dt.Rows.Cast<DataRow>().Skip(mergeStart).ToList())
                                 {
                                     if (row["Name"] == null)
                                     {
@@ -696,7 +697,8 @@ namespace DrawTools
                     }
                     string[] name_count = { "", LanguageHelper.get("sign_detail_frm_num"), LanguageHelper.get("sign_detail_frm_proportion") };//设置列名
                     //排序
-                    dt = dt.Rows.Cast<DataRow>().OrderBy(r => hasId?int.Parse(r["ID"].ToString()):r["Name"]).CopyToDataTable();
+                    if (dt.Rows.Count > 0)
+                        dt = dt.Rows.Cast<DataRow>().OrderBy(r => hasId?int.Parse(r["ID"].ToString()):r["Name"]).CopyToDataTable();
 
                     var dtCount = new DataTable();
                     dtCount.Columns.Add("选项");
