@@ -183,11 +183,11 @@ namespace DrawTools
 
             if (textObject != null)
             {
-                // The foreach casts every selected item to DrawText, so a selection holding any
-                // other type throws here.
-                foreach (DrawText pointObject in textObject.ParentControl.drawAreaDoc.GraphicsList.Selection)
+                // Only selected items that are DrawText are updated; other types are skipped.
+                foreach (object item in textObject.ParentControl.drawAreaDoc.GraphicsList.Selection)
                 {
-                    if (pointObject.Selected)
+                    DrawText pointObject = item as DrawText;
+                    if (pointObject != null && pointObject.Selected)
                     {
                         // fontName, fonSize and _font are computed only in TextDialog_Paint. OK
                         // therefore applies whatever the last paint produced.
