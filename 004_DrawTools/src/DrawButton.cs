@@ -359,7 +359,7 @@ namespace DrawTools
             {
                 for (int i = 0; i < ParentControl.drawAreaDoc.GraphicsList.Count; i++)
                 {
-                    if (ParentControl.drawAreaDoc.GraphicsList[i].Selected)
+                    if (ParentControl.drawAreaDoc.GraphicsList[i].Selected && ParentControl.drawAreaDoc.GraphicsList[i] is DrawButton)
                     {
                         DrawButton rec = (DrawButton)ParentControl.drawAreaDoc.GraphicsList[i];
                         _ = bts.PushImage;
@@ -438,6 +438,9 @@ namespace DrawTools
             newDrawButton.startProject = startProject;
             newDrawButton.endProject = endProject;
             newDrawButton.ProjectID = ProjectID;
+            newDrawButton.interval = interval;
+            newDrawButton.countdownTS = countdownTS;
+            newDrawButton.discussionName = discussionName;
             // The brushes are shared by reference with the clone, not recreated.
             newDrawButton.forceBrush = forceBrush;
             newDrawButton.backBrush = backBrush;
