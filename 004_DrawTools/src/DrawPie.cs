@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Code.Sqlite;
@@ -121,7 +122,7 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// lst_data is the same list object in both pies, not a copy.
+        /// lst_data is copied, so each pie keeps its own.
         /// </summary>
         public override DrawObject Clone()
         {
@@ -135,7 +136,7 @@ namespace DrawTools
             {
                 drawObject.list.Add(list[i]);
             }
-            drawObject.lst_data = lst_data;
+            drawObject.lst_data = new List<string>(lst_data);
             drawObject.one = one;
             drawObject.two = two;
             drawObject.three = three;
