@@ -231,6 +231,37 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
+        public void CopyAndPaste_TheCopiesKeepWhatThePageSavesOfThem()
+        {
+            var area = NewPage();
+            var doc = area.drawAreaDoc;
+            var asm = typeof(DrawArea).Assembly;
+            DrawObject title = (DrawObject)Activator.CreateInstance(asm.GetType("DrawTools.DrawTitle"), 100, 100, "Agenda", 7,
+                new SizeF(60, 20), new SizeF(300, 60), "127.0.0.1",
+                new List<DrawStringParam> { new DrawStringParam("Agenda", new Font("Arial", 24), 2, 20) }, area, 0);
+            foreach (DrawObject o in new[] {
+                new DrawButton(20, 20, area) { Bdefine = true, Bdefault = false, interval = 500 },
+                new DrawVolume(20, 100, "", "Arial", 10, Color.Black, 0, false, "", area, false), title,
+                (DrawObject)Activator.CreateInstance(asm.GetType("DrawTools.DrawTextDynamic"), 60, 300, "Speaker", "Arial", 12f, Color.Black, 1, true, area) })
+            {
+                o.Selected = true;
+                doc.GraphicsList.Add(o);
+            }
+            doc.OnCopyObject();
+            doc.OnPasteObject(new PointF(400, 300));
+            List<DrawObject> copies = doc.GraphicsList.Selection.ToList();
+            Assert.Equal(4, copies.Count);
+            // a custom button's copy keeps its press interval (a Timer of 0 ms throws when it is pressed)
+            Assert.Equal(500, copies.OfType<DrawButton>().Single().interval);
+            Assert.False(copies.OfType<DrawVolume>().Single().isMaster);
+            DrawObject titleCopy = copies.Single(o => o.GetType() == title.GetType());
+            Assert.Equal(new object[] { 7, 0 }, new[] { "boxNum", "composition" }.Select(f => title.GetType().GetField(f).GetValue(titleCopy)));
+            DrawText dynamicCopy = copies.OfType<DrawText>().Single();
+            Assert.True(dynamicCopy.isVertical);
+            Assert.Equal(1, dynamicCopy.nStyle);
+        }
+
+        [Fact]
         public void SaveAndLoadTwice_KeepsOneNameLabelPerSeat()
         {
             var area = NewPage();
