@@ -272,6 +272,13 @@ namespace CaldeLio.Tests
             Assert.Equal(size, first.GetSize);
             Click("Undo_Click");
             Assert.Equal(new PointF(100, 100), first.GetPoint);
+            // the move is undone and redone again after the selection changed
+            area.drawAreaDoc.GraphicsList.UnselectAll();
+            Click("Redo_Click");
+            Click("Undo_Click");
+            Assert.Equal(new PointF(100, 100), first.GetPoint);
+            Click("Redo_Click");
+            Assert.Equal(new PointF(120, 140), first.GetPoint);
 
             Drag(area, 5, 5, 400, 300);
             Assert.All(Objects(page), o => Assert.True(o.Selected));
