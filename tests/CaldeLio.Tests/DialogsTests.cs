@@ -172,10 +172,14 @@ namespace CaldeLio.Tests
         public void SeatMenu_SetRowAndNumber_GoToEverySelectedSeat_CancelKeepsThem()
         {
             DrawRectangle a = Seat(1, 100), b = Seat(2, 200);
-            a.Selected = b.Selected = true;
+            // a picture selected with the seats (it has no type, so the seat menu still opens) is passed over
+            DrawObject picture = Add(Internal("DrawImage", 400f, 400f, 20f, 20f, new Bitmap(20, 20), Area));
+            a.Selected = b.Selected = picture.Selected = true;
             Answer<SetSeat>(dlg => { Input<NumericUpDown>(dlg).Value = 3; Ok(dlg); });
             Menu(a, LanguageHelper.get("draw_rect_right_menu_set_row"));
             Assert.Equal(new[] { 3, 3 }, new[] { a.row, b.row });
+            Menu(a, LanguageHelper.get("draw_rect_right_menu_id_substract_one"));
+            Assert.Equal(new[] { 0, 1 }, new[] { a.MicID, b.MicID });
             Answer<SetSeat>(dlg => { Input<NumericUpDown>(dlg).Value = 9; Cancel(dlg); });
             Menu(a, LanguageHelper.get("draw_rect_right_menu_set_number"));
             Assert.Equal(new[] { 1, 1 }, new[] { a.number, b.number });
@@ -359,6 +363,13 @@ namespace CaldeLio.Tests
             Answer<HistogramSetup>(dlg => { Input<NumericUpDown>(dlg, 0).Value = 5; Cancel(dlg); });
             Menu(a, LanguageHelper.get("draw_histogram_right_menu_params_setting"));
             Assert.Equal(30, a.MaxNum);
+
+            // set up again alone, a keeps b's bars and b keeps its own
+            b.Selected = false;
+            Answer<HistogramSetup>(dlg => { Input<TextBox>(dlg, 0).Text = "Oui"; Ok(dlg); });
+            Menu(a, LanguageHelper.get("draw_histogram_right_menu_params_setting"));
+            Assert.Equal("Oui", a.list[0].text);
+            Assert.Equal(new[] { "Ja", "弃权", "反对" }, b.list.Select(p => p.text));
         }
 
         [Fact]
