@@ -441,12 +441,15 @@ namespace CaldeLio.Tests
             Assert.False(SeatOf(4).callwater);
 
             host.CallTea(5);
+            host.CallTea(3);
             DrawRectangle cy = SeatOf(5);
-            Assert.True(WaitFor(() => cy.callwater && meet.ClientList[0].WaterMsgLisg.Contains("5")));
-            cy.Selected = true;
+            Assert.True(WaitFor(() => cy.callwater && meet.ClientList[0].WaterMsgLisg.Contains("5") && meet.ClientList[0].WaterMsgLisg.Contains("3")));
+            cy.Selected = ann.Selected = true;
             MenuItem(cy, 11);
             Assert.False(cy.callwater);
             Assert.DoesNotContain("5", meet.ClientList[0].WaterMsgLisg);
+            // two requests handled at once leave the window listing the rest, each once
+            Assert.Equal(meet.ClientList[0].WaterMsgLisg.Select(id => "ID:" + id + " "), messages.Items.Cast<string>().Select(m => m.Substring(0, m.IndexOf(' ') + 1)));
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdApplyWaterDealWith).Contains(ProtocolAssembly.ApplyWaterDealWith(5))));
         }
 
