@@ -483,20 +483,22 @@ namespace CaldeLio.Tests
         public void NameCardsOnConnectAndFromTheMenu_AndSeatPermissions_SendTheirCommands()
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "permission.ini"));
-            DrawRectangle seat = Seat(6, 100, "Ann");
+            DrawRectangle seat = Seat(6, 100, "Ann"), other = Seat(7, 200);
             seat.position = "Chair";
             Connect();
             // the name cards go out when the host connects
             string card = ProtocolAssembly.UpdateNameOffice("0006", ConverHex.ConverToGBK("Ann"), ConverHex.ConverToGBK("Chair"));
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdUpdateNameOffice).Contains(card)));
-            seat.Selected = true;
+            // the rights go to every selected unit
+            seat.Selected = other.Selected = true;
             MenuItem(seat, 7);
             Form rights = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "ObjectProperty");
             ((CheckBox)rights.Controls.Find("checkBoxVote", true)[0]).Checked = true;
             ((Button)rights.Controls.Find("buttonOK", true)[0]).PerformClick();
-            Assert.False(seat.canVote);
-            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdMikeRight).Count == 3));
-            Assert.Equal(new[] { "3", "4", "7" }.Select(r => ProtocolAssembly.MikeRight("006", r)), Sent(ProtocolAssembly.CmdMikeRight));
+            Assert.False(seat.canVote || other.canVote);
+            Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdMikeRight).Count == 6));
+            Assert.Equal(new[] { "006", "007" }.SelectMany(id => new[] { "3", "4", "7" }.Select(r => ProtocolAssembly.MikeRight(id, r))).OrderBy(f => f),
+                Sent(ProtocolAssembly.CmdMikeRight).OrderBy(f => f));
 
             List<string> report = AnswerMessages();
             MenuItem(seat, 13);
