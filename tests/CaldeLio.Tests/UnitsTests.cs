@@ -141,14 +141,19 @@ namespace CaldeLio.Tests
             Connect();
             Open();
             Select(1);
+            TouchScreenManagement shown = Common.TouchScreenManagementData.First(t => t.MicID == 26);
+            shown.mPassword = "888888";
+            shown.LoginSwitch = 1;
             Get<ComboBox>(form, "AvatarList").SelectedIndex = 3;
             Get<ComboBox>(form, "NationalList").SelectedIndex = 39;
             Click(form, "btnApplied_Click");
             // 李四 in UTF-16: 674E 56DB
             Assert.True(HostGot("000C0600001A0328674E56DBFCFC"));
-            TouchScreenManagement unit = Common.TouchScreenManagementData.First(t => t.MicID == 26);
+            TouchScreenManagement unit = Common.TouchScreenManagementData.Single(t => t.MicID == 26);
             Assert.Equal(3, unit.MicAvatar);
             Assert.Equal(40, unit.MicNation);
+            // the unit's other data stays
+            Assert.Equal(new object[] { "888888", 1 }, new object[] { unit.mPassword, unit.LoginSwitch });
         }
 
         [Fact]
