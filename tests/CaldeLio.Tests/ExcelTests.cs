@@ -151,6 +151,7 @@ namespace CaldeLio.Tests
         {
             AddRecord(1, "2024-05-01 10:00:00", "投票", "投票-议题一", "1", "张三", "赞成", "2", "李四", "反对");
             AddRecord(2, "2024-05-01 11:00:00", "投票", "投票-议题二", "1", "不记名", "弃权", "2", "不记名", "赞成");
+            AddRecord(3, "2024-05-01 12:00:00", "投票", "投票-议题三");
             SignListFrm records = new SignListFrm(main);
             records.Show();
             ListView list = Get<ListView>(records, "listView_SignVote");
@@ -170,6 +171,13 @@ namespace CaldeLio.Tests
                 ISheet count = book.GetSheet(LanguageHelper.get("sign_count_frm_text"));
                 Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("赞成"), "1", "50.0%" }, Cells(count, 1));
             }
+            // a session that recorded no one exports its title and column names
+            list.Items[2].Selected = true;
+            string none = Path.Combine(dir, "none.xlsx");
+            ChooseFile(none);
+            Reply(() => Click(records, "button1_Click"), "OK");
+            using (FileStream stream = File.OpenRead(none))
+                Assert.Equal(2, new XSSFWorkbook(stream).GetSheet(LanguageHelper.get("sign_detail_frm_text")).LastRowNum + 1);
 
             Get<CheckBox>(records, "checkBox1").Checked = true;
             string all = Path.Combine(dir, "all.xlsx");
@@ -177,9 +185,12 @@ namespace CaldeLio.Tests
             Reply(() => Click(records, "button1_Click"), "OK");
             using (FileStream stream = File.OpenRead(all))
             {
-                ISheet detail = new XSSFWorkbook(stream).GetSheet(LanguageHelper.get("sign_detail_frm_text"));
+                IWorkbook book = new XSSFWorkbook(stream);
+                ISheet detail = book.GetSheet(LanguageHelper.get("sign_detail_frm_text"));
                 string anonymous = LanguageHelper.get("sign_detail_frm_not_mark_name");
-                Assert.Equal("投票-议题二(2024-05-01 11:00:00) " + anonymous, Cells(detail, 0)[0]);
+                // the last session, which recorded no one, names the sheet; the count holds the others'
+                Assert.Equal("投票-议题三(2024-05-01 12:00:00) " + anonymous, Cells(detail, 0)[0]);
+                Assert.Equal(new[] { LanguageSwitching.ObtainTranslation("赞成"), "2", "50.0%" }, Cells(book.GetSheet(LanguageHelper.get("sign_count_frm_text")), 1));
                 Assert.Equal(new[] { "1", "2", "*", "*" }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[0]));
                 Assert.Equal(new[] { "张三", "李四", anonymous, anonymous }, Enumerable.Range(2, 4).Select(r => Cells(detail, r)[1]));
                 Assert.All(Enumerable.Range(1, 5), r => Assert.Equal(4, Cells(detail, r).Length));
