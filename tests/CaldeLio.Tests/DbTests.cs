@@ -14,7 +14,7 @@ namespace CaldeLio.Tests
 {
     /// <summary>
     /// The meeting and root databases: created from the template bytes and used through
-    /// DigSqlite's own methods (issue 3).
+    /// DigSqlite's own methods.
     /// </summary>
     public class DbTests : IDisposable
     {

@@ -15,7 +15,7 @@ using Xunit;
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// The dialogs of a scene page's objects (issue 8), opened from the object's menu or by a
+    /// The dialogs of a scene page's objects, opened from the object's menu or by a
     /// double-click on the page.
     /// </summary>
     public class DialogsTests : IDisposable

@@ -15,7 +15,7 @@ namespace CaldeLio.Tests
 {
     /// <summary>
     /// Scene pages driven from MainForm: the tools, the pointer, keys, zoom and the page's save and
-    /// load (issue 7).
+    /// load.
     /// </summary>
     public class DrawPageTests : IDisposable
     {

@@ -17,7 +17,7 @@ namespace CaldeLio.Tests
 {
     /// <summary>
     /// Excel export of a page's seats and of vote and sign-in records, and the import's column
-    /// settings (issue 11), from the main window's menu and the records list.
+    /// settings, from the main window's menu and the records list.
     /// </summary>
     public class ExcelTests : IDisposable
     {

@@ -16,7 +16,7 @@ using Xunit;
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// Meetings and pages from the main window's meeting explorer, and .dig project files (issue 5).
+    /// Meetings and pages from the main window's meeting explorer, and .dig project files.
     /// </summary>
     public class MeetingsTests : IDisposable
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// Document pages (issue 12): BrowseFile hosting ImageCombineViewer over a PDF rendered by PDFium.
+    /// Document pages: BrowseFile hosting ImageCombineViewer over a PDF rendered by PDFium.
     /// </summary>
     public class PdfFileTests : IDisposable
     {

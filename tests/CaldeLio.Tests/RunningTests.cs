@@ -18,7 +18,7 @@ using Xunit;
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// Running a meeting (issue 9): a scene page in the main window, its objects clicked in run mode,
+    /// Running a meeting: a scene page in the main window, its objects clicked in run mode,
     /// against the host stand-in on 127.0.0.1:10166.
     /// </summary>
     public class RunningTests : IDisposable

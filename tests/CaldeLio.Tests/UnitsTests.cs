@@ -20,7 +20,7 @@ using static CaldeLio.Tests.Ui;
 namespace CaldeLio.Tests
 {
     /// <summary>
-    /// Units and users of the current meeting (issue 10): UnitManagement and the screens it opens,
+    /// Units and users of the current meeting: UnitManagement and the screens it opens,
     /// driven through their own handlers against the stand-in host on 127.0.0.1.
     /// </summary>
     public class UnitsTests : IDisposable
