@@ -51,8 +51,9 @@ namespace Code
 			{
 				m_FileName = fileName;
 				m_FileFullName = Application.StartupPath + @"\database\" + fileName;
-				// Collapses doubled separators, for example when fileName starts with '\'.
-				m_FileFullName = m_FileFullName.Replace(@"\\", @"\");
+				// Collapses doubled separators, for example when fileName starts with '\'; a network
+				// path keeps its leading "\\".
+				m_FileFullName = (m_FileFullName.StartsWith(@"\\") ? @"\" : "") + m_FileFullName.Replace(@"\\", @"\");
 			}
 		}
 		#endregion
@@ -90,7 +91,7 @@ namespace Code
 			{
 				m_FileName = value;
 				m_FileFullName = Application.StartupPath + @"\database\" + value;
-				m_FileFullName = m_FileFullName.Replace(@"\\", @"\");
+				m_FileFullName = (m_FileFullName.StartsWith(@"\\") ? @"\" : "") + m_FileFullName.Replace(@"\\", @"\");
 			}
 		}
 
@@ -134,12 +135,7 @@ namespace Code
 					if(sps != null && sps.Length == 3)
 					{
 						string fullName = Application.StartupPath + @"\database\" + sps[1];
-						bool uncPath = fullName.StartsWith(@"\\");
-						fullName = fullName.Replace(@"\\", @"\");
-						if(uncPath)
-						{
-							fullName = @"\" + fullName;
-						}
+						fullName = (fullName.StartsWith(@"\\") ? @"\" : "") + fullName.Replace(@"\\", @"\");
 						// The fields are left unchanged when the name resolves outside the
 						// database folder.
 						if(!IsInDatabaseFolder(fullName))
