@@ -87,7 +87,7 @@ namespace DrawTools
 			{
 				// Built from the localized row and number words, for example "3" + row word + "12"
 				// + number word.
-				return row.ToString() + (object)Code.LanguageHelper.get("page_draw_from_row") + (object)number + Code.LanguageHelper.get("page_draw_from_number");
+				return row.ToString() + Code.LanguageHelper.get("page_draw_from_row") + number + Code.LanguageHelper.get("page_draw_from_number");
 			}
 			set
 			{
@@ -252,58 +252,58 @@ namespace DrawTools
 			ToolStripMenuItem toolStripMenuItem1 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_open_mic"));
 			toolStripMenuItem1.CheckOnClick = true;
 			toolStripMenuItem1.Checked = false;
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem1);
+			contextMenu.Items.Add(toolStripMenuItem1);
 			toolStripMenuItem1.Click -= new EventHandler(itemOpenMic_Click);
 			toolStripMenuItem1.Click += new EventHandler(itemOpenMic_Click);
-			contextMenu.Items.Add((ToolStripItem)new ToolStripSeparator());
+			contextMenu.Items.Add(new ToolStripSeparator());
 			ToolStripMenuItem toolStripMenuItem2 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_id_add_one"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem2);
+			contextMenu.Items.Add(toolStripMenuItem2);
 			toolStripMenuItem2.Click -= new EventHandler(itemAddID_Click);
 			toolStripMenuItem2.Click += new EventHandler(itemAddID_Click);
 			ToolStripMenuItem toolStripMenuItem3 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_id_substract_one"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem3);
+			contextMenu.Items.Add(toolStripMenuItem3);
 			toolStripMenuItem3.Click -= new EventHandler(itemReduceID_Click);
 			toolStripMenuItem3.Click += new EventHandler(itemReduceID_Click);
 			ToolStripMenuItem toolStripMenuItem4 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_id_sort"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem4);
+			contextMenu.Items.Add(toolStripMenuItem4);
 			toolStripMenuItem4.Click -= new EventHandler(itemSortID_Click);
 			toolStripMenuItem4.Click += new EventHandler(itemSortID_Click);
 			ToolStripMenuItem toolStripMenuItem5 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_id_edit"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem5);
+			contextMenu.Items.Add(toolStripMenuItem5);
 			toolStripMenuItem5.Click -= new EventHandler(itemID_Click);
 			toolStripMenuItem5.Click += new EventHandler(itemID_Click);
-			contextMenu.Items.Add((ToolStripItem)new ToolStripSeparator());
+			contextMenu.Items.Add(new ToolStripSeparator());
 			ToolStripMenuItem toolStripMenuItem6 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_role"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem6);
+			contextMenu.Items.Add(toolStripMenuItem6);
 			toolStripMenuItem6.Click -= new EventHandler(itemPropety_Click);
 			toolStripMenuItem6.Click += new EventHandler(itemPropety_Click);
 			ToolStripMenuItem toolStripMenuItem7 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_info"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem7);
+			contextMenu.Items.Add(toolStripMenuItem7);
 			toolStripMenuItem7.Click -= new EventHandler(itemInfo_Click);
 			toolStripMenuItem7.Click += new EventHandler(itemInfo_Click);
-			contextMenu.Items.Add((ToolStripItem)new ToolStripSeparator());
+			contextMenu.Items.Add(new ToolStripSeparator());
 			ToolStripMenuItem toolStripMenuItem8 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_send_message"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem8);
+			contextMenu.Items.Add(toolStripMenuItem8);
 			toolStripMenuItem8.Click -= new EventHandler(itemSendMsg_Click);
 			toolStripMenuItem8.Click += new EventHandler(itemSendMsg_Click);
 			ToolStripMenuItem toolStripMenuItem9 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_tea"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem9);
+			contextMenu.Items.Add(toolStripMenuItem9);
 			toolStripMenuItem9.Click -= new EventHandler(itemDeal_Click);
 			toolStripMenuItem9.Click += new EventHandler(itemDeal_Click);
 			ToolStripMenuItem toolStripMenuItem10 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_deskcard_update"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem10);
+			contextMenu.Items.Add(toolStripMenuItem10);
 			toolStripMenuItem10.Click += new EventHandler(itemUpdate_Click);
 			ToolStripMenuItem toolStripMenuItem11 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_deskcards_update"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem11);
+			contextMenu.Items.Add(toolStripMenuItem11);
 			toolStripMenuItem11.Click -= new EventHandler(itemSelectUpdate_Click);
 			toolStripMenuItem11.Click += new EventHandler(itemSelectUpdate_Click);
-			contextMenu.Items.Add((ToolStripItem)new ToolStripSeparator());
+			contextMenu.Items.Add(new ToolStripSeparator());
 			ToolStripMenuItem toolStripMenuItem12 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_set_row"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem12);
+			contextMenu.Items.Add(toolStripMenuItem12);
 			toolStripMenuItem12.Click -= new EventHandler(itemSetRow_Click);
 			toolStripMenuItem12.Click += new EventHandler(itemSetRow_Click);
 			ToolStripMenuItem toolStripMenuItem13 = new ToolStripMenuItem(Code.LanguageHelper.get("draw_rect_right_menu_set_number"));
-			contextMenu.Items.Add((ToolStripItem)toolStripMenuItem13);
+			contextMenu.Items.Add(toolStripMenuItem13);
 			toolStripMenuItem13.Click -= new EventHandler(itemSetNumber_Click);
 			toolStripMenuItem13.Click += new EventHandler(itemSetNumber_Click);
 			contextMenu.Closed -= new ToolStripDropDownClosedEventHandler(contextMenu_Closed);
@@ -595,7 +595,7 @@ namespace DrawTools
 		private void updataclass_Click(object sender, EventArgs e)
 		{
 			string str = string.Empty;
-			DrawRectangle drawRectangle = (DrawRectangle)null;
+			DrawRectangle drawRectangle = null;
 			foreach (DrawObject drawObject in ParentControl.drawAreaDoc.GraphicsList.GetSelectedList())
 			{
 				if (drawObject is DrawRectangle)
@@ -874,8 +874,8 @@ namespace DrawTools
 					case 0:
 						string s3 = "×";
 						SizeF sizeF3 = g.MeasureString(s3, font);
-						g.DrawString(s3, font, (Brush)solidBrush1, new PointF(num4, num5 - sizeF3.Height));
-						g.DrawString(s3, font, (Brush)solidBrush1, new PointF(num4 + (sizeF3.Width + 3f * ScaleVal) * 1f, num5 - sizeF3.Height));
+						g.DrawString(s3, font, solidBrush1, new PointF(num4, num5 - sizeF3.Height));
+						g.DrawString(s3, font, solidBrush1, new PointF(num4 + (sizeF3.Width + 3f * ScaleVal) * 1f, num5 - sizeF3.Height));
 						if (isSetXinhaoFrist)
 						{
 							isSetXinhaoFrist = false;
@@ -883,7 +883,7 @@ namespace DrawTools
 						}
 						break;
 					case 1:
-						g.FillRectangles((Brush)solidBrush, new RectangleF[1]
+						g.FillRectangles(solidBrush, new RectangleF[1]
 						{
 				rect1
 						});
@@ -900,7 +900,7 @@ namespace DrawTools
 						}
 						break;
 					case 2:
-						g.FillRectangles((Brush)solidBrush, new RectangleF[2]
+						g.FillRectangles(solidBrush, new RectangleF[2]
 						{
 				rect1,
 				rect2
@@ -917,7 +917,7 @@ namespace DrawTools
 						}
 						break;
 					case 3:
-						g.FillRectangles((Brush)solidBrush, new RectangleF[3]
+						g.FillRectangles(solidBrush, new RectangleF[3]
 						{
 				rect1,
 				rect2,
@@ -934,7 +934,7 @@ namespace DrawTools
 						}
 						break;
 					case 4:
-						g.FillRectangles((Brush)solidBrush, new RectangleF[4]
+						g.FillRectangles(solidBrush, new RectangleF[4]
 						{
 				rect1,
 				rect2,
@@ -956,7 +956,7 @@ namespace DrawTools
 					{
 			rect5
 					});
-					g.FillRectangles((Brush)solidBrush2, new RectangleF[1]
+					g.FillRectangles(solidBrush2, new RectangleF[1]
 					{
 			rect5
 					});
@@ -969,7 +969,7 @@ namespace DrawTools
 					{
 			rect5
 					});
-					g.FillRectangles((Brush)solidBrush1, new RectangleF[1]
+					g.FillRectangles(solidBrush1, new RectangleF[1]
 					{
 			rect5
 					});
@@ -982,7 +982,7 @@ namespace DrawTools
 					{
 			rect5
 					});
-					g.FillRectangles((Brush)solidBrush3, new RectangleF[1]
+					g.FillRectangles(solidBrush3, new RectangleF[1]
 					{
 			rect5
 					});
@@ -992,7 +992,7 @@ namespace DrawTools
 				// The cap and the centered percentage appear only for 1 to 100.
 				if ((double)this.batchPrecent > 0.0 && this.batchPrecent <= 100)
 				{
-					g.FillRectangles((Brush)solidBrush, new RectangleF[1]
+					g.FillRectangles(solidBrush, new RectangleF[1]
 					{
 			rect6
 					});
@@ -1000,7 +1000,7 @@ namespace DrawTools
 					float num9 = (rect5.Height - sizeF2.Height) / 2f;
 					float num10 = rect5.X + x;
 					float num11 = rect5.Y + num9;
-					g.DrawString(s2, font, (Brush)solidBrush, new PointF(num10, num11));
+					g.DrawString(s2, font, solidBrush, new PointF(num10, num11));
 				}
 				pen2.Dispose();
 				solidBrush1.Dispose();
@@ -1756,7 +1756,7 @@ namespace DrawTools
 					}
 					else
 					{
-						onlineText = (string)null;
+						onlineText = null;
 						if (isDrawbreakdownimage)
 							isDrawbreakdownimage = false;
 						break;
@@ -1789,7 +1789,7 @@ namespace DrawTools
 		public void setShowText(string text, bool isWhite, int pos, bool isShow)
 		{
 			showText = text;
-			forceColor = isWhite ? (Brush)Brushes.White : (Brush)Brushes.Black;
+			forceColor = isWhite ? Brushes.White : Brushes.Black;
 			tPos = pos;
 			isShowText = isShow;
 		}
@@ -1838,25 +1838,25 @@ namespace DrawTools
 		{
 			GSQLiteCommand gsqLiteCommand = new GSQLiteCommand();
 			gsqLiteCommand.GCommandText = "INSERT INTO TB_UNIT_DIG(PAGE_ID,ID,X,Y,WIDTH,HEIGHT,ScaleVal,TAB_INDEX,IMG_TYPE,NATIONALITY,NATION,BIRTH_PLACE,BIRTH_DAY,GRADUATE_COLLEGE,MeetName,SHOWID,SHOWNAME,FONT_SIZE) \r\n                                VALUES (@PAGE_ID,@id, @x, @y, @width, @height,@ScaleVal, @tabindex, @imgtype, @seatID, @nation, @birthplace, @birthday, @GC,@MeetName,@SHOWID,@SHOWNAME,@fsize);";
-			gsqLiteCommand.ParametersAddWithValue("@PAGE_ID", (object)pageid);
-			gsqLiteCommand.ParametersAddWithValue("@id", (object)MicID);
-			gsqLiteCommand.ParametersAddWithValue("@x", (object)(int)Rectangle.X);
-			gsqLiteCommand.ParametersAddWithValue("@y", (object)(int)Rectangle.Y);
-			gsqLiteCommand.ParametersAddWithValue("@width", (object)(int)Rectangle.Width);
-			gsqLiteCommand.ParametersAddWithValue("@height", (object)(int)Rectangle.Height);
-			gsqLiteCommand.ParametersAddWithValue("@ScaleVal", (object)ScaleVal);
-			gsqLiteCommand.ParametersAddWithValue("@tabindex", (object)TabIndex);
-			gsqLiteCommand.ParametersAddWithValue("@imgtype", (object)0);
-			gsqLiteCommand.ParametersAddWithValue("@MeetName", (object)meetname);
+			gsqLiteCommand.ParametersAddWithValue("@PAGE_ID", pageid);
+			gsqLiteCommand.ParametersAddWithValue("@id", MicID);
+			gsqLiteCommand.ParametersAddWithValue("@x", (int)Rectangle.X);
+			gsqLiteCommand.ParametersAddWithValue("@y", (int)Rectangle.Y);
+			gsqLiteCommand.ParametersAddWithValue("@width", (int)Rectangle.Width);
+			gsqLiteCommand.ParametersAddWithValue("@height", (int)Rectangle.Height);
+			gsqLiteCommand.ParametersAddWithValue("@ScaleVal", ScaleVal);
+			gsqLiteCommand.ParametersAddWithValue("@tabindex", TabIndex);
+			gsqLiteCommand.ParametersAddWithValue("@imgtype", 0);
+			gsqLiteCommand.ParametersAddWithValue("@MeetName", meetname);
 			// The seat text goes into the NATIONALITY column, and SHOWID holds the showPosition
 			// flag.
-			gsqLiteCommand.ParametersAddWithValue("@seatID", (object)SeatID);
-			gsqLiteCommand.ParametersAddWithValue("@nation", (object)nation);
-			gsqLiteCommand.ParametersAddWithValue("@birthplace", (object)birthPlace);
-			gsqLiteCommand.ParametersAddWithValue("@birthday", (object)birthDay);
-			gsqLiteCommand.ParametersAddWithValue("@SHOWID", (object)(showPosition ? "1" : "0"));
-			gsqLiteCommand.ParametersAddWithValue("@SHOWNAME", (object)(showName ? "1" : "0"));
-			gsqLiteCommand.ParametersAddWithValue("@GC", (object)graduateCollege);
+			gsqLiteCommand.ParametersAddWithValue("@seatID", SeatID);
+			gsqLiteCommand.ParametersAddWithValue("@nation", nation);
+			gsqLiteCommand.ParametersAddWithValue("@birthplace", birthPlace);
+			gsqLiteCommand.ParametersAddWithValue("@birthday", birthDay);
+			gsqLiteCommand.ParametersAddWithValue("@SHOWID", showPosition ? "1" : "0");
+			gsqLiteCommand.ParametersAddWithValue("@SHOWNAME", showName ? "1" : "0");
+			gsqLiteCommand.ParametersAddWithValue("@GC", graduateCollege);
 			// Entries look like "id+...+size": the text before the first '+' is the ID and the
 			// text after the second '+' is the size. Example "12+x+14" gives size 14 for seat 12.
 			// The last matching entry wins, and a size of 0 or less becomes 12.
@@ -1878,7 +1878,7 @@ namespace DrawTools
 					}
 				}
 			}
-			gsqLiteCommand.ParametersAddWithValue("@fsize", (object)FontSize);
+			gsqLiteCommand.ParametersAddWithValue("@fsize", FontSize);
 			msqlite.InsertIntoSQLiteCmdList(gsqLiteCommand);
 		}
 

@@ -123,7 +123,7 @@ namespace DrawTools
             
             // The measured size is rounded to whole pixels before use, so the box size is always
             // integral.
-            SizeF textSize = (SizeF)g.MeasureString(strDisplay, fon).ToSize();
+            SizeF textSize = g.MeasureString(strDisplay, fon).ToSize();
 
             //右侧保留少量空白宽度
             textSize.Width += 5f;

@@ -96,7 +96,7 @@ namespace DrawTools
 						SizeF tmp_size = new SizeF();
 						for(int i=0;i<draw.drawAreaDoc.GraphicsList.Count;i++)
 						{
-							DrawObject mDObj = (DrawObject)draw.drawAreaDoc.GraphicsList[i];
+							DrawObject mDObj = draw.drawAreaDoc.GraphicsList[i];
 							// Host, button, beep and speak controls are left off the projection.
 							if(mDObj is DrawHost||mDObj is DrawButton
 								|| mDObj is DrawBeepBtn|| mDObj is DrawSpeakCtrl)

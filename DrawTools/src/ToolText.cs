@@ -33,12 +33,12 @@ namespace DrawTools
 
                 // get the font info from the font dialog
                 string theFontName = dlg.TheFont.Name;
-                float theFontSize = (float)dlg.TheFont.Size;
+                float theFontSize = dlg.TheFont.Size;
                 Color theColor = dlg.TheColor;
                 // FONTSTYLE
                 int theFontStyle = dlg.FontSyle;
                 bool ShowVertical = dlg.ShowVertical;
-                AddNewObject(drawArea, new DrawText(e.X, e.Y, theText, theFontName, (float)theFontSize, theColor, theFontStyle, ShowVertical, drawArea));
+                AddNewObject(drawArea, new DrawText(e.X, e.Y, theText, theFontName, theFontSize, theColor, theFontStyle, ShowVertical, drawArea));
                 // The item is complete on the press, so the mouse-up handling runs here rather
                 // than waiting for the real release.
                 this.OnMouseUp(drawArea, e);
@@ -70,12 +70,12 @@ namespace DrawTools
 
             // get the font info from the font dialog
             string theFontName = dlg.TheFont.Name;
-            float theFontSize = (float)dlg.TheFont.Size;
+            float theFontSize = dlg.TheFont.Size;
             Color theColor = dlg.TheColor;
             // FONTSTYLE
             int theFontStyle = dlg.FontSyle;
             bool ShowVertical = dlg.ShowVertical;
-            AddNewObject(drawArea, new DrawTextDynamic(e.X, e.Y, theText, theFontName, (float)theFontSize, theColor, theFontStyle, ShowVertical, drawArea));
+            AddNewObject(drawArea, new DrawTextDynamic(e.X, e.Y, theText, theFontName, theFontSize, theColor, theFontStyle, ShowVertical, drawArea));
             this.OnMouseUp(drawArea, e);
             drawArea.Cursor = Cursors.Default;
             drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
@@ -200,7 +200,7 @@ namespace DrawTools
                 bool ShowVertical = false;
                 string ip = dlg.IP;
 
-                AddNewObject(drawArea, new DrawVolume(e.X, e.Y, theText, theFontName, (float)theFontSize, theColor, theFontStyle, ShowVertical, ip, drawArea, dlg.IsMaster));
+                AddNewObject(drawArea, new DrawVolume(e.X, e.Y, theText, theFontName, theFontSize, theColor, theFontStyle, ShowVertical, ip, drawArea, dlg.IsMaster));
                 this.OnMouseUp(drawArea, e);
             }
 

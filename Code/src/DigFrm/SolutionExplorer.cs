@@ -628,7 +628,7 @@ namespace Code.DigFrm
                 {
                     (digItem as BDigForm).DockHandler.Close();
                 }
-                m_RootNode.ListNodes.Remove(bNode as IBaseNode);
+                m_RootNode.ListNodes.Remove(bNode);
                 UpdateTreeNode();
             }
             if (m_RootNode.ListNodes.Count == 0)

@@ -890,9 +890,9 @@ namespace Code.DigFrm
                     // The address takes three hex digits here but four in the reset command. Unit
                     // 26 gives "01A", avatar 3 gives "03" and nation 40 gives "28". PadLeft only
                     // pads, so an ID above 0xFFF yields four digits and a longer command.
-                    string Addr = Convert.ToString(Convert.ToInt32(mOne.MicID), 16).PadLeft(3, '0').ToUpper();
-                    string HexAvatar = Convert.ToString(Convert.ToInt32(mOne.MicAvatar), 16).PadLeft(2, '0').ToUpper();
-                    string HexNation = Convert.ToString(Convert.ToInt32(mOne.MicNation), 16).PadLeft(2, '0').ToUpper();
+                    string Addr = Convert.ToString(mOne.MicID, 16).PadLeft(3, '0').ToUpper();
+                    string HexAvatar = Convert.ToString(mOne.MicAvatar, 16).PadLeft(2, '0').ToUpper();
+                    string HexNation = Convert.ToString(mOne.MicNation, 16).PadLeft(2, '0').ToUpper();
 
                     string Command = string.Format("000A06000{0}{1}{2}FFFFFCFC", Addr, HexAvatar, HexNation);
                     Common.SendDataList.Add(Command);
@@ -923,7 +923,7 @@ namespace Code.DigFrm
                     mOne.MicNation = int.Parse(NationalList.Items[NationalList.SelectedIndex].ToString()) - 98;
                     mOne.MicBackground = 0;
 
-                    string Addr = Convert.ToString(Convert.ToInt32(mOne.MicID), 16).PadLeft(4, '0').ToUpper();
+                    string Addr = Convert.ToString(mOne.MicID, 16).PadLeft(4, '0').ToUpper();
                     string Command = string.Format("000A0600{0}00010000FCFC", Addr);
                     Common.SendDataList.Add(Command);
                 }
@@ -973,11 +973,11 @@ namespace Code.DigFrm
                     // The length field is 8 plus half the encoded name's character count, written
                     // as four upper-case hex digits. An encoded name of 12 characters gives 8 + 6
                     // = 14, sent as "000E".
-                    string Len = Convert.ToString(Convert.ToInt32(8 + NameUnicodeSting.Length / 2), 16).PadLeft(4, '0').ToUpper();
+                    string Len = Convert.ToString(8 + NameUnicodeSting.Length / 2, 16).PadLeft(4, '0').ToUpper();
                     // The ID takes four hex digits here, so unit 26 becomes "001A".
-                    string HexID = Convert.ToString(Convert.ToInt32(mOne.MicID), 16).PadLeft(4, '0').ToUpper();
-                    string HexAvatar = Convert.ToString(Convert.ToInt32(mOne.MicAvatar), 16).PadLeft(2, '0').ToUpper();
-                    string HexNation = Convert.ToString(Convert.ToInt32(mOne.MicNation), 16).PadLeft(2, '0').ToUpper();
+                    string HexID = Convert.ToString(mOne.MicID, 16).PadLeft(4, '0').ToUpper();
+                    string HexAvatar = Convert.ToString(mOne.MicAvatar, 16).PadLeft(2, '0').ToUpper();
+                    string HexNation = Convert.ToString(mOne.MicNation, 16).PadLeft(2, '0').ToUpper();
                     string Command = Len + "0600" + HexID + HexAvatar + HexNation + NameUnicodeSting + "FCFC";
 
                     Common.SendDataList.Add(Command);
@@ -1048,7 +1048,7 @@ namespace Code.DigFrm
                     if (listView_UserData.Items[i].Checked == true)
                     {
 
-                        string Addr = Convert.ToString(Convert.ToInt32(int.Parse(listView_UserData.Items[i].SubItems[1].Text)), 16).PadLeft(4, '0').ToUpper();
+                        string Addr = Convert.ToString(int.Parse(listView_UserData.Items[i].SubItems[1].Text), 16).PadLeft(4, '0').ToUpper();
                         string Command = string.Format("000A0600{0}00010000FCFC", Addr);
                         ListofOnebyone.Add(Command);
 
@@ -1619,7 +1619,7 @@ namespace Code.DigFrm
 
             // The length field is 7 plus half the encoded name's character count. An 8-character
             // encoded name gives 7 + 4 = 11, sent as "000B".
-            string Len = Convert.ToString(Convert.ToInt32(7 + NameUnicode.Length / 2), 16).PadLeft(4, '0').ToUpper();
+            string Len = Convert.ToString(7 + NameUnicode.Length / 2, 16).PadLeft(4, '0').ToUpper();
             string HexID = Convert.ToString(Convert.ToInt32(SeleID), 16).PadLeft(4, '0').ToUpper();
 
             string Command = Len + "0500" + HexID + "02" + NameUnicode + "FCFC";
@@ -1666,7 +1666,7 @@ namespace Code.DigFrm
 
                             // Same command as SetLoginName, built from the stored name of each
                             // checked row. An ID present twice in the data yields two commands.
-                            string Len = Convert.ToString(Convert.ToInt32(7 + NameUnicodeSting.Length / 2), 16).PadLeft(4, '0').ToUpper();
+                            string Len = Convert.ToString(7 + NameUnicodeSting.Length / 2, 16).PadLeft(4, '0').ToUpper();
                             string HexID = Convert.ToString(Convert.ToInt32(MicID), 16).PadLeft(4, '0').ToUpper();
                             string Command = Len + "0500" + HexID + "02" + NameUnicodeSting + "FCFC";
 
