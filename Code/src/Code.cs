@@ -356,10 +356,7 @@ namespace Code
                 int invenRet = iret;
                 // Accumulates across passes. For example, 3 reports then 2 give nTagCount 5.
                 nTagCount += RFIDLIB.rfidlib_reader.RDR_GetTagDataReportCount(hreader);
-                UIntPtr nTagReport;
-                nTagReport = (UIntPtr)0;
-
-                nTagReport = RFIDLIB.rfidlib_reader.RDR_GetTagDataReport(hreader, SEEK_FIRST);
+                UIntPtr nTagReport = RFIDLIB.rfidlib_reader.RDR_GetTagDataReport(hreader, SEEK_FIRST);
 
                 bCorrectParam = false;
 

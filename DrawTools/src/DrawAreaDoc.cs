@@ -1629,8 +1629,7 @@ namespace DrawTools
                 unit.pageid = Convert.ToInt32(dr["PAGE_ID"]);
                 unit.pagename = pagetitle;
 
-                string iii = unit.MicID + "+" + unit.dogName + "+" + unit.FontSize;
-                Common.FontSizeList.Add(iii);
+                Common.FontSizeList.Add(unit.MicID + "+" + unit.dogName + "+" + unit.FontSize);
                 this.GraphicsList.Add(unit);
             }
 

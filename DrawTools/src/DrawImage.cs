@@ -477,9 +477,7 @@ namespace DrawTools
         {
             if (_originalImage != null)
             {
-                Image image = null;
-                image = new Bitmap(_originalImage, (int)width, (int)height);
-                if (image == null) return;
+                Image image = new Bitmap(_originalImage, (int)width, (int)height);
                 photo = image.Clone() as Bitmap;
                 image.Dispose();
             }

@@ -838,9 +838,7 @@ namespace DrawTools
 			SolidBrush solidBrush = new SolidBrush(Color.Black);
 			Font font = new Font("Arial", num1, FontStyle.Regular);
 			SizeF sizeF1 = g.MeasureString(MicID.ToString(), font);
-			int micId = MicID;
-			string s1 = micId.ToString();
-			g.DrawString(s1, font, solidBrush, new PointF(Rectangle.X, Rectangle.Y - sizeF1.Height));
+			g.DrawString(MicID.ToString(), font, solidBrush, new PointF(Rectangle.X, Rectangle.Y - sizeF1.Height));
 			if (isShowNetStatus)
 			{
 				Pen pen2 = new Pen(solidBrush);

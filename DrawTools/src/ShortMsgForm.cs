@@ -56,8 +56,7 @@ namespace DrawTools
             // empty both return null and the entry shows blank seat and name.
             string id = MatchSeat(e.EventInfo);
             string name = MatchName(e.EventInfo);
-            string msg = string.Empty;
-            msg = string.Format(LanguageHelper.get("short_msg_form"), e.EventInfo, id, name);
+            string msg = string.Format(LanguageHelper.get("short_msg_form"), e.EventInfo, id, name);
             ShowText(msg);
         }
         /// <summary>
@@ -81,8 +80,7 @@ namespace DrawTools
                 {
                     string id = MatchSeat(item);
                     string name = MatchName(item);
-                    string msg = string.Empty;
-                    msg = string.Format(LanguageHelper.get("short_msg_form"), item, id, name);
+                    string msg = string.Format(LanguageHelper.get("short_msg_form"), item, id, name);
                     ShowText(msg);
                     this.Invoke(new EventHandler(delegate
                     {
@@ -134,8 +132,7 @@ namespace DrawTools
                     {
                         string id = MatchSeat(item);
                         string name = MatchName(item);
-                        string msg = string.Empty;
-                        msg = string.Format(LanguageHelper.get("short_msg_form"), item, id, name);
+                        string msg = string.Format(LanguageHelper.get("short_msg_form"), item, id, name);
                         ShowText(msg);
                     }
                 }
@@ -197,10 +194,9 @@ namespace DrawTools
                             {
                                 string seat = MatchSeat(item);
                                 string userName = MatchName(item);
-                                string message = string.Empty;
                                 // The display keeps only the text before the first ':', so for
                                 // "12:tea" the entry shows 12.
-                                message = string.Format(LanguageHelper.get("short_msg_form_apply_for_tea"), item.Split(new char[] { ':' })[0], seat, userName);
+                                string message = string.Format(LanguageHelper.get("short_msg_form_apply_for_tea"), item.Split(new char[] { ':' })[0], seat, userName);
                                 ShowText(message);
                                 // This call runs on the UI thread only when the method was reached
                                 // through dealWithWaterApplyEvent; called directly from another

@@ -615,11 +615,7 @@ namespace Code.DigFrm
             if (bNode.NodeType != EnumNoteType.MEET_TYPE) return;
             string msg = string.Format(LanguageHelper.get("solution_explorer_current_meet"), bNode.TitleName);
             string caption = LanguageHelper.get("solution_explorer_confirm_delete");
-            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
-            DialogResult result;
-
-            result = MessageBox.Show(msg, caption, buttons);
-            if (result == DialogResult.Yes)
+            if (MessageBox.Show(msg, caption, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 // Pages are closed through DockHandler before the meeting is removed from the
                 // root. The enablebtn check after this block runs whether or not the user

@@ -1230,8 +1230,7 @@ namespace Code.Sqlite
                 MessageBox.Show(LanguageHelper.get("root_node_single_not_found_db"));
                 return;
             }
-            string sql = "";
-            sql = "update TB_PERSON_IMG SET picture=@image,head_pic=@head_pic where id=@id";
+            string sql = "update TB_PERSON_IMG SET picture=@image,head_pic=@head_pic where id=@id";
             // Uses the shared cmd and conn, so connectSqlite must run first. Parameters are added
             // without clearing, so repeated calls add more parameters to the same command.
             cmd.CommandText = sql;
@@ -1250,10 +1249,9 @@ namespace Code.Sqlite
                 MessageBox.Show(LanguageHelper.get("root_node_single_not_found_db"));
                 return;
             }
-            string sql = "";
             // Writes straight to the database through the shared command, unlike the queued
             // methods. connectSqlite must run first.
-            sql = "insert into TB_PERSON_IMG (picture,id,head_pic,name) values(@image,@id,@head_pic,@name)";
+            string sql = "insert into TB_PERSON_IMG (picture,id,head_pic,name) values(@image,@id,@head_pic,@name)";
             cmd.CommandText = sql;
             cmd.Parameters.Add(new SQLiteParameter("@image", image));
             cmd.Parameters.Add(new SQLiteParameter("@head_pic",pic));
