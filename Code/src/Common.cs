@@ -92,7 +92,7 @@ namespace Code
         {
             TouchScreenManagement unit = TouchScreenManagementData.First(t => t.MicID.ToString() == micId);
             string name = CharacterToSixteenInlets(unit.MicName);
-            return (8 + name.Length / 2).ToString("X4") + "0600" + unit.MicID.ToString("X4")
+            return (8 + name.Length / 2).ToString("X4") + NetCommunicate.ProtocolAssembly.CmdUnitDisplay + unit.MicID.ToString("X4")
                 + unit.MicAvatar.ToString("X2") + unit.MicNation.ToString("X2") + name + "FCFC";
         }
         /// <summary>

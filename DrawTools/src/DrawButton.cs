@@ -396,7 +396,7 @@ namespace DrawTools
                 this.ContextMenu.Items[0].Enabled = true;
             }
             // With permission 2 the selection is cleared and no menu appears.
-            if (permission == 2)
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN)
             {
                 this.ParentControl.drawAreaDoc.GraphicsList.UnselectAll();
                 return;

@@ -411,7 +411,7 @@ namespace DrawTools
                 this.InitContextMenu();
             }
             // Permission level 2 never sees the menu, though the menu is still built.
-            if (permission == 2)
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN)
             {
                 return;
             }

@@ -312,7 +312,7 @@ namespace DrawTools
             for (int i = 0; i < contextMenu.Items.Count; i++)
             {
                 if (i != 0)
-                    contextMenu.Items[i].Visible = permission == 0;
+                    contextMenu.Items[i].Visible = permission == (int)ELoginType.PROJECT_USER_LOGIN;
             }
             // The basic and advanced setup items depend on a static connection flag, so they
             // become usable only while a device connection is up.

@@ -104,7 +104,7 @@ namespace DrawTools
                 InitContextMenu();
             }
 
-            if (permission == 2)  //视图
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN)  //视图
             {
                 return;
             }

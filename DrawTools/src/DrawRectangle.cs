@@ -645,7 +645,7 @@ namespace DrawTools
 			// Tea handling is enabled only while this seat is calling for tea.
 			contextMenu.Items[11].Enabled = callwater;
 			// Permission 2 uses a narrower set of items than other permissions.
-			if (permission == 2)
+			if (permission == (int)ELoginType.COMMAND_USER_LOGIN)
 			{
 				if (!SelfRole.HasRole(MenuRole.Menu_Manage_Base))
 				{

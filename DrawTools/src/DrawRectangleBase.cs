@@ -301,7 +301,7 @@ namespace DrawTools
         public override void OpenContextMenu(bool isMultiSelect, int permission, Point pos)
         {
             InitContextMenu();
-            if (permission == 2)
+            if (permission == (int)Code.ELoginType.COMMAND_USER_LOGIN)
                 return;
             if (contextMenu.Items.Count > 0)
                 contextMenu.Show(pos);

@@ -74,7 +74,7 @@ namespace DrawTools
             }
             // Permission 2 never sees the menu; the menu is still built first so the items exist
             // for later calls.
-            if (permission == 2)
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN)
             {
                 return;
             }

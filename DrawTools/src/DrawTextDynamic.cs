@@ -287,7 +287,7 @@ namespace DrawTools
             {
                 InitContextMenu();
             }
-            if (permission == 2)
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN)
             {
                 return;
             }

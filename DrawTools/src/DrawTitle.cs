@@ -129,7 +129,7 @@ namespace DrawTools
             }
             // Uses the non-short-circuit OR, so both sides are always evaluated; either condition
             // hides the settings item.
-            if (2 == permission | isMultiSelect)
+            if (permission == (int)ELoginType.COMMAND_USER_LOGIN | isMultiSelect)
             {
                 // Index 2 is the settings item, which relies on InitContextMenu adding open, close
                 // and settings in that order.

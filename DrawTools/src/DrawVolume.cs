@@ -152,7 +152,7 @@ namespace DrawTools
             }
 
             // Permission level 2 gets no context menu.
-            if(permission == 2)
+            if(permission == (int)ELoginType.COMMAND_USER_LOGIN)
             {
                 return;
             }

@@ -978,7 +978,7 @@ namespace Code.DigFrm
                     string HexID = Convert.ToString(mOne.MicID, 16).PadLeft(4, '0').ToUpper();
                     string HexAvatar = Convert.ToString(mOne.MicAvatar, 16).PadLeft(2, '0').ToUpper();
                     string HexNation = Convert.ToString(mOne.MicNation, 16).PadLeft(2, '0').ToUpper();
-                    string Command = Len + "0600" + HexID + HexAvatar + HexNation + NameUnicodeSting + "FCFC";
+                    string Command = Len + ProtocolAssembly.CmdUnitDisplay + HexID + HexAvatar + HexNation + NameUnicodeSting + "FCFC";
 
                     Common.SendDataList.Add(Command);
                     break;
@@ -1622,7 +1622,7 @@ namespace Code.DigFrm
             string Len = Convert.ToString(7 + NameUnicode.Length / 2, 16).PadLeft(4, '0').ToUpper();
             string HexID = Convert.ToString(Convert.ToInt32(SeleID), 16).PadLeft(4, '0').ToUpper();
 
-            string Command = Len + "0500" + HexID + "02" + NameUnicode + "FCFC";
+            string Command = Len + ProtocolAssembly.CmdUnitFunction + HexID + "02" + NameUnicode + "FCFC";
 
             Common.SendDataList.Add(Command);
 
@@ -1668,7 +1668,7 @@ namespace Code.DigFrm
                             // checked row. An ID present twice in the data yields two commands.
                             string Len = Convert.ToString(7 + NameUnicodeSting.Length / 2, 16).PadLeft(4, '0').ToUpper();
                             string HexID = Convert.ToString(Convert.ToInt32(MicID), 16).PadLeft(4, '0').ToUpper();
-                            string Command = Len + "0500" + HexID + "02" + NameUnicodeSting + "FCFC";
+                            string Command = Len + ProtocolAssembly.CmdUnitFunction + HexID + "02" + NameUnicodeSting + "FCFC";
 
                             ListSetLoginNmae.Add(Command);
                         }
