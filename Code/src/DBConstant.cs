@@ -272,8 +272,7 @@ namespace Code
         public int BackgroundImageID = 0;
         public string ImageName = "";
         /// <summary>
-        /// Per its comment, this value is also used to choose between a default background color
-        /// and a default image.
+        /// Also chooses between a default background colour (1R) and a default image (1G).
         /// </summary>
         public int BackgroundDefault = 0;      //1R设置为默认背景颜色,1G设置为默认背景图片
     }

@@ -633,23 +633,22 @@ namespace DrawTools
         /// </summary>
         public void ReSetAfterBackground(int Fwidth,int FHeight)//(调入背景图片后。/宽度/高度)
         {
-            SizeF ss = new SizeF();
-            DrawObject path = null;
+            SizeF newSize = new SizeF();
+            DrawObject item = null;
             var rectangle = drawing.BoundingBox;
             PointF pt = PointF.Empty;
-            PointF ds = PointF.Empty;
 
             var size = (SizeF)rectangle.Size;
 
-            for (int ii = graphicsList.Count - 1; ii >= 0; ii--)
+            for (int i = graphicsList.Count - 1; i >= 0; i--)
             {
-                path = this.GraphicsList[ii];
-                ss = new SizeF(path.Width * Fwidth / size.Width, path.Height * FHeight / size.Height);
-                pt = new PointF(path.X * Fwidth / size.Width, path.Y * FHeight / size.Height);
+                item = this.GraphicsList[i];
+                newSize = new SizeF(item.Width * Fwidth / size.Width, item.Height * FHeight / size.Height);
+                pt = new PointF(item.X * Fwidth / size.Width, item.Y * FHeight / size.Height);
 
 
-                path.GetPoint = pt;
-                path.GetSize = ss;
+                item.GetPoint = pt;
+                item.GetSize = newSize;
 
 
             }
@@ -2157,7 +2156,7 @@ namespace DrawTools
                 int width = Convert.ToInt32(dtUDImage.Rows[i]["WIDTH"]);
                 int height = Convert.ToInt32(dtUDImage.Rows[i]["HEIGHT"]);
                 int tab = int.Parse(dtUDImage.Rows[i]["TAB_INDEX"].ToString());
-                Bitmap test = null;
+                Bitmap unitPicture = null;
                 try
                 {
                     byte[] bytePicture = (byte[])picturedt.Rows[i]["picture"];
@@ -2165,13 +2164,13 @@ namespace DrawTools
                     // added.
                     if (bytePicture.Length != 0)
                     {
-                        test = new Bitmap(new MemoryStream(bytePicture));
+                        unitPicture = new Bitmap(new MemoryStream(bytePicture));
                     }
                 }
                 catch (Exception)
                 {
                 }
-                rb = new DrawRectangleBase(x, y, width, height, drawArea, test);
+                rb = new DrawRectangleBase(x, y, width, height, drawArea, unitPicture);
                 rb.pageid = Convert.ToInt32(dtUDImage.Rows[i]["PAGE_ID"]);
                 rb.micid = int.Parse(dtUDImage.Rows[i]["MICID"].ToString());
                 this.GraphicsList.Add(rb);

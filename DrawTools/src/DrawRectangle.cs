@@ -485,22 +485,22 @@ namespace DrawTools
 			}
 			else
 			{
-				string empty = string.Empty;
+				string selectedIds = string.Empty;
 				for (int index = 0; index < ParentControl.drawAreaDoc.GraphicsList.Count; ++index)
 				{
 					if (ParentControl.drawAreaDoc.GraphicsList[index] is DrawRectangle)
 					{
 						DrawRectangle drawRectangle = (DrawRectangle)ParentControl.drawAreaDoc.GraphicsList[index];
 						if (drawRectangle.Selected)
-							empty = empty + drawRectangle.MicID.ToString() + ",";
+							selectedIds = selectedIds + drawRectangle.MicID.ToString() + ",";
 					}
 				}
 				// The database refresh runs only when at least one seat is selected. The send loop
 				// below runs in any case.
-				if (empty != string.Empty)
+				if (selectedIds != string.Empty)
 				{
 					// Example: "3,7," becomes "3,7", which is used in the IN list.
-					string IDs = empty.Remove(empty.Length - 1, 1);
+					string IDs = selectedIds.Remove(selectedIds.Length - 1, 1);
 					DataTable dataTable = m_RootNodeSingle.CurMeet.Sqlite.GetDataTable("select id,name,job,sex from TB_PERSON_INFO where id in (" + IDs + ")");
 					if (m_RootNodeSingle.MainFrm.ActiveMdiChild != null)
 					{
@@ -511,7 +511,7 @@ namespace DrawTools
 				}
 				try
 				{
-					int num = 0;
+					int sentCount = 0;
 					for (int index = 0; index < ParentControl.drawAreaDoc.GraphicsList.Count; ++index)
 					{
 						if (ParentControl.drawAreaDoc.GraphicsList[index] is DrawRectangle && ParentControl.drawAreaDoc.GraphicsList[index].Selected)
@@ -535,11 +535,11 @@ namespace DrawTools
 								m_RootNodeSingle.CurMeet?.SendAll(ProtocolAssembly.UpdateNameOffice(str1, str2, str3));
 								// A 3 ms pause between seats spaces out the sends.
 								System.Threading.Thread.Sleep(3);
-								++num;
+								++sentCount;
 							}
 						}
 					}
-					MessageBox.Show("更新完毕，成功更新单元数：" + num.ToString() + "个", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBox.Show("更新完毕，成功更新单元数：" + sentCount.ToString() + "个", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 				catch (System.Exception ex)
 				{

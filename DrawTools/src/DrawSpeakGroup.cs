@@ -182,20 +182,20 @@ namespace DrawTools
                 // The title band is the text height plus 2 px. The member rows start right below
                 // it.
                 Rectangle t_rect = new Rectangle((int)Rectangle.X, (int)Rectangle.Y, (int)(Rectangle.Width * mulPage), (int)titleSizeTemp.Height + 2);
-                int redOrGreen1 = 255;
-                int redOrGreen2 = 205;
-                int redOrGreen3 = 92;
-                int redOrGreen4 = 92;
+                int alpha = 255;
+                int red = 205;
+                int green = 92;
+                int blue = 92;
                 // Each part must parse as an int (int.Parse throws otherwise) and lie in 0..255
                 // for Color.FromArgb.
                 if (tempColor1.Length == 4)
                 {
-                    redOrGreen1 = int.Parse(tempColor1[0]);
-                    redOrGreen2 = int.Parse(tempColor1[1]);
-                    redOrGreen3 = int.Parse(tempColor1[2]);
-                    redOrGreen4 = int.Parse(tempColor1[3]);
+                    alpha = int.Parse(tempColor1[0]);
+                    red = int.Parse(tempColor1[1]);
+                    green = int.Parse(tempColor1[2]);
+                    blue = int.Parse(tempColor1[3]);
                 }
-                g.FillPath(new SolidBrush(Color.FromArgb(redOrGreen1, redOrGreen2, redOrGreen3, redOrGreen4)), ColorPaint.GetRoundRectangle(t_rect, 3f * mulPage));//颜色单元格
+                g.FillPath(new SolidBrush(Color.FromArgb(alpha, red, green, blue)), ColorPaint.GetRoundRectangle(t_rect, 3f * mulPage));//颜色单元格
                 // Centres the title: X + (width - text width) / 2.
                 g.DrawString(groupName, mFont1, Brushes.Black, (int)Rectangle.X + ((Rectangle.Width * mulPage - titleSizeTemp.Width) / 2), Rectangle.Y + 2);//写入文字
 

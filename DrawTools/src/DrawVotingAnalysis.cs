@@ -1018,24 +1018,24 @@ namespace DrawTools
           
 
 
-            int F_R_Index = 80;
-            int F_G_Index = 66;
-            int F_B_Index = 66;
-            int F_A_Index = 66;
+            int alpha = 80;
+            int red = 66;
+            int green = 66;
+            int blue = 66;
             // strd always has four entries here, so the parsed values replace the defaults; the
             // order is alpha, red, green, blue as Color.FromArgb takes four ints.
             if (strd.Length == 4)
             {
-                F_R_Index = int.Parse(strd[0]);
-                F_G_Index = int.Parse(strd[1]);
-                F_B_Index = int.Parse(strd[2]);
-                F_A_Index = int.Parse(strd[3]);
+                alpha = int.Parse(strd[0]);
+                red = int.Parse(strd[1]);
+                green = int.Parse(strd[2]);
+                blue = int.Parse(strd[3]);
             }
 
 
 
 
-            g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index, F_G_Index, F_B_Index, F_A_Index)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect1)));
+            g.FillRectangle(new SolidBrush(Color.FromArgb(alpha, red, green, blue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect1)));
             // Centres the title horizontally and places it 2 pixels below the element top.
             g.DrawString(draw_tips, fTitle_font, Brushes.Black, ((int)Rectangle.X + ((Rectangle.Width * scalew) - size_1.Width) / 2), Rectangle.Y + 2);
 
@@ -1075,10 +1075,10 @@ namespace DrawTools
             size_two.Height = size_two.Height + 2;
 
 
-            int F_R_Index2 = 50;
-            int F_G_Index2 = 66;
-            int F_B_Index2 = 66;
-            int F_A_Index2 = 66;
+            int columnAlpha = 50;
+            int columnRed = 66;
+            int columnGreen = 66;
+            int columnBlue = 66;
 
             // The column layout depends on the global voting mode: three columns for the three-key
             // mode, two for the two-key mode, and none for any other mode.
@@ -1091,7 +1091,7 @@ namespace DrawTools
                 // 绘制左边框
                 Rectangle rect2 = new Rectangle((int)Rectangle.X + 2, start_Height + 2,
                     (int)(draw_Width * scalew), (int)Rectangle.Height - (int)size_1.Height - 6);
-                g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index2, F_G_Index2, F_B_Index2, F_A_Index2)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect2)));               
+                g.FillRectangle(new SolidBrush(Color.FromArgb(columnAlpha, columnRed, columnGreen, columnBlue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect2)));               
 
                 Rectangle rect3 = new Rectangle((int)Rectangle.X + 2, start_Height + 2,
                     (int)(draw_Width * scalew), (int)size_one.Height);
@@ -1113,7 +1113,7 @@ namespace DrawTools
                 // 绘制中间框
                 Rectangle rect4 = new Rectangle((int)Rectangle.X + draw_Width + 4, start_Height + 2,
                     (int)(draw_Width * scalew), (int)Rectangle.Height - (int)size_1.Height - 6);                
-                g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index2, F_G_Index2, F_B_Index2, F_A_Index2)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect4)));
+                g.FillRectangle(new SolidBrush(Color.FromArgb(columnAlpha, columnRed, columnGreen, columnBlue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect4)));
 
                 Rectangle rect5 = new Rectangle((int)Rectangle.X + draw_Width + 4, start_Height + 2,
                     (int)(draw_Width * scalew), (int)size_three.Height);               
@@ -1135,7 +1135,7 @@ namespace DrawTools
                 // 绘制右边框
                 Rectangle rect6 = new Rectangle((int)Rectangle.X + draw_Width * 2 + 6, start_Height + 2,
                     (int)(draw_Width * scalew), (int)Rectangle.Height - (int)size_1.Height - 6);                
-                g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index2, F_G_Index2, F_B_Index2, F_A_Index2)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect6)));
+                g.FillRectangle(new SolidBrush(Color.FromArgb(columnAlpha, columnRed, columnGreen, columnBlue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect6)));
 
                 Rectangle rect7 = new Rectangle((int)Rectangle.X + draw_Width * 2 + 6, start_Height + 2,
                     (int)(draw_Width * scalew), (int)size_two.Height);                              
@@ -1159,7 +1159,7 @@ namespace DrawTools
                 // 绘制左边框
                 Rectangle rect2 = new Rectangle((int)Rectangle.X + 2, start_Height + 2,
                     (int)(draw_Width * scalew), (int)Rectangle.Height - (int)size_1.Height - 6);
-                g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index2, F_G_Index2, F_B_Index2, F_A_Index2)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect2)));                
+                g.FillRectangle(new SolidBrush(Color.FromArgb(columnAlpha, columnRed, columnGreen, columnBlue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect2)));                
 
                 Rectangle rect3 = new Rectangle((int)Rectangle.X + 2, start_Height + 2,
                     (int)(draw_Width * scalew), (int)size_one.Height);
@@ -1178,7 +1178,7 @@ namespace DrawTools
                 // 绘制中间框
                 Rectangle rect4 = new Rectangle((int)Rectangle.X + draw_Width + 4, start_Height + 2,
                     (int)(draw_Width * scalew), (int)Rectangle.Height - (int)size_1.Height - 6);               
-                g.FillRectangle(new SolidBrush(Color.FromArgb(F_R_Index2, F_G_Index2, F_B_Index2, F_A_Index2)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect4)));
+                g.FillRectangle(new SolidBrush(Color.FromArgb(columnAlpha, columnRed, columnGreen, columnBlue)), System.Drawing.Rectangle.Round(GetNormalizedRectangle(rect4)));
 
                 Rectangle rect5 = new Rectangle((int)Rectangle.X + draw_Width + 4, start_Height + 2,
                     (int)(draw_Width * scalew), (int)size_three.Height);              

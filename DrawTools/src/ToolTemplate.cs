@@ -353,7 +353,7 @@ namespace DrawTools
             DrawTextDynamic drawTextDynamic_disagree;
             // Running vertical offset for the stacked rows. It is increased only once, by the
             // first label's height, before the third row is placed.
-            float flag = 0;
+            float rowOffset = 0;
 
             float fontSize = 15;
             SizeF tempSize = graphics.MeasureString("投票", new Font("Microsoft YaHei", fontSize, FontStyle.Regular));
@@ -366,16 +366,16 @@ namespace DrawTools
             this.AddNewObject(drawArea, drawText_agree = new DrawText((int)(e.X), (int)(e.Y + pic_height * zoom + 5 * zoom), getTextBySetup("赞成:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_agree.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            // From here, flag holds the first row's scaled height.
-            flag += tempSize.Height * zoom;
+            // From here, rowOffset holds the first row's scaled height.
+            rowOffset += tempSize.Height * zoom;
             // The second row is one measured height below the first.
             this.AddNewObject(drawArea, drawText_giveup = new DrawText((int)(e.X), (int)(e.Y + pic_height * zoom + tempSize.Height * zoom + 5 * zoom), getTextBySetup("弃权:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_giveup.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            // The third row's offset is flag plus the abstain label's height. For a uniform row
+            // The third row's offset is rowOffset plus the abstain label's height. For a uniform row
             // height h at zoom 1, the rows sit at 105, 105 + h and 105 + 2h px below the click
             // point.
-            this.AddNewObject(drawArea, drawText_disagree = new DrawText((int)(e.X), (int)(e.Y + pic_height * zoom + flag + tempSize.Height * zoom + 5 * zoom), getTextBySetup("反对:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawText_disagree = new DrawText((int)(e.X), (int)(e.Y + pic_height * zoom + rowOffset + tempSize.Height * zoom + 5 * zoom), getTextBySetup("反对:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             // tempSize still holds the abstain label's measurement here, so the agree count's x
             // offset comes from that width.
@@ -385,7 +385,7 @@ namespace DrawTools
             keepOne(drawArea, e);
             // Re-measured so the against count is offset by the against label's width.
             tempSize = graphics.MeasureString(drawText_disagree.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_disagree = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom), (int)(e.Y + pic_height * zoom + flag + tempSize.Height * zoom + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_disagree = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom), (int)(e.Y + pic_height * zoom + rowOffset + tempSize.Height * zoom + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
 
             drawTextDynamic_agree.mainType = "投票";
@@ -533,7 +533,7 @@ namespace DrawTools
             DrawTextDynamic drawTextDynamic_Candidate_3;
             DrawTextDynamic drawTextDynamic_Candidate_4;
             DrawTextDynamic drawTextDynamic_Candidate_5;
-            float flag = 0;
+            float rowOffset = 0;
 
             float fontSize = 15;
             SizeF tempSize = graphics.MeasureString("选举", new Font("Microsoft YaHei", fontSize, FontStyle.Regular));
@@ -552,32 +552,32 @@ namespace DrawTools
             // px from the click point at zoom 1.
             this.AddNewObject(drawArea, drawTextDynamic_Candidate_1 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            // flag collects the heights of the rows already placed, so each row sits directly
+            // rowOffset collects the heights of the rows already placed, so each row sits directly
             // under the one before. At a uniform height h, the rows are at 105, 105 + h, 105 + 2h
             // and so on at zoom 1.
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Candidate_2 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第二人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Candidate_2 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第二人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Candidate_2.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Candidate_2 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Candidate_2 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Candidate_3 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第三人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Candidate_3 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第三人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Candidate_3.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Candidate_3 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Candidate_3 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Candidate_4 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第四人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Candidate_4 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第四人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Candidate_4.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Candidate_4 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Candidate_4 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Candidate_5 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第五人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Candidate_5 = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第五人选:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Candidate_5.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Candidate_5 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Candidate_5 = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
 
 
             drawTextDynamic_Candidate_1.mainType = "选举";
@@ -716,7 +716,7 @@ namespace DrawTools
         #region 绘制评级统计图(饼状图)
         /// <summary>
         /// Rating template with a pie chart. The layout matches the election pie: rows are shifted
-        /// 50 scaled px left and stacked by the running height in flag.
+        /// 50 scaled px left and stacked by the running height in rowOffset.
         /// </summary>
         private void addRateUsePie(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
         {
@@ -738,7 +738,7 @@ namespace DrawTools
             DrawTextDynamic drawTextDynamic_Third;
             DrawTextDynamic drawTextDynamic_Fourth;
             DrawTextDynamic drawTextDynamic_Five;
-            float flag = 0;
+            float rowOffset = 0;
 
             float fontSize = 15;
             SizeF tempSize = graphics.MeasureString("评级", new Font("Microsoft YaHei", fontSize, FontStyle.Regular));
@@ -755,29 +755,29 @@ namespace DrawTools
             keepOne(drawArea, e);
             // Only the row height is added here. The count field for the row above has already
             // been placed at that row's height.
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Second = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第二级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Second = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第二级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Second.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Second = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Second = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Third = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第三级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Third = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第三级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Third.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Third = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Third = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Fourth = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第四级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Fourth = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第四级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Fourth.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Fourth = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Fourth = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
-            flag += tempSize.Height * zoom;
-            this.AddNewObject(drawArea, drawText_Five = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), getTextBySetup("第五级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            rowOffset += tempSize.Height * zoom;
+            this.AddNewObject(drawArea, drawText_Five = new DrawText((int)(e.X - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), getTextBySetup("第五级:"), "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
             keepOne(drawArea, e);
             tempSize = graphics.MeasureString(drawText_Five.text, new Font("Microsoft YaHei", 15, FontStyle.Regular));
-            this.AddNewObject(drawArea, drawTextDynamic_Five = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + flag + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
+            this.AddNewObject(drawArea, drawTextDynamic_Five = new DrawTextDynamic((int)(e.X + tempSize.Width * zoom - space), (int)(e.Y + pic_height * zoom + rowOffset + 5 * zoom), "[Text]", "Microsoft YaHei", fontSize, Color.Black, 0, false, drawArea));
 
 
             drawTextDynamic_First.mainType = "评级";

@@ -488,7 +488,7 @@ namespace Code.DigFrm
             IBaseNode bNode = FindBaseNode(treeViewList.SelectedNode);
             if (bNode == null) return;
 
-            // Resets a shared static flag before the dialog opens. The dialog presumably reads it.
+            // Resets a shared static flag before the dialog opens; nothing here reads it back.
             ProjectInfoSetFrm.vc.TAG = "Unchecked";
 
             switch (bNode.NodeType)

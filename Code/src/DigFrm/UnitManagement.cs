@@ -434,11 +434,11 @@ namespace Code.DigFrm
         public string IDtothecountryName(string id)
         {
 
-            string mOldmOldid = id;
+            string originalId = id;
             // Item "138" becomes "40 China", so the number shown is the stored nation number, not
             // the item value. int.Parse throws on text that is not a number.
             id = (int.Parse(id) - 98).ToString();
-            switch (mOldmOldid)
+            switch (originalId)
             {
                 // Item "99", which is nation 1, has no name and shows only the number. Values
                 // outside 99 to 305 fall through to the same bare number.
@@ -1253,23 +1253,23 @@ namespace Code.DigFrm
             // After the queue is started, every unit number from 1 to 208 gets an entry in
             // TouchScreenIDList. Existing entries have their ID and name refreshed, and missing
             // numbers are appended.
-            bool NoFindIt = false;
+            bool found = false;
             for (int i = 1; i <= 208; i++)
             {
                 foreach (IDListClass mOne in Common.TouchScreenIDList)
                 {
                     // This is reset for each entry, so after the inner loop the flag is true only
                     // if the break was taken on a match.
-                    NoFindIt = false;
+                    found = false;
                     if (mOne.mNumber == i)
                     {
                         mOne.mUnitID = i;
                         mOne.mUnitName = Common.GetUnitName(i);
-                        NoFindIt = true;
+                        found = true;
                         break;
                     }
                 }
-                if (NoFindIt == false)
+                if (found == false)
                 {
                     IDListClass mOne = new IDListClass();
                     mOne.mNumber = i;

@@ -690,12 +690,12 @@ namespace Code.Sqlite
                             return true; 
                         }
 
-                        var testsql = string.Format(@"update  TB_PERSON_INFO  set ic_sign='{0}',ic_sign_time='{1}' where ID='{2}' and iccardid='{3}'"
+                        var signInSql = string.Format(@"update  TB_PERSON_INFO  set ic_sign='{0}',ic_sign_time='{1}' where ID='{2}' and iccardid='{3}'"
                               , 1,DateTime.Now.ToString(),inputId, safeCardId);
                          // Signs in the card's row only when it already holds the wanted ID. This
                          // goes through the current meeting's Sqlite object, not this instance, so
                          // the two may point at different files.
-                         return RootNodeSingle.GetInstance().CurMeet.Sqlite.ExecuteSql(testsql) > 0;
+                         return RootNodeSingle.GetInstance().CurMeet.Sqlite.ExecuteSql(signInSql) > 0;
                   
                     }
                     //检查ID是否已使用
@@ -709,7 +709,7 @@ namespace Code.Sqlite
                                 // taken ID is parked at 9999, the card's row takes the wanted ID,
                                 // then the parked row takes the card's old ID. A person whose real
                                 // ID is 9999 would collide with the placeholder.
-                                string[] temp1 = new string[] { "update TB_PERSON_INFO set ID='"+ "9999" + "' where ID='" + inputId.ToString() + "'", "update TB_PERSON_INFO set ID='" + inputId.ToString() + "' where ID='" + resultoldId.ToString() + "'", "update TB_PERSON_INFO set ID='" + resultoldId.ToString() + "'"+" where ID='"+"9999"+"'" };
+                                string[] swapSteps = new string[] { "update TB_PERSON_INFO set ID='"+ "9999" + "' where ID='" + inputId.ToString() + "'", "update TB_PERSON_INFO set ID='" + inputId.ToString() + "' where ID='" + resultoldId.ToString() + "'", "update TB_PERSON_INFO set ID='" + resultoldId.ToString() + "'"+" where ID='"+"9999"+"'" };
                                 //进行sql执行
                                 SQLiteConnection conn = new SQLiteConnection();
                                 SQLiteConnectionStringBuilder connstr = new SQLiteConnectionStringBuilder();
@@ -720,7 +720,7 @@ namespace Code.Sqlite
                                 // of them touches no rows, everything is rolled back.
                                 System.Data.Common.DbTransaction tran = conn.BeginTransaction();
                                 bool result1 = false;
-                                foreach (var temp in temp1)
+                                foreach (var temp in swapSteps)
                                 {
                                     SQLiteCommand tempcmd = new SQLiteCommand();
                                     tempcmd.CommandText = temp;
@@ -755,9 +755,9 @@ namespace Code.Sqlite
                                         return true;
                                     }
                                     //更新签到数据
-                                    var testsql = string.Format(@"update  TB_PERSON_INFO  set ic_sign='{0}',ic_sign_time='{1}' where ID='{2}' and iccardid='{3}'"
+                                    var signInSql = string.Format(@"update  TB_PERSON_INFO  set ic_sign='{0}',ic_sign_time='{1}' where ID='{2}' and iccardid='{3}'"
                                           , 1, DateTime.Now.ToString(), inputId, safeCardId);
-                                    bool resulttemp = RootNodeSingle.GetInstance().CurMeet.Sqlite.ExecuteSql(testsql) > 0;
+                                    bool resulttemp = RootNodeSingle.GetInstance().CurMeet.Sqlite.ExecuteSql(signInSql) > 0;
 
                                     if (!resulttemp)
                                     {
