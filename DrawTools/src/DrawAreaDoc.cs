@@ -1583,8 +1583,8 @@ namespace DrawTools
                 unit.Width = width;
                 unit.Height = height;
                 unit.ScaleVal = float.Parse(dr["ScaleVal"].ToString());
-                unit.dogName = dr["name"].ToString();
-                Trace.WriteLine("名字为：" + unit.dogName);
+                unit.personName = dr["name"].ToString();
+                Trace.WriteLine("名字为：" + unit.personName);
                 // rectme is static. It holds the bottom-left corner of the unit just read and
                 // places that unit's name label.
                 rectme.X = (int)unit.X;
@@ -1628,7 +1628,7 @@ namespace DrawTools
                 unit.pageid = Convert.ToInt32(dr["PAGE_ID"]);
                 unit.pagename = pagetitle;
 
-                Common.FontSizeList.Add(unit.MicID + "+" + unit.dogName + "+" + unit.FontSize);
+                Common.FontSizeList.Add(unit.MicID + "+" + unit.personName + "+" + unit.FontSize);
                 this.GraphicsList.Add(unit);
             }
 

@@ -26,7 +26,7 @@ namespace DrawTools
 		public string ticket = "no";
 		public bool showName;
 		public bool showPosition;
-		public string dogName = string.Empty;
+		public string personName = string.Empty;
 		public string position = "";
 		public string sex = "";
 		public string nation = "";
@@ -519,14 +519,14 @@ namespace DrawTools
 							DrawRectangle drawRectangle = (DrawRectangle)ParentControl.drawAreaDoc.GraphicsList[index];
 							// Seats with neither a name nor a position are skipped and are not
 							// counted.
-							if (!string.IsNullOrEmpty(drawRectangle.dogName) || !string.IsNullOrEmpty(drawRectangle.position))
+							if (!string.IsNullOrEmpty(drawRectangle.personName) || !string.IsNullOrEmpty(drawRectangle.position))
 							{
 								string str1 = ConverHex.ConverToHex(4, drawRectangle.MicID);
 								string str2;
-								if (string.IsNullOrEmpty(drawRectangle.dogName))
+								if (string.IsNullOrEmpty(drawRectangle.personName))
 									str2 = "00000000000000000000000000000000";
 								else
-									str2 = ConverHex.ConverToGBK(drawRectangle.dogName);
+									str2 = ConverHex.ConverToGBK(drawRectangle.personName);
 								string str3;
 								if (string.IsNullOrEmpty(drawRectangle.position))
 									str3 = "00000000000000000000000000000000";
@@ -805,7 +805,7 @@ namespace DrawTools
 			drawRectangle.MicID = MicID;
 			drawRectangle.pageid = pageid;
 			drawRectangle.image = image;
-			drawRectangle.dogName = dogName;
+			drawRectangle.personName = personName;
 			drawRectangle.position = position;
 			drawRectangle.showName = showName;
 			drawRectangle.showPosition = showPosition;
@@ -1007,7 +1007,7 @@ namespace DrawTools
 			}
 			if (showName)
 			{
-				string str = dogName;
+				string str = personName;
 				if (!string.IsNullOrEmpty(sex) && Code.LanguageHelper.LANG == "fr-FR")
 					str = sex + " " + str;
 				SizeF sizeF2 = g.MeasureString(str, font);
@@ -1820,10 +1820,10 @@ namespace DrawTools
 		{
 			// The ID is 3 hex wide here and 4 wide for the name-office command below.
 			m_RootNodeSingle.CurMeet?.SendAll(ProtocolAssembly.ApplyICUpdate(ConverHex.ConverToHex(3, MicID)));
-			if (!(dogName != "") || !(position != ""))
+			if (!(personName != "") || !(position != ""))
 				return;
 			string str1 = ConverHex.ConverToHex(4, MicID);
-			string str2 = ConverHex.ConverToGBK(dogName);
+			string str2 = ConverHex.ConverToGBK(personName);
 			string str3 = ConverHex.ConverToGBK(position);
 			m_RootNodeSingle.CurMeet?.SendAll(ProtocolAssembly.UpdateNameOffice(str1, str2, str3));
 		}

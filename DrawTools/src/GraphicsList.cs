@@ -476,7 +476,7 @@ namespace DrawTools
             foreach (DrawRectangle seat in graphicsList.OfType<DrawRectangle>())
             {
                 bool hit = match == 0 ? seat.MicID.ToString() == word.Trim()
-                                      : !string.IsNullOrEmpty(word) && seat.dogName.Contains(word);
+                                      : !string.IsNullOrEmpty(word) && seat.personName.Contains(word);
                 if (hit)
                 {
                     seat.Selected = true;

@@ -118,7 +118,7 @@ namespace DrawTools
                                 dr = (DrawRectangle)graphicsList[j];
                                 if (excelColumnNames[1] != null && excelColumnNames[1].Length > 0)
                                 {
-                                    dr.dogName = dt.Rows[q][excelColumnNames[1]].ToString();
+                                    dr.personName = dt.Rows[q][excelColumnNames[1]].ToString();
                                 }
                                 if (excelColumnNames[2] != null && excelColumnNames[2].Length > 0)
                                 {

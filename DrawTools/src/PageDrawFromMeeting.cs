@@ -93,7 +93,7 @@ namespace DrawTools
                     if (seat.OpenMic != on)
                     {
                         seat.OpenMic = on;
-                        SetMicNameToDynamicText(on, micId, seat.dogName, seat.sex, seat.Ischairman);
+                        SetMicNameToDynamicText(on, micId, seat.personName, seat.sex, seat.Ischairman);
                     }
                 }
                 else if (seat.IsWatiOpenMic != on)
@@ -128,7 +128,7 @@ namespace DrawTools
             {
                 DrawRectangle seat = Seats(apply.ApplyId.ToString()).FirstOrDefault();
                 if (seat != null && string.IsNullOrEmpty(apply.ApplyName))
-                    apply.ApplyName = seat.dogName;
+                    apply.ApplyName = seat.personName;
             }
             drawArea.Refresh();
         }
@@ -315,7 +315,7 @@ namespace DrawTools
             table.Columns.Add("Detail");
             foreach (DrawRectangle seat in Items<DrawRectangle>())
             {
-                table.Rows.Add(seat.MicID, named ? seat.dogName : "不记名", detail(seat));
+                table.Rows.Add(seat.MicID, named ? seat.personName : "不记名", detail(seat));
             }
             return table;
         }
@@ -413,7 +413,7 @@ namespace DrawTools
             DrawRectangle seat = Seats(id_name).FirstOrDefault();
             if (seat == null)
                 return null;
-            return Arg ? seat.SeatID : seat.dogName;
+            return Arg ? seat.SeatID : seat.personName;
         }
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace DrawTools
         {
             ChangeSeats(id.ToString(), seat =>
             {
-                seat.dogName = name;
+                seat.personName = name;
                 seat.position = position;
                 seat.sex = sex;
             });
@@ -436,9 +436,9 @@ namespace DrawTools
         {
             foreach (DrawRectangle seat in Items<DrawRectangle>())
             {
-                if (listinfo.Any(data => data.MicID == seat.MicID) || (string.IsNullOrEmpty(seat.dogName) && string.IsNullOrEmpty(seat.position)))
+                if (listinfo.Any(data => data.MicID == seat.MicID) || (string.IsNullOrEmpty(seat.personName) && string.IsNullOrEmpty(seat.position)))
                     continue;
-                listinfo.Add(new ShowData { MicID = seat.MicID, Name = seat.dogName, Office = seat.position });
+                listinfo.Add(new ShowData { MicID = seat.MicID, Name = seat.personName, Office = seat.position });
             }
             return listinfo;
         }

@@ -13,7 +13,7 @@ namespace DrawTools
 		{
 			this.Text = LanguageHelper.get("draw_rect_right_menu_info");
 			ReadOnlyRow(LanguageHelper.get("senator_info_id"), owner.MicID.ToString());
-			ReadOnlyRow(LanguageHelper.get("Global_Name"), owner.dogName);
+			ReadOnlyRow(LanguageHelper.get("Global_Name"), owner.personName);
 			ReadOnlyRow(LanguageHelper.get("senator_info_position"), owner.position);
 			ReadOnlyRow(LanguageHelper.get("senator_info_sex"), owner.sex);
 			ReadOnlyRow(LanguageHelper.get("senator_info_seat"), owner.SeatID);

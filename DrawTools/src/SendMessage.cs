@@ -14,7 +14,7 @@ namespace DrawTools
 		{
 			this.Text = LanguageHelper.get("draw_rect_right_menu_deskcard_update");
 			TextBox name = AddRow(LanguageHelper.get("Global_Name"), new TextBox());
-			name.Text = owner.dogName;
+			name.Text = owner.personName;
 			TextBox position = AddRow(LanguageHelper.get("senator_info_position"), new TextBox());
 			position.Text = owner.position;
 			AddButtons(delegate
@@ -24,7 +24,7 @@ namespace DrawTools
 					MessageBox.Show(LanguageHelper.get("send_message_empty"));
 					return false;
 				}
-				owner.dogName = name.Text;
+				owner.personName = name.Text;
 				owner.position = position.Text;
 				string empty = "00000000000000000000000000000000";
 				RootNodeSingle.GetInstance().CurMeet?.SendAll(ProtocolAssembly.UpdateNameOffice(ConverHex.ConverToHex(4, owner.MicID),

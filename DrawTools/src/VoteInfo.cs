@@ -32,7 +32,7 @@ namespace DrawTools
 			GraphicsList objects = drawArea.drawAreaDoc.GraphicsList;
 			foreach (DrawRectangle seat in Enumerable.Range(0, objects.Count).Select(i => objects[i]).OfType<DrawRectangle>().OrderBy(o => o.MicID))
 			{
-				list.Items.Add(new ListViewItem(new[] { seat.MicID.ToString(), seat.dogName, State(drawArea.CurVoteMode, seat) }));
+				list.Items.Add(new ListViewItem(new[] { seat.MicID.ToString(), seat.personName, State(drawArea.CurVoteMode, seat) }));
 			}
 			Button close = new Button();
 			close.DialogResult = DialogResult.Cancel;

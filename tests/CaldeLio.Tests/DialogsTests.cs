@@ -210,7 +210,7 @@ namespace CaldeLio.Tests
         public void SeatDoubleClick_InfoDialog_ShowsTheDelegateAndKeepsTheEditedDetails()
         {
             DrawRectangle seat = Seat(5, 100);
-            seat.dogName = "张三";
+            seat.personName = "张三";
             string shown = null;
             Answer<SenatorInfo>(dlg =>
             {
@@ -254,7 +254,7 @@ namespace CaldeLio.Tests
             RootNodeSingle.GetInstance().MainFrm = main ?? new BMainFrm();
             ConnectedHost();
             DrawRectangle seat = Seat(2, 100);
-            seat.dogName = "张三";
+            seat.personName = "张三";
             seat.position = "主席";
             string refused = null;
             Answer<SendMessage>(dlg =>

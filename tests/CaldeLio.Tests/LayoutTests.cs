@@ -203,8 +203,8 @@ namespace CaldeLio.Tests
         {
             var area = NewPage();
             var seats = Seats(area, 300, 100, 100, 100, 100, 200);
-            seats[0].dogName = "张三";
-            seats[2].dogName = "李三";
+            seats[0].personName = "张三";
+            seats[2].personName = "李三";
             var doc = area.drawAreaDoc;
             doc.OnSearch("三", 1);
             Assert.Equal(new[] { true, false, true }, seats.Select(o => o.Selected));

@@ -103,7 +103,7 @@ namespace CaldeLio.Tests
 
         DrawRectangle Seat(int id, int x, string name = "")
         {
-            return Add(new DrawRectangle(x, 300, page.drawArea) { MicID = id, dogName = name });
+            return Add(new DrawRectangle(x, 300, page.drawArea) { MicID = id, personName = name });
         }
 
         DrawButton Button(string code, int y)
