@@ -505,8 +505,7 @@ namespace DrawTools
                 this.SendConfigList.Add(NetCommunicate.ProtocolAssembly.ShowBoth);
             }
             // strvotemode becomes the mic mode digit followed by the maxtall digit, for example
-            // "21" for mode 2 and maxtall 1. A value outside 0 to 3 adds no digit, and the
-            // resulting string is not queued.
+            // "21" for mode 2 and maxtall 1. A value outside 0 to 3 adds no digit.
             string strmode = mickmode.ToString();
             switch (strmode)
             {
@@ -549,6 +548,7 @@ namespace DrawTools
                     strvotemode += "3";
                     break;
             }
+            this.SendConfigList.Add(NetCommunicate.ProtocolAssembly.MicModeSet(strvotemode));
         }
         void HostAdvanceSetUpConfi()
         {

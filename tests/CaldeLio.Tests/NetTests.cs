@@ -129,7 +129,7 @@ namespace CaldeLio.Tests
             drawHost.SendHostConfigure();
             string[] expected =
             {
-                ProtocolAssembly.EnableOpenMic, ProtocolAssembly.VotingSet("01"), ProtocolAssembly.ShowBoth,
+                ProtocolAssembly.EnableOpenMic, ProtocolAssembly.VotingSet("01"), ProtocolAssembly.ShowBoth, ProtocolAssembly.MicModeSet("01"),
                 ProtocolAssembly.AgnfC("6"), ProtocolAssembly.AgnfC("2"), ProtocolAssembly.AgnfC("4"),
                 ProtocolAssembly.ICServer, ProtocolAssembly.MikeRight("FFF", "B"), ProtocolAssembly.MikeRight("FFF", "9"),
                 ProtocolAssembly.NoNeedICCard, ProtocolAssembly.CloseWaterServer, ProtocolAssembly.OpenSpeaker,

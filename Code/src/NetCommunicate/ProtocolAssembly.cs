@@ -51,6 +51,7 @@ namespace NetCommunicate
         public const string CmdNeedICCard = "0038";
         public const string CmdWaterServer = "0039";
         public const string CmdSpeaker = "003A";
+        public const string CmdMicMode = "003B";
         public const string CmdApplyWaterDealWith = "0040";
         public const string CmdApplyWaterCancel = "0041";
         public const string CmdApplyWater = "0042";
@@ -130,6 +131,14 @@ namespace NetCommunicate
         public static string VotingSet(string v)
         {
             return Frame(CmdVotingSet, v);
+        }
+
+        /// <summary>
+        /// 传声器模式：两位，首位模式（0–3），次位最大发言人数
+        /// </summary>
+        public static string MicModeSet(string v)
+        {
+            return Frame(CmdMicMode, v);
         }
 
         /// <summary>
