@@ -77,12 +77,12 @@ namespace DrawTools
                     string isMicText = $"ID{app.ApplyId}/ {app.ApplyName}";
                     SizeF id_size = g.MeasureString(isMicText, font);
 
-                    // Entries that are speaking set isSpeak but do not advance count or height.
-                    // From then on, every later entry adds one more title height to addY, and that
-                    // shifts it down.
+                    // Entries that are speaking set isSpeak but do not advance count or height, so
+                    // the entry after each of them moves down one row by addY.
                     if(this.mcount != 0 & isSpeak)
                     {
-                        addY += height;
+                        addY += (int)(20 * ScaleVal) + (int)(10 * ScaleVal);
+                        isSpeak = false;
                     }
                     int yesX = (int)x;
                     Rectangle yesRect = new Rectangle(yesX, (int)Rectangle.Y + height + addY, (int)(20 * ScaleVal), (int)(20*ScaleVal));
@@ -100,6 +100,7 @@ namespace DrawTools
                     if (app.IsSpeaking)
                     {
                         isSpeak = true;
+                        app.YesRect = app.NoRect = new Rectangle();
                     }
                     else
                     {
@@ -143,8 +144,7 @@ namespace DrawTools
                             {
                                 // The hit rectangle is stored on the ApplyInfo so OnMouseDown and
                                 // OnMousUp can hit-test against the last drawn position. Speaking
-                                // entries get no new rectangle here, so they keep whatever was
-                                // stored before.
+                                // entries have no buttons, and their rectangles are emptied above.
                                 app.YesRect = yesRect;
                                 GraphicsPath path = ColorPaint.GetRoundRectangle(yesRect, ScaleVal);
                                 RenderButtonExBackground(app.YesButtonMode, g, yesRect, path, yesRect, yesColor);

@@ -1233,7 +1233,7 @@ namespace DrawTools
 					}
 					else if (IsSign && !callwater && IsWatiOpenMic)
 					{
-						image = !Ischairman ? ImagePath.nosignImagePath_D : ImagePath.Chairman_signImageWaitTall;
+						image = !Ischairman ? ImagePath.signImagePath_D : ImagePath.Chairman_signImageWaitTall;
 						return;
 					}
 					else if (!IsSign && !callwater && IsWatiOpenMic)

@@ -206,6 +206,7 @@ namespace DrawTools
         public static System.Drawing.Imaging.Metafile personImage5Path_FC;
         public static System.Drawing.Imaging.Metafile signImagePath;
         public static System.Drawing.Imaging.Metafile signImagePath_C;
+        public static System.Drawing.Imaging.Metafile signImagePath_D;
         public static System.Drawing.Imaging.Metafile signImagePath_DC;
         public static System.Drawing.Imaging.Metafile signImagePath_F;
         public static System.Drawing.Imaging.Metafile signImagePath_FC;

@@ -250,6 +250,28 @@ namespace CaldeLio.Tests
             Assert.Contains(ProtocolAssembly.WaitUnitOpenMic(5, false), Sent(ProtocolAssembly.CmdWaitUnitOpenMic));
             Assert.True(WaitFor(() => requests.IsEmpty && !bob.IsWatiOpenMic));
             Assert.False(bob.OpenMic);
+
+            // A waiting unit opened from its seat keeps its row without buttons: the rows below it
+            // stay a row apart, and a row later drawn where its buttons were answers for itself.
+            DrawRectangle cid = Seat(7, 300, "Cid");
+            Seat(8, 400, "Dan");
+            host.RequestSpeak(5);
+            host.RequestSpeak(7);
+            Assert.True(WaitFor(() => requests.Count == 2));
+            page.drawArea.Refresh();
+            Press(cid);
+            Assert.True(WaitFor(() => cid.OpenMic && requests[7].IsSpeaking));
+            host.RequestSpeak(8);
+            Assert.True(WaitFor(() => requests.Count == 3));
+            page.drawArea.Refresh();
+            Assert.Equal(60, requests[8].YesRect.Y - requests[5].YesRect.Y);
+            no = requests[5].NoRect;
+            Press(no.X + 5, no.Y + 5);
+            Assert.True(WaitFor(() => !requests.ContainsKey(5)));
+            page.drawArea.Refresh();
+            no = requests[8].NoRect;
+            Press(no.X + 5, no.Y + 5);
+            Assert.Contains(ProtocolAssembly.WaitUnitOpenMic(8, false), Sent(ProtocolAssembly.CmdWaitUnitOpenMic));
         }
 
         /// <summary>Starts, lets the delegates press keys, ends and quits a session with the button.</summary>
@@ -335,6 +357,11 @@ namespace CaldeLio.Tests
 
         void SignIn(params int[] delegates)
         {
+            SignIn(null, delegates);
+        }
+
+        void SignIn(Action whileOpen, params int[] delegates)
+        {
             DrawButton button = Button("签到", 100);
             button.SignNum = "4";
             int sessions = Sent(ProtocolAssembly.CmdEnterSign).Count;
@@ -343,6 +370,7 @@ namespace CaldeLio.Tests
             foreach (int id in delegates)
                 host.SignIn(id);
             Assert.True(WaitFor(() => delegates.All(id => SeatOf(id).IsSign)));
+            whileOpen?.Invoke();
             Press(button);
             Assert.True(WaitFor(() => Sent(ProtocolAssembly.CmdEndSign).Count == sessions + 1));
         }
@@ -359,7 +387,15 @@ namespace CaldeLio.Tests
             Seat(1, 100, "Ann");
             Seat(2, 200, "Bob");
             DrawHistogram chart = Add(new DrawHistogram(20, 20, 150, 100, page.drawArea, "签到,4,50"));
-            SignIn(2);
+            // A signed delegate waiting to speak shows the signed image (a placeholder of its own here).
+            ImagePath.signImagePath_D = (System.Drawing.Imaging.Metafile)ImagePath.signImagePath_D.Clone();
+            SignIn(() =>
+            {
+                host.RequestSpeak(2);
+                Assert.True(WaitFor(() => SeatOf(2).IsWatiOpenMic));
+                page.drawArea.Refresh();
+                Assert.Same(ImagePath.signImagePath_D, SeatOf(2).image);
+            }, 2);
             Assert.Equal(ProtocolAssembly.EnterSign("004"), Sent(ProtocolAssembly.CmdEnterSign).Single());
             Assert.True(SeatOf(2).IsSign);
             Assert.False(SeatOf(1).IsSign);
