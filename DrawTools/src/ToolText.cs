@@ -232,9 +232,9 @@ namespace DrawTools
             ptSelectionStart.X = e.X;
             ptSelectionStart.Y = e.Y;
 
-            // (-1, -1) marks that no end point has been recorded yet for this drag.
-            ptSelectionEnd.X = -1;
-            ptSelectionEnd.Y = -1;
+            // The end starts at the press, so a release without a move selects nothing.
+            ptSelectionEnd.X = e.X;
+            ptSelectionEnd.Y = e.Y;
         }
 
         // Draws a new rectangle while the user moves the mouse pointer

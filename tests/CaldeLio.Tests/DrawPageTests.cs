@@ -354,6 +354,11 @@ namespace CaldeLio.Tests
             page.drawArea.Refresh();
             box = doc.drawing.BoundingBox;
             Near(new PointF(box.X + 320, box.Y + 320), seat.GetPoint);
+
+            // A click without a drag selects nothing to zoom to.
+            Click("ZoomToSelection_Click");
+            At(page.drawArea, 10, 10);
+            Assert.Equal(320, doc.Zoom);
         }
 
         [Fact]
