@@ -125,6 +125,34 @@ namespace CaldeLio.Tests
         }
 
         [Fact]
+        public void ImageSave_TriesAFailedCommandAgainAfterTheRest_AndCountsTheSavedRows()
+        {
+            // The insert comes before its table is made, so it fails in the transaction and is tried again after it.
+            db.InsertIntoSQLiteCmdList(Command("insert into LATE(ID) values(1)"));
+            db.InsertIntoSQLiteCmdList(Command("create table LATE(ID INT)"));
+            AddPerson(1, "张三", "主席");
+            using (Form owner = new Form())
+            {
+                // the person's info and picture rows
+                Assert.Equal(2, db.SaveAllIMG(owner));
+            }
+            Assert.Single(db.GetDataTable("select ID from LATE").Rows);
+        }
+
+        [Fact]
+        public void CreateSchema_ReportsTheMadeTable_AndAFailedQueryIsLogged()
+        {
+            Assert.True(db.CreateSchema("CREATE TABLE MADE(ID INT)"));
+            Assert.True(db.SchemaExist("MADE"));
+            string missing = "NOT_MADE_" + Guid.NewGuid().ToString("N");
+            Assert.Empty(db.GetDataTable("select * from " + missing).Rows);
+            using (StreamReader log = new StreamReader(new FileStream(Path.Combine(Application.StartupPath, "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                Assert.Contains("no such table: " + missing, log.ReadToEnd());
+            }
+        }
+
+        [Fact]
         public void Attendees_AddUpdateDeleteAndPhotos()
         {
             AddPerson(1, "张三", "主席");
@@ -261,6 +289,7 @@ namespace CaldeLio.Tests
             Assert.Equal("预算", loaded.SignVoteList["09:30"].discussionName);
             Assert.Equal(VoteTempfile.VoteMode, loaded.SignVoteList["09:30"].mode);
             Assert.Equal("", loaded.SignVoteList["10:15"].mode);
+            Assert.Single(db.GetTableVote_Notes("WHERE DATETIME LIKE '09:30%'").Rows);
         }
 
         [Fact]

@@ -350,9 +350,8 @@ namespace Code.Sqlite
         /// </summary>
         public DataTable GetTableVote_Notes(string where)
         {
-            string sql = string.Format(@"SELECT * FROM VOTE_NOTES;");
-            // The text is added straight after the semicolon-terminated SELECT, so it has to be a
-            // full statement or clause that fits there.
+            string sql = string.Format(@"SELECT * FROM VOTE_NOTES ");
+            // The text is added straight after the SELECT, so it is a clause such as a WHERE.
             if (where.Trim() != "")
             {
                 sql += where;
@@ -1065,6 +1064,7 @@ namespace Code.Sqlite
         public DataTable GetDataTable(string sSQL)
         {
             DataTable dt = new DataTable();
+            SQLiteConnection conn = new SQLiteConnection();
             try
             {
 
@@ -1079,7 +1079,6 @@ namespace Code.Sqlite
                 {
                     readunitfont(Filename);
                 }
-                SQLiteConnection conn = new SQLiteConnection();
                 SQLiteConnectionStringBuilder connstr = new SQLiteConnectionStringBuilder();
                 connstr.DataSource = Filename;
                 conn.ConnectionString = connstr.ToString();
@@ -1095,8 +1094,12 @@ namespace Code.Sqlite
                 conn.Dispose();
 
             }
-            catch (Exception)
-            { }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.ToString());
+                LogHelper.WriteLog(e);
+                conn.Dispose();
+            }
             return dt;
         }
 
@@ -1358,9 +1361,9 @@ namespace Code.Sqlite
 
         public bool CreateSchema(string commandText)
         {
-            // Succeeds only when exactly one row is reported changed. DDL such as CREATE TABLE
-            // usually reports 0, so it returns false.
-            if (ExecuteSql(commandText) != 1)
+            // A failed command throws in ExecuteSql. DDL such as CREATE TABLE reports 0 changed
+            // rows, which is a success.
+            if (ExecuteSql(commandText) < 0)
             {
                 return false;
             }
@@ -1523,15 +1526,15 @@ namespace Code.Sqlite
                 }
 
                 // A failed command is logged and skipped, and only the last one is remembered.
-                // After the commit it is tried once more outside the transaction. The second
-                // Commit below then runs on a transaction that is already committed.
+                // After the commit it is tried once more outside the transaction.
                 if (remaincomand != null)
                 {
                     //最后保存成功一次
                     tran.Commit();
                     remaincomand.SQLiteCommand.ExecuteNonQuery();
                 }
-                tran.Commit();
+                else
+                    tran.Commit();
                 conn.Close();
                 conn.Dispose();
 
