@@ -368,6 +368,7 @@ namespace PdfFile
                                 // GetPageBitmap returned.
                                 Bitmap ImgOld = (Bitmap)bmp.Clone();
                                 ImageCache.Instance.Add(PageNumber, ImgOld);
+                                bmp.Dispose();
                                 
                             }
                         }
@@ -403,7 +404,8 @@ namespace PdfFile
                 else
                 {
                     bmp = DrawData.GetPageBitmap(PageNumber);
-                    if (bmp != null) bmp = (Bitmap)bmp.Clone();
+                    if (bmp != null) using (Bitmap fetched = bmp) bmp = (Bitmap)fetched.Clone();
+                    OldBmp?.Dispose();
                     OldBmp = bmp; 
 
                 }
@@ -527,7 +529,7 @@ namespace PdfFile
             using (Graphics g = Graphics.FromImage(bitmap))
             {                
                 
-                g.CopyFromScreen(x, y, 0, 0, MySize);                
+                g.CopyFromScreen(pictureBox1.PointToScreen(new Point(x, y)), Point.Empty, MySize);                
             }
             return bitmap;      
            

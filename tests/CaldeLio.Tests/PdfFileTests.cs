@@ -169,8 +169,11 @@ namespace CaldeLio.Tests
             var v = page.Viewer;
             // The viewer copies its area from the screen while it paints: half the window past the screen's edge.
             host.Location = new Point(SystemInformation.VirtualScreen.Right - 400, 100);
+            Bitmap shown = (Bitmap)typeof(ImageCombineViewer).GetField("OldBmp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(v);
             Click(page, "browse_file_next_page");
             Assert.Equal(1, v.CurrentPageNumber);
+            // The bitmap of the page drawn before is released once another page is drawn.
+            Assert.Throws<ArgumentException>(() => shown.Width);
             Click(page, "browse_file_previous_page");
             Assert.Equal(0, v.CurrentPageNumber);
 
